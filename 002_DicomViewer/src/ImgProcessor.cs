@@ -1,0 +1,287 @@
+using System;
+using System.Linq;
+using System.IO;
+using System.Windows.Forms;
+using System.Drawing;
+using Dicom.Imaging;
+
+using Dicom.Data;
+
+namespace DicomViewer
+{
+    public class ImgProcessor
+    {
+        public int windowWith;
+        public int windowCenter;
+        private string fileName;
+        private DicomImage dcmimg;
+        private DcmDataset tags;
+        private bool isLitteEndian;
+        private int dataLen;
+        private int validLen;
+        private int hibit;
+        private bool signed;
+        private float rescaleSlop;
+        private float rescaleinter;
+        private int colors;
+
+        int rows;
+        int cols;
+
+        private Image gdiImage;
+        public Image gdiImg
+        {
+            get { return this.gdiImage; }
+            set { this.gdiImage = value; }
+        }
+        public ImgProcessor(string fileName)
+        {
+            this.tags = null;
+            isLitteEndian = true;
+            rescaleSlop = 1;
+            rescaleinter = 0;
+
+            FileInfo fi = new FileInfo(fileName);
+            if (!fi.Exists)
+            {
+                return;
+            }
+            DcmViewerRuntime.currentFileName = fileName;
+            if (fi.Extension.ToLower() == ".dcm")
+            {
+                dcmimg = new DicomImage(fileName);
+
+            }
+            this.fileName = fileName;
+        }
+
+        internal void readAndShow(TextBox textBox1)
+        {
+            if (dcmimg == null) return;
+            if (dcmimg.Dataset != null)
+            {
+
+                textBox1.Text = dcmimg.Dataset.Dump();
+                tags = dcmimg.Dataset;
+            }
+
+        }
+
+        internal bool getImg()
+        {
+            if (dcmimg != null)
+            {
+                if (this.windowCenter == 0 && this.windowWith == 0)
+                {
+                    rows = tags.GetUS(DicomTags.Rows).GetValue();
+                    cols = tags.GetUS(DicomTags.Columns).GetValue();
+                    colors = tags.GetUS(DicomTags.SamplesPerPixel).GetValue();
+                    dataLen = tags.GetUS(DicomTags.BitsAllocated).GetValue();
+                    validLen = tags.GetUS(DicomTags.BitsStored).GetValue();
+                    signed = tags.GetUS(DicomTags.PixelRepresentation).GetValue() == 0 ? false : true;
+                    hibit = tags.GetUS(DicomTags.HighBit).GetValue();
+
+                    if (tags.Contains(DicomTags.RescaleIntercept) && tags.Contains(DicomTags.RescaleSlope))
+                    {
+                        if (!float.TryParse(tags.GetDS(DicomTags.RescaleSlope).GetValue(), out rescaleSlop))
+                            rescaleSlop = 0;
+                        if (!float.TryParse(tags.GetDS(DicomTags.RescaleIntercept).GetValue(), out rescaleinter))
+                            rescaleinter = 0;
+                    }
+
+                    if (dcmimg.Dataset.Contains(DicomTags.WindowCenter))
+                        int.TryParse(dcmimg.Dataset.GetDS(DicomTags.WindowCenter).GetValue(), out windowCenter);
+                    if (dcmimg.Dataset.Contains(DicomTags.WindowWidth))
+                        int.TryParse(dcmimg.Dataset.GetDS(DicomTags.WindowWidth).GetValue(), out windowWith);
+
+                    gdiImg = convertTo8(tags.GetElement(DicomTags.PixelData).ByteBuffer.Reader, colors, isLitteEndian, signed, (short)(hibit), dataLen, rescaleSlop, rescaleinter, windowCenter, windowWith, cols, rows);
+                }
+                else
+                {
+                    gdiImg = convertTo8(tags.GetElement(DicomTags.PixelData).ByteBuffer.Reader, colors, isLitteEndian, signed, (short)(hibit), dataLen, rescaleSlop, rescaleinter, windowCenter, windowWith, cols, rows);
+                }
+            }
+            else if (this.fileName != null)
+            {
+                gdiImg = Image.FromFile(this.fileName);
+            }
+            if (gdiImg != null)
+            {
+                Random rd = new Random();
+                Graphics g = Graphics.FromImage(gdiImg);
+
+                Size sz = TextRenderer.MeasureText("???", new Font(FontFamily.GenericSerif, (gdiImg.Width + gdiImg.Height) / 2 * 30 / 512));
+                g.DrawString("???", new Font(FontFamily.GenericSerif, (gdiImg.Width + gdiImg.Height) / 2 * 30 / 512), Brushes.Silver,
+                    new Point(rd.Next(0, gdiImg.Width - sz.Width), rd.Next(0, gdiImg.Height - sz.Height)));
+                g.Dispose();
+                DcmViewerRuntime.currentImg = gdiImg;
+            }
+            return true;
+        }
+
+
+        public unsafe Bitmap convertTo8(BinaryReader streamdata, int colors, bool littleEdition, bool signed, short nHighBit, int dataLen, float rescaleSlope, float rescaleIntercept, float windowCenter, float windowWidth, int width, int height)
+        {
+            Bitmap img8 = new Bitmap(width, height);
+            Graphics g = Graphics.FromImage(img8);
+
+            g.Clear(Color.Green);
+            System.Drawing.Imaging.BitmapData img8Date = img8.LockBits(new Rectangle(0, 0, img8.Width, img8.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+
+            long imgTotalLen = width * height;
+            if (colors == 3)
+            {
+                byte* imgPtr = (byte*)img8Date.Scan0;
+                int index = 0;
+                for (int n = 0; n < img8.Height; n++)
+                {
+                    for (int m = 0; m < img8.Width; m++)
+                    {
+                        imgPtr[index + 2] = streamdata.ReadByte();
+                        imgPtr[index + 1] = streamdata.ReadByte();
+                        imgPtr[index] = streamdata.ReadByte();
+                        index += 3;
+                    }
+                    index += (img8Date.Stride - img8.Width * 3);
+                }
+            }
+            else if (colors == 1)
+            {
+                byte* imgPtr = (byte*)img8Date.Scan0;
+
+                int min = ~(0xFFFF << (nHighBit + 1));
+                int max = 0;
+                int index = 0;
+                for (int i = 0; i < imgTotalLen; i++)
+                {
+                    short tmp = ((short)(0xFFFF << (nHighBit + 1)));
+                    short getbits;
+                    byte[] byteBuff = null;
+                    short d = 0;
+                    byteBuff = streamdata.ReadBytes((dataLen / 8) * colors);
+
+                    if (nHighBit <= 15 && nHighBit > 7)
+                    {
+                        if (!littleEdition)
+                        {
+                            Array.Reverse(byteBuff, 0, 2);
+                        }
+
+                        if (!signed)
+                        {
+                            d = (short)(~tmp & BitConverter.ToInt16(byteBuff, 0));
+                        }
+                        else
+                        {
+                            getbits = (short)(0x1 << nHighBit);
+
+                            if (byteBuff != null && byteBuff.Length > 0)
+                            {
+                                if ((BitConverter.ToInt16(byteBuff, 0) & getbits) != 0)
+                                    d = (short)(BitConverter.ToInt16(byteBuff, 0) | tmp);
+                                else d = (short)(~tmp & BitConverter.ToInt16(byteBuff, 0));
+                            }
+
+                        }
+                    }
+                    else if (nHighBit <= 7)
+                    {
+                        if (!signed)
+                        {
+                            tmp = ((short)(0xFFFF << (nHighBit + 1)));
+                            d = (short)(~tmp & byteBuff[0]);
+                        }
+                        else
+                        {
+                            tmp = ((short)(0xFFFF << (nHighBit + 1)));
+                            getbits = (short)(0x1 << nHighBit);
+                            if ((byteBuff[0] & getbits) != 0)
+                                d = (short)(byteBuff[0] | tmp);
+                            else d = (short)(~tmp & byteBuff[0]);
+                        }
+                    }
+                    if (rescaleSlope != 1 || rescaleIntercept != 0)
+                    {
+                        float rescaledoffset = d * rescaleSlope + rescaleIntercept;
+                        d = (short)rescaledoffset;
+                    }
+
+                    if (windowCenter != 0 || windowWidth != 0)
+                    {
+                        float windowmin = windowCenter - windowWidth / 2;
+                        float cs = (255 - 0) * 1.0f / windowWidth;
+                        float offset = (d - windowmin) * cs;
+
+                        if (offset < 0) offset = 0;
+                        else if (offset > 255) offset = 255;
+
+                        imgPtr[index++] = (byte)offset;
+                        imgPtr[index++] = (byte)offset;
+                        imgPtr[index++] = (byte)offset;
+
+                        if ((i + 1) % width == 0)
+                        {
+                            index += (img8Date.Stride - width * 3);
+                        }
+                    }
+                    else
+                    {
+                        int n = 0;
+                        if (i == 0)
+                        {
+                            max = min = d;
+                        }
+                        else
+                        {
+                            if (d < min) min = d;
+                            if (d > max) max = d;
+                        }
+
+                        float cs;
+                        if (max != min) cs = (255 - n) * 1.0f / (max - min);
+                        else cs = 1;
+
+                        float offset = (d - min) * cs;
+
+                        if (offset < 0) offset = 0;
+                        else if (offset > 255) offset = 255;
+
+                        imgPtr[index++] = (byte)offset;
+                        imgPtr[index++] = (byte)offset;
+                        imgPtr[index++] = (byte)offset;
+
+                        if ((i + 1) % width == 0)
+                        {
+                            index += (img8Date.Stride - width * 3);
+                        }
+                    }
+                }
+            }
+
+            img8.UnlockBits(img8Date);
+
+            streamdata.BaseStream.Seek(0, SeekOrigin.Begin);
+            return img8;
+        }
+
+        internal void saveAs(string filename)
+        {
+            String suffx = filename.Substring(filename.LastIndexOf('.'));
+            switch (suffx)
+            {
+                case ".jpg":
+                    this.gdiImg.Save(filename, System.Drawing.Imaging.ImageFormat.Jpeg);
+                    break;
+                case ".bmp":
+                    this.gdiImg.Save(filename, System.Drawing.Imaging.ImageFormat.Bmp);
+                    break;
+                case ".png":
+                    this.gdiImg.Save(filename, System.Drawing.Imaging.ImageFormat.Png);
+                    break;
+
+            }
+
+        }
+
+    }
+}

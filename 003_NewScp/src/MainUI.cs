@@ -1,0 +1,630 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Management;
+using System.Windows.Forms;
+using System.Net.NetworkInformation;
+using System.Net;
+using System.Threading;
+using System.Diagnostics;
+using Dicom.Network.Server;
+using Dicom.Network;
+
+using NewScp.Properties;
+using NewScp.Utility;
+using System.Drawing.Printing;
+using NewScp.OldEngine;
+using NewScp.NewEngine;
+using Utils;
+using System.Diagnostics.Contracts;
+
+namespace NewScp
+{
+    public partial class MainUI : Form
+    {
+        private ScpRuntime rt;
+        private bool isRunning = false;
+
+        private delegate void AddItemToListBoxDelegate(String str);
+
+        public DcmServer<NewEngine.DcmPrintService> serverNew;
+        public TcpServer serverOld;
+
+        private bool hasUI = false;
+
+        private int msgNum = 50;
+
+        bool lockStatus = false;
+
+        public MainUI(bool _hasUI)
+        {
+            InitializeComponent();
+            hasUI = _hasUI;
+            if (!hasUI)
+            {
+                ShowInTaskbar = false;
+                WindowState = FormWindowState.Minimized;
+            }
+            rt = ScpRuntime.GetInstance();
+        }
+
+        public void setOEMInfo()
+        {
+            rt.GetMyCfg().oemTitle = "Oemco DICOM Print SCP";
+            this.Text = rt.GetMyCfg().oemTitle;
+            rt.GetMyCfg().isOEM = true;
+            rt.GetMyCfg().licweb = "www.oemco.example";
+        }
+
+        private void start_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                rt.SetUI(this);
+                AddItemToListBox(string.Format(Resources.umversion, rt.currentVersion));
+                ScpRuntime.GetInstance().InitialLic();
+                Config cfg = rt.GetMyCfg();
+                int prtnum = 104;
+
+                licType lt = rt.pli.GetLicTypeEnum();
+                switch (lt)
+                {
+                    case licType.free: AddItemToListBox("授权类型为： " + Resources.lictype0);
+                        AddItemToListBox(string.Format(Resources.umhardware , rt.HardwareID)); 
+                        break;
+                    case licType.time: AddItemToListBox("授权类型为： " + Resources.lictype1);
+                        AddItemToListBox(string.Format(Resources.umhardware , rt.HardwareID));
+                        AddItemToListBox(string.Format( Resources.umleftbilling , rt.pli.billing)); 
+                        break;
+                    case licType.paid: AddItemToListBox("授权类型为： " + Resources.lictype2); 
+                        AddItemToListBox(string.Format(Resources.umhardware , rt.HardwareID)); 
+                        break;
+                    default:break;
+                }
+
+                // The port check below uses the configured port, not the default assigned above.
+                prtnum = cfg.port;
+                IPGlobalProperties ipGlobalProperties = IPGlobalProperties.GetIPGlobalProperties();
+                IPEndPoint[] ep = ipGlobalProperties.GetActiveTcpListeners();
+                // If something already listens on the port, start-up stops here and the buttons
+                // stay in the stopped state, so the listener is never started twice.
+                foreach (IPEndPoint endpoint in ep)
+                {
+                    if (endpoint.Port == prtnum)
+                    {
+                        AddItemToListBox(string.Format(Resources.portconflict, prtnum));
+                        start.Enabled = true;
+                        stop.Enabled = false;
+                        notifyStatus();
+                        return;
+                    }
+                }
+
+                isRunning = true;
+                start.Enabled = false;
+
+                stop.Enabled = true;
+                notifyStatus();
+                
+                // The printer rotation is emptied on each start. printerEnumCur then rebuilds it
+                // on first use.
+                this.printerLoop = new List<string>();
+                this.printerLoopIndx = 0;
+
+                AddItemToListBox(string.Format(Resources.umstart));
+                AddItemToListBox(string.Format("授权类型为： " + Resources.umconpar, Util.GetLocalIp(), prtnum, "（Calling AE:PRINT_SCP）"));
+                SetStatusTxt(string.Format(Resources.umconpar, Util.GetLocalIp(), prtnum, "（Calling AE:PRINT_SCP）"), 0);
+
+                if (rt.GetMyCfg().engine == Utility.Engine.Innovation)
+                {
+                    serverNew = new DcmServer<NewEngine.DcmPrintService>();
+                    serverNew.AddPort(prtnum, DcmSocketType.TCP);
+                    serverNew.Start();
+                    AddItemToListBox(string.Format("开启NEW引擎监听，端口： {0}", prtnum));
+                }
+                else
+                {
+                    serverOld = new NewScp.OldEngine.TcpServer();
+                    // The old engine listens on its own background thread, so it does not block
+                    // the UI or keep the process alive on exit.
+                    new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(serverOld.listenerStart)) { IsBackground = true }.Start(prtnum);
+                    AddItemToListBox(string.Format("开启OLD引擎监听，端口： {0}", prtnum));
+                }
+
+                // Jobs left from the last run are printed only after the listener is up.
+                ScpUtil.CheckLastThenPrint();
+
+                // The free licence shows a modal prompt after the server is already running. Its
+                // callback stops the server.
+                if (lt == licType.free)
+                {
+                    Utils.ConfigAfter afterLicence = new Utils.ConfigAfter( ()=> { 
+                        stop_Click(null, null);
+                    });
+                    licenceTip uf = new licenceTip(rt, afterLicence);
+                    uf.ShowDialog();
+                }
+
+                // A negative billing count means there is no limit.
+                SetStatusTxt(string.Format(Resources.billingindicator 
+                    , ((rt.pli.billing >= 0) ? rt.pli.billing.ToString() : "无限制")), 2);
+
+            }
+            catch (Exception ex)
+            {
+                AddItemToListBox(string.Format(Resources.umerror, ex.Message));
+            }
+        }
+        private delegate void  SetStatusLabDelegate(string str , int StatusLabelIndex);
+        public void SetStatusTxt(string str, int StatusLabelIndex)
+        {
+            // Status text can be set from server threads. StatusLabelIndex must be 0 to 2, the
+            // three labels of statusStrip1.
+            if (this.statusStrip1.InvokeRequired)
+            {
+                SetStatusLabDelegate cd = new SetStatusLabDelegate(SetStatusTxt);
+                statusStrip1.Invoke(cd, new object[] { str, StatusLabelIndex });
+            }
+            else
+            {
+                statusStrip1.Items[StatusLabelIndex].Text = str;
+            }
+        }
+
+        public void AddItemToListBox(String str)
+        {
+            // Higher log levels show fewer messages. Mid keeps only messages about files sent or
+            // generated, Hi keeps only files sent, and Hiest shows nothing. The filter runs before
+            // the cross-thread hop, so dropped messages never reach the UI thread.
+            switch (rt.GetMyCfg().logLevel)
+            {
+                case LogLevel.Low: break;
+                case LogLevel.Mid: 
+                    if (str.IndexOf("文件已下发") == -1 && str.IndexOf ("文件已生成") == -1 ) return;break;
+                case LogLevel.Hi: 
+                    if (str.IndexOf("文件已下发") == -1 ) return; break;
+                case LogLevel.Hiest: return;
+                default:break;
+            }
+
+            // Worker threads log through here, so the call is marshalled to the UI thread before
+            // the list box is touched.
+            if (this.messages.InvokeRequired)
+            {
+                AddItemToListBoxDelegate cd = new AddItemToListBoxDelegate(AddItemToListBox);
+                messages.Invoke(cd, str);
+            }
+            else
+            {
+                // The list box holds at most msgNum entries. Once it is full, every item moves up
+                // by one and the newest goes in the last slot, so the oldest line is dropped.
+                if (messages.Items.Count < msgNum)
+                    messages.Items.Add(str);
+                else
+                {
+                    for (int i = 0; i < messages.Items.Count - 1; i++)
+                    {
+                        messages.Items[i] = messages.Items[i + 1];
+                    }
+                    messages.Items[msgNum - 1] = str;
+                }
+            }
+        }
+
+        public void stop_ClickDelegate()
+        {
+            stop_Click(null, null);
+        }
+
+        private void stop_Click(object sender, EventArgs e)
+        {
+            AddItemToListBox(string.Format(Resources.umstop));
+            
+            // Stop picks the server by the engine set in the current config. If the engine changed
+            // after start, the running server is not stopped here.
+            if (rt.GetMyCfg().engine == Utility.Engine.Innovation)
+            {
+                if (serverNew != null)
+                {
+                    serverNew.Stop();
+                    AddItemToListBox(" 关闭NEW引擎监听");
+                }
+            }
+            else
+            {
+                if (serverOld != null)
+                {
+                    serverOld.listenerStop();
+                }
+            }
+            start.Enabled = true;
+            stop.Enabled = false;
+            
+            isRunning = false;
+            this.notifyStatus();
+        }
+
+
+        private void main_Load(object sender, EventArgs e)
+        {
+            // The service starts on form load, before the printer list is built.
+            start_Click(null, null);
+            reCheckPrinterEnum();
+
+            this.uiLock21.Location = new System.Drawing.Point(0, 0);
+            this.uiLock21.Width = this.Width;
+            // The lock overlay covers the whole client area except the status strip, so status
+            // stays visible while locked.
+            this.uiLock21.Height = this.ClientRectangle.Height - statusStrip1.Height;
+
+            this.uiLock21.unLockClick += new UILock2.ToUnLock(uiLock21_unLockClick);
+        }
+
+        private void uiLock21_unLockClick()
+        {
+            string pws = rt.GetMyCfg().uilockpwd;
+            // A missing password is treated as empty, so an empty entry unlocks.
+            if (pws == null) pws = "";
+            if (uiLock21.password == pws)
+            {
+                uiLock21.Visible = false;
+                contextMenuStrip1.Enabled = true;
+            }
+            else
+            {
+                MessageBox.Show(Resources.loginpwder);
+            }
+        }
+
+        public void toLock()
+        {
+            uiLock21.Visible = true;
+            this.contextMenuStrip1.Enabled = false;
+            lockStatus =  true;
+        }
+
+        public void toUnLock()
+        {
+            contextMenuStrip1.Enabled = true;
+
+            for (int i = 0; i < toolStrip1.Items.Count; i++)
+            {
+                toolStrip1.Items[i].Enabled = true;
+            }
+            // The last toolbar button is the lock toggle. It goes back to the lock icon when
+            // unlocked.
+            toolStrip1.Items[toolStrip1.Items.Count - 1].Enabled = true;
+            toolStrip1.Items[toolStrip1.Items.Count - 1].Image = NewScp.Properties.Resources.tolock;
+            toolStrip1.Items[toolStrip1.Items.Count - 1].ToolTipText = "锁定";
+            lockStatus = false;
+
+            // Items 0 and 1 are the start and stop buttons. Only the one that matches the running
+            // state is enabled.
+            if (isRunning)
+            {
+                toolStrip1.Items[0].Enabled = false;
+                toolStrip1.Items[1].Enabled = true;
+            }
+            else
+            {
+                toolStrip1.Items[0].Enabled = true;
+                toolStrip1.Items[1].Enabled = false;
+            }
+        }
+
+        /// <summary>
+        /// 复制本行
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void 复制本行ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (messages.SelectedIndex == -1) return;
+
+            ListBox.SelectedObjectCollection objs = messages.SelectedItems;
+            if (objs != null)
+            {
+                string s = "";
+                for (int i = 0; i < objs.Count; i++)
+                {
+                    s += objs[i].ToString();
+                    if (i < objs.Count - 1) s += "\r\n";
+                }
+
+                Clipboard.Clear();
+                Clipboard.SetDataObject(s);
+            }
+        }
+
+        private void MainUI_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            // Closing by the user or at Windows shutdown only hides the window. The service keeps
+            // running until Exit is chosen.
+            if (e.CloseReason.ToString() == "UserClosing"|| e.CloseReason.ToString() =="WindowsShutDown")
+            {
+                e.Cancel = true;
+                NormalToMinimized();
+            }
+        }
+
+        private void MainUI_Resize(object sender, System.EventArgs e)
+        {
+            if (WindowState == FormWindowState.Minimized)
+            {
+                NormalToMinimized();
+            }
+        }
+
+        private void 显示界面ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            MinimizedToNormal();
+        }
+
+        private void MinimizedToNormal()
+        {
+            Visible = true;
+            WindowState = FormWindowState.Normal;
+        }
+
+        private void NormalToMinimized()
+        {
+            // Without the UI flag, the tray icon is hidden as well, so the program runs with no
+            // visible trace.
+            if (hasUI)
+            {
+                WindowState = FormWindowState.Minimized;
+                Visible = false;
+                notifyIcon1.Visible = true;
+            }
+            else notifyIcon1.Visible = false;
+        }
+
+        private void 手动配置ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new Process { StartInfo = { FileName = ".\\cfgtool.exe", Arguments = Application.ExecutablePath + " hidden" } }.Start();
+        }
+
+        private void 启动服务ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (!isRunning)
+            {
+                start_Click(null, null);
+            }
+        }
+
+        private void 停止服务ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (isRunning)
+            {
+                stop_Click(null, null);
+            }
+        }
+
+        private void notifyIcon1_MouseDoubleClick(object sender, MouseEventArgs e)
+        {
+            MinimizedToNormal();
+        }
+
+        public void notifyStatus()
+        {
+            // The names are crossed: iconStop is used while running is false, and iconRun while
+            // running.
+            Icon iconAct = Resources.iconStop;
+            Icon iconDeact = Resources.iconRun;
+            notifyIcon1.Text = Resources.notistr;
+
+            if (rt.pli.GetLicTypeEnum() == licType.free)
+            {
+                iconAct = Resources.iconStopBeta;
+                iconDeact = Resources.iconRunBeta;
+                notifyIcon1.Text = Resources.notistrfree;
+            }
+
+            if (!isRunning)
+            {
+                notifyIcon1.Icon = iconAct;
+            }
+            else
+            {
+                notifyIcon1.Icon = iconDeact;
+            }
+
+            this.uiLock21.SetRunningState(isRunning);
+        }
+
+        private void 清空ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            messages.Items.Clear();
+        }
+
+        public IList<string> printerLoop;
+        public int printerLoopIndx = 0;
+        public string printerEnumCur()
+        {
+            // The list is rebuilt when it is empty or the index ran past its end. If no installed
+            // printer passes the status filter, the list stays empty and the indexing below
+            // throws.
+            if (printerLoop == null || printerLoop.Count == 0
+                || printerLoopIndx >= printerLoop.Count)
+            {
+                reCheckPrinterEnum();
+            }
+            // The index is advanced and wrapped before the status check, so the next call starts
+            // on the following printer. With 3 printers and index 2, this returns printer 2 and
+            // leaves the index at 0.
+            string pt = printerLoop[printerLoopIndx];
+            printerLoopIndx++;
+            printerLoopIndx %= printerLoop.Count;
+
+            // A printer that is offline or in an unknown or other state is skipped once. The list
+            // is rebuilt and the first entry of the fresh list is taken without a second status
+            // check.
+            if (GetPrinterStat(pt) == PrinterStatus.未知
+                    || GetPrinterStat(pt) == PrinterStatus.其他状态
+                    || GetPrinterStat(pt) == PrinterStatus.离线)
+            {
+                reCheckPrinterEnum();
+                // reCheckPrinterEnum resets the index to 0, so this always takes the first usable
+                // printer after a rebuild.
+                pt = printerLoop[printerLoopIndx];
+                printerLoopIndx++;
+                printerLoopIndx %= printerLoop.Count;
+            }
+            
+            return pt;
+        }
+
+        public void reCheckPrinterEnum()
+        {
+            try
+            {
+                System.Drawing.Printing.PrinterSettings.StringCollection installedPrinters = System.Drawing.Printing.PrinterSettings.InstalledPrinters;
+                printerLoop = new List<string>();
+
+                // Each printer is queried up to three times, and each query is a separate WMI
+                // round trip. Any failure drops the whole rebuild into the catch, which leaves the
+                // list empty or only partly filled.
+                for (int i = 0; i < installedPrinters.Count; i++)
+                {
+                    if (GetPrinterStat(installedPrinters[i]) != PrinterStatus.未知
+                        && GetPrinterStat(installedPrinters[i]) != PrinterStatus.其他状态
+                        && GetPrinterStat(installedPrinters[i]) != PrinterStatus.离线) 
+                        printerLoop.Add(installedPrinters[i]);
+                }
+                // The index is reset because the new list may be shorter than the old one.
+                printerLoopIndx = 0;            
+            }
+            catch (System.Exception)
+            {
+                AddItemToListBox(Resources.umrpcer);
+            }
+        }
+
+        public PrinterStatus GetPrinterStat(string PrinterDevice)
+        {
+            PrinterStatus pstt = 0;
+
+            // Backslashes and single quotes are escaped for the WMI query literal. Backslashes
+            // must be doubled first, or the backslashes added for the quotes would be doubled
+            // again. A null name becomes an empty name.
+            string escapedDevice = (PrinterDevice ?? "").Replace("\\", "\\\\").Replace("'", "\\'");
+            string QueryString = "SELECT * FROM Win32_Printer WHERE Name='" + escapedDevice + "'";
+            ManagementObject MPrinter = new ManagementObject(QueryString);
+            MPrinter.Get();
+            // The Win32_Printer PrinterStatus value is cast straight to the enum below, so the
+            // enum numbers must stay at 1 to 8 as listed.
+            pstt = (PrinterStatus)System.Convert.ToInt32(MPrinter.Properties["PrinterStatus"].Value);
+            
+            return pstt;
+        }
+
+        private void 退出ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            Application.ExitThread();
+            Application.Exit();
+        }
+
+        /// <summary>
+        /// These values mirror Win32_Printer.PrinterStatus. Do not renumber them.
+        /// </summary>
+        public enum PrinterStatus { 其他状态 = 1, 未知 = 2, 空闲 = 3, 正在打印 = 4, 预热 = 5, 停止打印 = 6, 打印中 = 7, 离线 = 8 }
+
+        private void MainUI_Shown(object sender, EventArgs e)
+        {
+            if (rt.GetMyCfg().uilockon)
+            {
+                // The lock only applies when the licence allows the feature. Otherwise a message
+                // is logged and the window stays unlocked.
+                int canqxlock = rt.pli.funCheck(0);
+                if (canqxlock < 1)
+                {
+                    rt.UI.AddItemToListBox(Resources.umlocknos);
+                }
+                else toLock();
+            }
+        }
+
+        private void MainUI_SizeChanged(object sender, EventArgs e)
+        {
+            this.uiLock21.Width = this.Width;
+            this.uiLock21.Height = this.ClientRectangle.Height - statusStrip1.Height;
+        }
+
+        private void toolStripButton1_Click_1(object sender, EventArgs e)
+        {
+            // Settings, curve and licence dialogs open only while stopped. Their callbacks restart
+            // the service.
+            if (this.isRunning)
+            {
+                Utils.MyMessageBox mm = new Utils.MyMessageBox (Resources.stptip);
+                mm.ShowDialog();
+                return;
+            }
+            ConfigPanel configPanel = new ConfigPanel(rt, myDel1, myDel2);
+            configPanel.Owner = (Form)this;
+            configPanel.ShowDialog();
+        }
+        /// <summary>
+        /// Restart the service, then lock the window again.
+        /// </summary>
+        void myDel1() { 
+            start_Click(null, null);
+            toLock();
+        }
+        void myDel2() {
+            start_Click(null, null);
+        }
+
+        private void toolStripButton2_Click(object sender, EventArgs e)
+        {
+            if (this.isRunning)
+            {
+                Utils.MyMessageBox mm = new Utils.MyMessageBox(Resources.stptip);
+                mm.ShowDialog();
+                return;
+            }
+            CurveEffectPanel uf = new CurveEffectPanel(rt, myDel3);
+            uf.Owner = (Form)this;
+            uf.ShowDialog();
+        }
+        void myDel3() {
+            start_Click(null, null);
+        }
+
+        private void toolStripButton3_Click(object sender, EventArgs e)
+        {
+            VersionInfo vi = new VersionInfo(rt);
+            vi.ShowDialog();
+        }
+
+        private void toolStripButton4_Click(object sender, EventArgs e)
+        {
+            if (this.isRunning)
+            {
+                Utils.MyMessageBox mm = new Utils.MyMessageBox(Resources.stptip);
+                mm.ShowDialog();
+                return;
+            }
+            licenceTip uf = new licenceTip(rt, () => { });
+            uf.ShowDialog();
+        }
+
+        private void toolStripButton5_Click(object sender, EventArgs e)
+        {
+            if (!this.lockStatus)
+            {
+                // With no lock, locking needs only a confirmation. Unlocking checks the stored
+                // password in the Unlock dialog.
+                LockConfirm unlock = new LockConfirm();
+                if (unlock.ShowDialog() != DialogResult.Yes) return;
+                toLock();
+            }
+            else
+            {
+                Unlock unlock = new Unlock(rt.GetMyCfg().uilockpwd);
+                if (unlock.ShowDialog() != DialogResult.Yes) return;
+                toUnLock();
+            }
+        }
+    }
+}

@@ -1,0 +1,1642 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using NewScp.Properties;
+using NewScp.Utility;
+
+namespace NewScp.OldEngine
+{
+    class DicomHandler
+    {
+        WarpedStream stream;
+        bool ExplicitVR;
+
+        WarpedStream.byteOrder bytOrder;
+        public String calledAET;
+        public String callingAET;
+        byte pstContextId;
+        String filmSessionUID;
+
+
+        IDictionary<uint, DataElement> filmSessionData;
+        IDictionary<uint, DataElement> filmBoxData;
+
+        IDictionary<byte, String> pstItems;
+
+        Paper filmTmp;
+        String filmSizeId;
+
+        Dictionary<byte, PresentationInfo> pstContextIds = new Dictionary<byte, PresentationInfo>();
+        StmtColor stmtColor = StmtColor.Color;
+        uint tsfpduLen;
+        bool tsfpduChekFlg;
+        string ipStr;
+        public MainUI UI;
+        bool hascopyright;
+        bool colorReverse;
+        public DicomHandler(String ip)
+        {
+            filmSizeId = "";
+            ipStr = ip;
+            hascopyright = true;
+            colorReverse = false;
+            filmBoxId = null;
+        }
+
+        public void run(WarpedStream _stream)
+        {
+            stream = _stream;
+            bool over = false;
+            stmtColor = StmtColor.Gray;
+            while (!over)
+            {
+                tsfpduChekFlg = false;
+                PDUTypes type = (PDUTypes)stream.readByte();
+                stream.skip(1);
+                uint length = stream.readUint();
+                switch (type)
+                {
+                    case PDUTypes.AssociateRQ:
+                        over=associateAC(length);
+                        break;
+                    case PDUTypes.DataTransfer:
+                        tsfpduLen = length;
+                        over = dataTransfer(length);
+                        break;
+                    case PDUTypes.AssociateReleaseRQ:
+                        over = release(length);
+                        over = true;
+                        UI.AddItemToListBox(Resources.asrq);
+                        break;
+                    case PDUTypes.AssociateAbort:
+                        over = true;
+                        UI.AddItemToListBox(Resources.asrq);
+                        break;
+                    default:
+                        over = true;
+                        UI.AddItemToListBox(Resources.uipdu);
+                        break;
+                }
+
+            }
+
+            stream.resetPostion();
+        }
+
+        public bool dataTransfer(uint length)
+        {
+            byte ctx=0;
+            pdvType tp = pdvType.command;
+            IDictionary<uint, DataElement> elements = pdvDataRead(ref ctx,ref tp);
+            pstContextId = ctx;
+            if (tp == pdvType.command)
+            {
+                ushort command = 0;
+                byte[] value = elements[0x0100].value;
+                if (bytOrder == WarpedStream.byteOrder.bigEdition)
+                    Array.Reverse(value);
+                command = BitConverter.ToUInt16(value, 0);
+               
+                //C-ECHO-RQ command
+                if (((elements.ContainsKey(0x02) && elements[0x02].showValue() == Resources.ECHO) && command == 48))
+                {
+                    Verification_CECHORSP(elements);
+                }
+                //N-GET-RQ command
+                else if (((elements.ContainsKey(0x03) && elements[0x03].showValue() == Resources.Printer) && (command == 0x0110)))
+                {
+                    Printer_NGETRSP(elements);
+                }
+                //N-CREATE-RQ command(Session)
+                else if (((elements.ContainsKey(0x02) && elements[0x02].showValue() == Resources.BasicFilmSession) && (command == 320)))
+                {
+                    BasicFilmSession_NCREATERSP(elements);
+                }
+                //N-CREATE-RQ command(FilmBox)
+                else if (((elements.ContainsKey(0x02) && elements[0x02].showValue() == Resources.BasicFilmBox) && (command == 320)))
+                {
+                    BasicFilmBoxSOP_NCREATERSP(elements);
+                }
+                //N-SET-RQ command(Image)
+                else if (((elements.ContainsKey(0x03) && elements[0x03].showValue() == Resources.BasicGrayscaleImageBox) && (command == 0x120)))
+                {
+                    BasicGrayscaleImageBox_NSETRSP(elements);
+                }
+                else if (((elements.ContainsKey(0x03) && elements[0x03].showValue() == Resources.BasicColorImageBox) && (command == 0x120)))
+                {
+                    BasicGrayscaleImageBox_NSETRSP(elements);
+                }
+                //N-ACTION-RQ command
+                else if ((elements.ContainsKey(0x03) && (command == 0x130)))
+                {
+                    BasicFilmBoxSOP_NACTIONRSP(elements);
+                }
+                //N-DELETE-RQ command(Session)
+                else if (((elements.ContainsKey(0x03) && elements[0x03].showValue() == Resources.BasicFilmSession) && (command == 0x150)))
+                {
+                    BasicFilmSession_NDELETERSP(elements);
+                }
+                //N-DELETE-RQ command(FilmBox)
+                else if (((elements.ContainsKey(0x03) && elements[0x03].showValue() == Resources.BasicFilmBox) && (command == 0x150)))
+                {
+                    BasicFilmBoxSOP_NDELETERSP(elements);
+                }
+            }
+            else
+                return true;
+            return false;
+        }
+
+
+        public void Verification_CECHORSP(IDictionary<uint,DataElement> elements)
+        {
+            PDVset PDV = new PDVset();
+            PDV.pduType = (byte)PDUTypes.DataTransfer;
+            PDV.contextID=pstContextId;
+            PDV.msgControlHeader = 0x03; //Command|The last fragment
+            PDV.elements = new SortedDictionary<uint, DataElement>();
+            DataElement element = new DataElement();
+            element.bytOrder = bytOrder;
+
+            int messageLen = 0;
+
+            element.tag = 0x00000002;
+            element.setValue(Resources.ECHO);
+            PDV.elements.Add(0x00000002, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000100;
+            element.setValue(((int)CommandTypes.CECHO_RSP).ToString());
+            PDV.elements.Add(0x00000100, element);
+            messageLen += element.getSerialLen();
+
+
+            element.tag = 0x120;
+            element.setValue(elements[(uint)0x0110].showValue());
+            PDV.elements.Add(0x00000120, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000800;
+            element.setValue(((int)CommandDataSetTypes.NULL).ToString());
+            PDV.elements.Add(0x00000800, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000900;
+            element.setValue(((int)Statuss.SUCCESS).ToString());
+            PDV.elements.Add(0x00000900, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000000;
+            element.setValue((messageLen).ToString());
+            PDV.elements.Add(0x00000000, element);
+            PDV.itemLen = (uint)(14 + messageLen);
+            PDV.pduLen = PDV.itemLen + 4;
+
+
+            stream.writeBytes(PDV.serial());
+
+            UI.AddItemToListBox(string.Format(Resources.ec, elements[0x110].showValue()));
+        }
+
+        public void Printer_NGETRSP(IDictionary<uint, DataElement> elements)
+        {
+            //Command
+            PDVset PDV = new PDVset();
+            PDV.pduType = (byte)PDUTypes.DataTransfer;
+            PDV.contextID=pstContextId;
+            PDV.msgControlHeader = 0x03; //Command|The last fragment
+            PDV.elements = new SortedDictionary<uint, DataElement>();
+            DataElement element = new DataElement();
+            element.bytOrder = bytOrder;
+
+            int messageLen = 0;
+
+            element.tag = 0x00000002;
+            element.setValue(Resources.Printer);
+            PDV.elements.Add(0x00000002, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000100;
+            element.setValue(((int)CommandTypes.NGET_RSP).ToString());
+            PDV.elements.Add(0x00000100, element);
+            messageLen += element.getSerialLen();
+
+            //refer SOP
+            element.tag = 0x00000120;
+            element.setValue(elements[(uint)0x0110].showValue());
+            PDV.elements.Add(0x00000120, element);
+            messageLen += element.getSerialLen();
+
+            //Indicates absence(0101H)or presence(0102H)of a Data Set
+            element.tag = 0x00000800;
+            element.setValue(((int)CommandDataSetTypes.IS_NOT_NULL).ToString());
+            PDV.elements.Add(0x00000800, element);
+            messageLen += element.getSerialLen();
+
+            //The result of the Significant Operation
+            element.tag = 0x00000900;
+            element.setValue(((int)Statuss.SUCCESS).ToString());
+            PDV.elements.Add(0x00000900, element);
+            messageLen += element.getSerialLen();
+
+            //Indicates refer SOP--AE~RA
+            element.tag = 0x1000;
+            element.setValue(elements[(uint)0x00001001].showValue());
+            PDV.elements.Add(0x1000, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000000;
+            element.setValue((messageLen).ToString());
+            PDV.elements.Add(0x00000000, element);
+            PDV.itemLen = (uint)(14 + messageLen);
+            PDV.pduLen = PDV.itemLen + 4;
+
+            //write
+            stream.writeBytes(PDV.serial());
+
+            //Data
+            PDV = new PDVset();
+            PDV.pduType = (byte)PDUTypes.DataTransfer;
+            PDV.contextID=pstContextId;
+            PDV.msgControlHeader = 0x02; //Data|The last fragment
+            PDV.elements = new SortedDictionary<uint, DataElement>();
+
+            messageLen = 0;
+            element.tag = 0x21100010;
+            element.setValue(Resources.MONOCHROME1);
+            PDV.elements.Add(0x21100010, element);
+            messageLen += element.getSerialLen();
+
+
+            element.tag = 0x21100020;
+            element.setValue(Resources.MONOCHROME1);
+            PDV.elements.Add(0x21100020, element);
+            messageLen += element.getSerialLen();
+
+
+            element.tag = 0x21100030;
+            element.setValue(Resources.St);
+            PDV.elements.Add(0x21100030, element);
+            messageLen += element.getSerialLen();
+
+            PDV.itemLen = (uint)(2 + messageLen);
+            PDV.pduLen = PDV.itemLen + 4;
+            stream.writeBytes(PDV.serial());
+
+            UI.AddItemToListBox(string.Format(Resources.nge, elements[0x110].showValue()));
+        }
+
+        public void BasicFilmSession_NCREATERSP(IDictionary<uint, DataElement> elements)
+        {
+            //filmSessionUID
+            PDVset PDV = new PDVset();
+            PDV.pduType = (byte)PDUTypes.DataTransfer;
+            PDV.contextID=pstContextId;
+            PDV.msgControlHeader = 0x03; //Command|The last fragment
+            PDV.elements = new SortedDictionary<uint, DataElement>();
+            DataElement element = new DataElement();
+            element.bytOrder = bytOrder;
+
+            int messageLen = 0;
+
+            //uid
+            element.tag = 0x00000002;
+            element.setValue(Resources.BasicFilmSession);
+            PDV.elements.Add(0x00000002, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000100;
+            element.setValue(((int)CommandTypes.NCREATE_RSP).ToString());
+            PDV.elements.Add(0x00000100, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000120; //messageId
+            element.setValue(elements[(uint)0x0110].showValue());
+            PDV.elements.Add(0x00000120, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000800;
+            element.setValue(((int)CommandDataSetTypes.NULL).ToString());
+            PDV.elements.Add(0x00000800, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000900;
+            element.setValue(((int)Statuss.SUCCESS).ToString());
+            PDV.elements.Add(0x00000900, element);
+            messageLen += element.getSerialLen();
+
+            if (!elements.ContainsKey((uint)0x00001000) || String.IsNullOrEmpty(elements[(uint)0x00001000].showValue()))
+            {
+                string uid = string.Format(Resources.dkCNmpslK, new object[] { DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, DateTime.Now.Second, DateTime.Now.Millisecond, DateTime.Now.TimeOfDay.TotalMilliseconds });
+                element.tag = (uint)0x00001000;
+                element.setValue(uid);
+                PDV.elements.Add(0x00001000, element);
+                messageLen += element.getSerialLen();
+                filmSessionUID = uid;
+            }
+            else
+            {
+
+                element.tag = (uint)0x00001000;
+                element.setValue(elements[(uint)0x00001000].showValue());
+                PDV.elements.Add(0x00001000, element);
+                messageLen += element.getSerialLen();
+                filmSessionUID = elements[(uint)0x00001000].showValue();
+            }
+
+            element.tag = 0x00000000;
+            element.setValue((messageLen).ToString());
+            PDV.elements.Add(0x00000000, element);
+            PDV.itemLen = (uint)(14 + messageLen);
+            PDV.pduLen = PDV.itemLen + 4;
+
+            stream.writeBytes(PDV.serial());
+
+            //filmSessionData
+            IDictionary<uint, DataElement> filmSessionData;
+            if ((elements.ContainsKey((uint)0x0800) && elements[(uint)0x0800].showValue() != ((int)CommandDataSetTypes.NULL).ToString()))
+            {
+                if (!tsfpduChekFlg)
+                {
+                    byte c = 0;
+                    pdvType t = pdvType.data;
+                    filmSessionData = pdvDataRead(ref c, ref t);
+                    if (t == pdvType.data)
+                        this.filmSessionData = filmSessionData;
+                }
+                else
+                {
+                    PDUTypes type = (PDUTypes)stream.readByte();
+                    stream.skip(1);
+                    uint length = stream.readUint();
+                    tsfpduLen = length;
+
+                    byte c = 0;
+                    pdvType t = pdvType.data;
+                    filmSessionData = pdvDataRead(ref c, ref t);
+                    if (t == pdvType.data)
+                        this.filmSessionData = filmSessionData; 
+                }
+
+            }
+
+            UI.AddItemToListBox(string.Format(Resources.nge2, elements[0x110].showValue()));
+            UI.AddItemToListBox(string.Format(Resources.nge3, filmSessionUID));
+        }
+
+        public void BasicFilmBoxSOP_NCREATERSP(IDictionary<uint, DataElement> elements)
+        {
+            PDVset PDV = new PDVset();
+            PDV.pduType = (byte)PDUTypes.DataTransfer;
+            PDV.contextID=pstContextId;
+            PDV.msgControlHeader = 0x03; //Command|The last fragment
+            PDV.elements = new SortedDictionary<uint, DataElement>();
+            DataElement element = new DataElement();
+            element.bytOrder = bytOrder;
+
+            int messageLen = 0;
+
+            element.tag = 0x00000002;
+            element.setValue(Resources.BasicFilmBox);
+            PDV.elements.Add(0x00000002, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000100;
+            element.setValue(((int)CommandTypes.NCREATE_RSP).ToString());
+            PDV.elements.Add(0x00000100, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000120; //messageId
+            element.setValue(elements[((uint)0x0110)].showValue());
+            PDV.elements.Add(0x00000120, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000800;
+            element.setValue(((int)CommandDataSetTypes.IS_NOT_NULL).ToString());
+            PDV.elements.Add(0x00000800, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000900;
+            element.setValue(((int)Statuss.SUCCESS).ToString());
+            PDV.elements.Add(0x00000900, element);
+            messageLen += element.getSerialLen();
+
+            if (!elements.ContainsKey((uint)0x00001000) || String.IsNullOrEmpty(elements[(uint)0x00001000].showValue()))
+            {
+                filmBoxId = string.Format(Resources.filmBoxUidFormat, new object[] { DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, DateTime.Now.Second, DateTime.Now.Millisecond, DateTime.Now.TimeOfDay.TotalMilliseconds });
+                element.tag = (uint)0x00001000;
+                element.setValue(filmBoxId);
+                PDV.elements.Add(0x00001000, element);
+                messageLen += element.getSerialLen();
+            }
+            else
+            {
+                element.tag = (uint)0x00001000;
+                element.setValue(elements[(uint)0x00001000].showValue());
+                PDV.elements.Add(0x00001000, element);
+                messageLen += element.getSerialLen();
+                filmBoxId = elements[(uint)0x00001000].showValue();
+            }
+
+            element.tag = 0x00000000;
+            element.setValue((messageLen).ToString());
+            PDV.elements.Add(0x00000000, element);
+            PDV.itemLen = (uint)(14 + messageLen);
+            PDV.pduLen = PDV.itemLen + 4;
+
+            stream.writeBytes(PDV.serial());
+
+            PDVset DATAPDV = new PDVset();
+            DATAPDV.pduType = (byte)PDUTypes.DataTransfer;
+            DATAPDV.contextID=pstContextId;
+            DATAPDV.msgControlHeader = 0x02; //Data|The last fragment
+            DATAPDV.elements = new SortedDictionary<uint, DataElement>();
+            int messageLen2 = 0;
+            element = new DataElement();
+            element.bytOrder = bytOrder;
+
+            uint c1;
+            byte c2;
+            pdvType c3;
+            IDictionary<uint,DataElement> c4;
+            if ((elements.ContainsKey((uint)0x0800) && elements[(uint)0x0800].showValue() != ((int)CommandDataSetTypes.NULL).ToString()))
+            {
+                c2 = 0;
+                c3 = pdvType.data;
+                c4 = null;
+                if (!tsfpduChekFlg)
+                {
+                    c4 = pdvDataRead(ref c2, ref c3);
+                }
+                else
+                {
+                    PDUTypes type = (PDUTypes)stream.readByte();
+                    stream.skip(1);
+                    c1 = stream.readUint();
+                    tsfpduLen = c1;
+
+                    c4 = pdvDataRead(ref c2, ref c3);
+                }
+
+                int col = 1;
+                int row = 1;
+                int filmOrientation = 1;
+                int printOrientation = 10;
+                int layoutType = 14;
+
+
+                if (c3 == pdvType.data)
+                {
+                    filmBoxData = c4;
+
+                    Densitye de = Densitye.Auto;
+                    if (ScpRuntime.GetInstance().GetMyCfg().densitye == Densitye.Auto)
+                    {
+                        if (filmBoxData.ContainsKey((uint)0x20100110))
+                        {
+                            string dens = filmBoxData[(uint)0x20100110].showValue();
+                            if (dens == Resources.BLACK)
+                            {
+                                de = Densitye.Black;
+                            }
+                            else if (dens == Resources.WHITE)
+                            {
+                                de = Densitye.White;
+                            }
+                            else
+                                de = Densitye.Black;
+                        }
+                        else
+                        {
+                            de = Densitye.Black;
+                        }
+                    }
+                    else
+                    {
+                        de = ScpRuntime.GetInstance().GetMyCfg().densitye;
+                    }
+                    ScpRuntime.GetInstance().UI.AddItemToListBox(Resources.rorCneso + de.ToString());
+
+                    Densityb db = Densityb.Auto;
+                    if (ScpRuntime.GetInstance().GetMyCfg().densityb == Densityb.Auto)
+                    {
+                        if (filmBoxData.ContainsKey((uint)0x20100100))
+                        {
+                            string dens = filmBoxData[(uint)0x20100100].showValue();
+                            if (dens == Resources.BLACK)
+                            {
+                                db = Densityb.Black;
+                            }
+                            else if (dens == Resources.WHITE)
+                            {
+                                db = Densityb.White;
+                            }
+                            else
+                                db = Densityb.Black;
+                        }
+                        else
+                        {
+                            db = Densityb.Black;
+                        }
+                    }
+                    else
+                    {
+                        db = ScpRuntime.GetInstance().GetMyCfg().densityb;
+                    }
+                    ScpRuntime.GetInstance().UI.AddItemToListBox(Resources.rrnber + db.ToString());
+
+                    if (filmBoxData.ContainsKey((uint)0x20100050))
+                    {
+                        System.Text.RegularExpressions.Regex PaperReg = new System.Text.RegularExpressions.Regex(@"\d+");
+                        System.Text.RegularExpressions.MatchCollection PaperMcs = PaperReg.Matches(filmBoxData[(uint)0x20100050].showValue());
+                        if (PaperMcs.Count == 2)
+                        {
+                            if (PaperMcs[0].Success)
+                                printOrientation = Int32.Parse(PaperMcs[0].Value);
+                            if (PaperMcs[1].Success)
+                                layoutType = Int32.Parse(PaperMcs[1].Value);
+
+                            filmSizeId = filmBoxData[(uint)0x20100050].showValue();
+                            UI.AddItemToListBox(string.Format(Resources.or, filmBoxData[(uint)0x20100050].showValue()));
+                        }
+
+                        DATAPDV.elements.Add(filmBoxData[(uint)0x20100050].tag, filmBoxData[(uint)0x20100050]);
+                        messageLen2 += filmBoxData[(uint)0x20100050].getSerialLen();
+                    }
+                    else
+                        UI.AddItemToListBox(Resources.rnhpat);
+
+                    bool hascopyright = false;
+                    if (filmBoxData.ContainsKey((uint)0x20100040))
+                    {
+                        if (filmBoxData[(uint)0x20100040].showValue() == Resources.Auto)
+                            hascopyright = true;
+                        DATAPDV.elements.Add(filmBoxData[(uint)0x20100040].tag, filmBoxData[(uint)0x20100040]);
+                        messageLen2 += filmBoxData[(uint)0x20100040].getSerialLen();
+                    }
+ 
+                    if (filmBoxData.ContainsKey((uint)0x20100010))
+                    {
+                        System.Text.RegularExpressions.Regex Paper2Reg = new System.Text.RegularExpressions.Regex(@"\\(\d)");
+                        if (Paper2Reg.IsMatch(filmBoxData[(uint)0x20100010].showValue()))
+                        {
+                            System.Text.RegularExpressions.Match mc = Paper2Reg.Match(filmBoxData[(uint)0x20100010].showValue());
+                            row = Int32.Parse(mc.Groups[1].Value);
+                            col = Int32.Parse(mc.Groups[2].Value);
+                            filmOrientation = col * row;
+                        }
+
+
+                        DATAPDV.elements.Add(filmBoxData[(uint)0x20100010].tag, filmBoxData[(uint)0x20100010]);
+                        messageLen2 += filmBoxData[(uint)0x20100010].getSerialLen();
+
+                        //place image
+                        DataElement tmp4101 = new DataElement();
+                        tmp4101.tag = 0x20100500;
+                        tmp4101.explicitVR = ExplicitVR;
+                        tmp4101.bytOrder = bytOrder;
+                        tmp4101.haveItems = true;
+                        tmp4101.items = new List<DataElement>();
+
+                        DataElement tmp4100 = new DataElement();
+                        tmp4100.tag = 0xfffee000;
+                        tmp4100.explicitVR = ExplicitVR;
+                        tmp4100.bytOrder = bytOrder;
+                        tmp4100.haveItems = true;
+                        tmp4100.items = new List<DataElement>();
+
+                        DataElement tmp82 = new DataElement();
+                        tmp82.tag = 0x00081150;
+                        tmp82.explicitVR = ExplicitVR;
+                        tmp82.bytOrder = bytOrder;
+                        tmp82.setValue(Resources.BasicFilmSession);
+                        tmp4100.items.Add(tmp82);
+
+                        DataElement tmp4103 = new DataElement();
+                        tmp4103.tag = 0x00081155;
+                        tmp4103.explicitVR = ExplicitVR;
+                        tmp4103.bytOrder = bytOrder;
+                        tmp4103.setValue(filmSessionUID);
+                        tmp4100.items.Add(tmp4103);
+                        tmp4101.items.Add(tmp4100);
+                        if (!filmBoxData.ContainsKey((uint)0x20100500))
+                        {
+                            DATAPDV.elements.Add((uint)0x20100500, tmp4101);
+                            messageLen2 += tmp4101.getSerialLen();
+                        }
+
+
+                        DataElement tmp4102 = new DataElement();
+                        tmp4102.tag = 0x20100510;
+                        tmp4102.explicitVR = ExplicitVR;
+                        tmp4102.bytOrder = bytOrder;
+                        tmp4102.haveItems = true;
+                        tmp4102.items = new List<DataElement>();
+                        for (int i = 0; i < filmOrientation; i++)
+                        {
+                            DataElement tmp4100_m = new DataElement();
+                            tmp4100_m.tag = 0xfffee000;
+                            tmp4100_m.explicitVR = ExplicitVR;
+                            tmp4100_m.bytOrder = bytOrder;
+                            tmp4100_m.haveItems = true;
+                            tmp4100_m.items = new List<DataElement>();
+
+                            DataElement tmp2052 = new DataElement();
+                            tmp2052.tag = 0x00081150;
+                            tmp2052.explicitVR = ExplicitVR;
+                            tmp2052.bytOrder = bytOrder;
+                            if (ScpRuntime.GetInstance().GetMyCfg().stmtColor == StmtColor.Color)
+                                stmtColor = StmtColor.Color;
+                            else if (ScpRuntime.GetInstance().GetMyCfg().stmtColor == StmtColor.Gray)
+                                stmtColor = StmtColor.Gray;
+                            else
+                            {
+                                if (pstItems[pstContextId] == Resources.rmrdr)
+                                    stmtColor = StmtColor.Color;
+                                else
+                                    stmtColor = StmtColor.Gray;
+                            }
+
+                            if (stmtColor == StmtColor.Color)
+                                tmp2052.setValue(Resources.BasicColorImageBox);
+                            else
+                                tmp2052.setValue(Resources.BasicGrayscaleImageBox);
+                            tmp4100_m.items.Add(tmp2052);
+
+                            DataElement tmp2053 = new DataElement();
+                            tmp2053.tag = 0x00081155;
+                            tmp2053.explicitVR = ExplicitVR;
+                            tmp2053.bytOrder = bytOrder;
+                            tmp2053.setValue(filmBoxId + "1.2.410.200030" + i);
+                            tmp4100_m.items.Add(tmp2053);
+
+                            tmp4102.items.Add(tmp4100_m);
+                        }
+                        if (!filmBoxData.ContainsKey((uint)0x20100510))
+                        {
+                            DATAPDV.elements.Add((uint)0x20100510, tmp4102);
+                            messageLen2 += tmp4102.getSerialLen();
+                        }
+
+                        DATAPDV.itemLen = (uint)(2 + messageLen2);
+                        DATAPDV.pduLen = DATAPDV.itemLen + 4;
+                        byte[] msg = DATAPDV.serial();
+
+                        //generate a image
+                        filmTmp = new Paper(col, row, printOrientation, layoutType, hascopyright);
+                        filmTmp.layoutType=ScpRuntime.GetInstance().GetMyCfg().layoutType;
+                        filmTmp.FilmSizeId = filmSizeId;
+                        filmTmp.CallingAet = callingAET;
+                        filmTmp.densitye = de;
+                        filmTmp.densityb = db;
+                        ScpUtil.filmJobList(Resources.h, filmSessionUID + Resources.zxh + filmBoxId, filmTmp, null, false, false);
+
+                        stream.writeBytes(msg);
+
+                        UI.AddItemToListBox(string.Format(Resources.cedrtc, filmBoxData[(uint)0x20100010].showValue()));
+                        UI.AddItemToListBox(string.Format(Resources.fc, filmSessionUID));
+                    }
+                    else
+                    {
+                        throw new Exception(Resources.cre);
+                    }
+                }
+               
+            }
+            UI.AddItemToListBox(string.Format(Resources.nge4, elements[0x110].showValue()));
+        }
+         string filmBoxId = null;
+
+        public void BasicGrayscaleImageBox_NSETRSP(IDictionary<uint, DataElement> elements)
+        {
+            PDVset PDV = new PDVset();
+            PDV.pduType = (byte)PDUTypes.DataTransfer;
+
+            PDV.contextID=pstContextId;
+
+            PDV.msgControlHeader = 0x03; //Command|The last fragment
+            PDV.elements = new SortedDictionary<uint, DataElement>();
+            DataElement element = new DataElement();
+            element.bytOrder = bytOrder;
+
+            int messageLen = 0;
+
+            element.tag = 0x00000002;
+            element.setValue(Resources.BasicGrayscaleImageBox);
+            PDV.elements.Add(0x00000002, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000100;
+            element.setValue(((int)CommandTypes.NSET_RSP).ToString());
+            PDV.elements.Add(0x00000100, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000120; //messageId
+            element.setValue(elements[((uint)0x0110)].showValue());
+            PDV.elements.Add(0x00000120, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000800;
+            element.setValue(((int)CommandDataSetTypes.NULL).ToString());
+            PDV.elements.Add(0x00000800, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000900;
+            element.setValue(((int)Statuss.SUCCESS).ToString());
+            PDV.elements.Add(0x00000900, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00001000;
+            element.setValue(elements[(uint)0x1001].showValue());
+            PDV.elements.Add(0x00001000, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000000;
+            element.setValue((messageLen).ToString());
+            PDV.elements.Add(0x00000000, element);
+            PDV.itemLen = (uint)(14 + messageLen);
+            PDV.pduLen = PDV.itemLen + 4;
+            colorReverse = false;
+            uint c1;
+            byte c2;
+            pdvType c3;
+            IDictionary<uint,DataElement> c4;
+            if ((elements.ContainsKey((uint)0x0800) && elements[(uint)0x0800].showValue() != ((int)CommandDataSetTypes.NULL).ToString()))
+            {
+                c2 = 0;
+                c3 = pdvType.data;
+                c4 = null;
+                if (!tsfpduChekFlg)
+                {
+                    c4 = pdvDataRead(ref c2, ref c3);
+                }
+                else
+                {
+                    PDUTypes type = (PDUTypes)stream.readByte();
+                    stream.skip(1);
+                    c1 = stream.readUint();
+                    tsfpduLen = c1;
+
+                    c4 = pdvDataRead(ref c2, ref c3);
+                }
+
+                if (c3 == pdvType.data)
+                {
+                    int row = 0; int col = 0; int account = 0; int imgowner = 0; short deps = 0; uint count = 0;
+                    int pixType = 1;
+                    int pixPat = 0;
+                    int funPat = 0;
+                    bool blackReverse = false;
+                    #region image reconstruction
+                    uint image = 0x20200110;
+
+                    if (stmtColor == StmtColor.Color)
+                        image = 0x20200111;
+
+                    if ((c4.ContainsKey((uint)0x20200020) &&
+                          (c4[(uint)0x20200020].showValue() != Resources.MONOCHROME1)))
+                    {
+                        colorReverse = true;
+                    }
+                    if (c4.ContainsKey((uint)0x20200111))
+                        image = 0x20200111;
+                    else if (c4.ContainsKey((uint)0x20200110))
+                        image = 0x20200110;
+ 
+                    if ((c4[image].items != null) && (c4[image].items[0].items != null))
+                    {
+                        UI.AddItemToListBox(Resources.ed);
+                        foreach (DataElement item in c4[image].items[0].items)
+                        {
+                            float zoom = 1;
+                            float offcet = 0;
+                            switch (item.tag)
+                            {
+                                case 0x280010:
+                                    {
+                                        row = Int32.Parse(item.showValue());
+                                        break;
+                                    }
+                                case 0x280011:
+                                    {
+                                        col = Int32.Parse(item.showValue());
+                                        break;
+                                    }
+                                case 0x280002:
+                                    {
+                                        pixPat = Int32.Parse(item.showValue());
+                                        break;
+                                    }
+                                case 0x280004:
+                                    {
+                                        if (item.showValue().ToUpper() == Resources.rmag)
+                                            pixPat = 3;
+                                        else
+                                        {
+                                            if (item.showValue().ToUpper() == Resources.snugg)
+                                                colorReverse = !colorReverse;
+                                            pixPat = 1;
+                                        }
+                                        break;
+                                    }
+                                case 0x280006:
+                                    {
+                                        pixType = Int32.Parse(item.showValue());
+                                        break;
+                                    }
+                                case 0x280100:
+                                    {
+                                        account = Int32.Parse(item.showValue());
+                                        break;
+                                    }
+                                case 0x280101:
+                                    {
+                                        imgowner = Int32.Parse(item.showValue());
+                                        break;
+                                    }
+                                case 0x280102:
+                                    {
+                                        deps = Int16.Parse(item.showValue());
+                                        break;
+                                    }
+                                case 0x280103:
+                                    {
+                                        blackReverse = (Int32.Parse(item.showValue()) == 0) ? false : true;
+                                        break;
+                                    }
+                                case 0x7fe00010:
+                                    {
+                                        MemoryStream ms = new MemoryStream(item.value);
+                                        BinaryReader reader = new BinaryReader(ms);
+                                        bool dif;
+                                        Bitmap bt = ScpUtil.convertTo8(pixType, reader, pixPat, (bytOrder == WarpedStream.byteOrder.bigEdition) ? false : true, blackReverse, deps, account, imgowner, zoom, offcet, 0, 0, col, row, out dif);
+                                        ScpUtil.filmJobList("1.2.840.10008.5.1.1.39.1", filmBoxId, null, bt, colorReverse, dif);
+                                        reader.Close();
+                                        ms.Close();
+                                        break;
+                                    }
+                            }
+                        }
+                    }
+                    else
+                    {
+                        UI.AddItemToListBox(Resources.erqo);
+                        getImgfromStream(c4[image].value, filmTmp.row * filmTmp.col);
+                    }
+                    #endregion
+                }
+
+            }
+            stream.writeBytes(PDV.serial());
+
+            UI.AddItemToListBox(string.Format(Resources.gmms, elements[0x110].showValue()));
+        }
+
+        public void BasicFilmBoxSOP_NACTIONRSP(IDictionary<uint, DataElement> elements)
+        {
+            PDVset PDV = new PDVset();
+            PDV.pduType = (byte)PDUTypes.DataTransfer;
+            PDV.contextID=pstContextId;
+            PDV.msgControlHeader = 0x03; //Command|The last fragment
+            PDV.elements = new SortedDictionary<uint, DataElement>();
+            DataElement element = new DataElement();
+            element.bytOrder = bytOrder;
+
+            int messageLen = 0;
+
+            element.tag = 0x00000002;
+            bool printAction = false;
+            if (elements[(uint)3].showValue() == Resources.BasicFilmBox)
+            {
+                element.setValue(Resources.BasicFilmBox);
+                UI.AddItemToListBox(string.Format(Resources.ssa));
+            }
+            else
+            {
+                printAction = true;
+                element.setValue(Resources.BasicFilmSession);
+                UI.AddItemToListBox(string.Format(Resources.sbaa));
+
+                if ((elements.ContainsKey((uint)0x0800) && elements[(uint)0x0800].showValue() != ((int)CommandDataSetTypes.NULL).ToString()))
+                {
+                    byte c = 0;
+                    pdvType c3 = pdvType.data;
+                    IDictionary<uint, DataElement> c4 = null;
+                    if (!tsfpduChekFlg)
+                    {
+                        c4 = pdvDataRead(ref c,ref c3);
+                    }
+                    else
+                    {
+                        PDUTypes type = (PDUTypes)stream.readByte();
+                        stream.skip(1);
+                        uint length = stream.readUint();
+                        tsfpduLen = length;
+
+                        c4 = pdvDataRead(ref c,ref c3);
+                    }
+                }
+            }
+
+            PDV.elements.Add((uint)0x00000002, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000100;
+            element.setValue(((int)CommandTypes.NACTION_RSP).ToString());
+            PDV.elements.Add(0x00000100, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000120; //messageId
+            element.setValue(elements[((uint)0x0110)].showValue());
+            PDV.elements.Add(0x00000120, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000800;
+            element.setValue(((int)CommandDataSetTypes.NULL).ToString());
+            PDV.elements.Add(0x00000800, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000900;
+            element.setValue(((int)Statuss.SUCCESS).ToString());
+            PDV.elements.Add(0x00000900, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00001000;
+            element.setValue(elements[(uint)0x1001].showValue());
+            PDV.elements.Add(0x00001000, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00001008;
+            element.setValue(1.ToString());
+            PDV.elements.Add(0x00001008, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000000;
+            element.setValue((messageLen).ToString());
+            PDV.elements.Add(0x00000000, element);
+            PDV.itemLen = (uint)(14 + messageLen);
+            PDV.pduLen = PDV.itemLen + 4;
+
+            stream.writeBytes(PDV.serial());
+            ScpUtil.filmJobList(Resources.printCmd, null, null, null, false, false);
+
+            UI.AddItemToListBox(string.Format(Resources.gmme, elements[0x110].showValue()));
+        }
+
+        public void BasicFilmBoxSOP_NDELETERSP(IDictionary<uint, DataElement> elements)
+        {
+            PDVset PDV = new PDVset();
+            PDV.pduType = (byte)PDUTypes.DataTransfer;
+            PDV.contextID=pstContextId;
+            PDV.msgControlHeader = 0x03; //Command|The last fragment
+            PDV.elements = new SortedDictionary<uint, DataElement>();
+            DataElement element = new DataElement();
+            element.bytOrder = bytOrder;
+
+            int messageLen = 0;
+
+            element.tag = 0x00000002;
+            element.setValue(Resources.BasicFilmBox);
+            PDV.elements.Add(0x00000002, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000100;
+            element.setValue(((int)CommandTypes.NDELETE_RSP).ToString());
+            PDV.elements.Add(0x00000100, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000120; //messageId
+            element.setValue(elements[((uint)0x0110)].showValue());
+            PDV.elements.Add(0x00000120, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000800;
+            element.setValue(((int)CommandDataSetTypes.NULL).ToString());
+            PDV.elements.Add(0x00000800, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000900;
+            element.setValue(((int)Statuss.SUCCESS).ToString());
+            PDV.elements.Add(0x00000900, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00001000;
+            element.setValue(elements[(uint)0x1001].showValue());
+            PDV.elements.Add(0x00001000, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000000;
+            element.setValue((messageLen).ToString());
+            PDV.elements.Add(0x00000000, element);
+            PDV.itemLen = (uint)(14 + messageLen);
+            PDV.pduLen = PDV.itemLen + 4;
+
+            stream.writeBytes(PDV.serial());
+            UI.AddItemToListBox(string.Format(Resources.gmmed, elements[0x110].showValue()));
+        }
+
+        public void BasicFilmSession_NDELETERSP(IDictionary<uint, DataElement> elements)
+        {
+            PDVset PDV = new PDVset();
+            PDV.pduType = (byte)PDUTypes.DataTransfer;
+            PDV.contextID=pstContextId;
+            PDV.msgControlHeader = 0x03; //Command|The last fragment
+            PDV.elements = new SortedDictionary<uint, DataElement>();
+            DataElement element = new DataElement();
+            element.bytOrder = bytOrder;
+
+            int messageLen = 0;
+
+            element.tag = 0x00000002;
+            element.setValue(Resources.BasicFilmSession);
+            PDV.elements.Add(0x00000002, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000100;
+            element.setValue(((int)CommandTypes.NDELETE_RSP).ToString());
+            PDV.elements.Add(0x00000100, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000120; //messageId
+            element.setValue(elements[((uint)0x0110)].showValue());
+            PDV.elements.Add(0x00000120, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000800;
+            element.setValue(((int)CommandDataSetTypes.NULL).ToString());
+            PDV.elements.Add(0x00000800, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000900;
+            element.setValue(((int)Statuss.SUCCESS).ToString());
+            PDV.elements.Add(0x00000900, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00001000;
+            element.setValue(elements[(uint)0x1001].showValue());
+            PDV.elements.Add(0x00001000, element);
+            messageLen += element.getSerialLen();
+
+            element.tag = 0x00000000;
+            element.setValue((messageLen).ToString());
+            PDV.elements.Add(0x00000000, element);
+            PDV.itemLen = (uint)(14 + messageLen);
+            PDV.pduLen = PDV.itemLen + 4;
+
+            stream.writeBytes(PDV.serial());
+            UI.AddItemToListBox(string.Format(Resources.gsmsed, elements[0x110].showValue()));
+        }
+
+        public IDictionary<uint, DataElement> pdvDataRead(ref byte ctxtId, ref pdvType pdvtype)
+        {
+            MemoryStream pdvBuffer = new MemoryStream();
+            bool haveSet = false;
+            do
+            {
+                haveSet = pdvDataRead_step(pdvBuffer,ref ctxtId,ref pdvtype);
+
+                #region tran 
+                if (pstContextIds.ContainsKey(ctxtId))
+                {
+                    bytOrder = pstContextIds[ctxtId].ByteOrder;
+                    ExplicitVR = pstContextIds[ctxtId].ExplicitVR;
+                }
+                #endregion
+                if (!haveSet)
+                {
+                    PDUTypes pduType = (PDUTypes)stream.readByte();
+                    if (pduType != PDUTypes.DataTransfer)
+                        break;
+                    
+                    stream.skip(1);
+                    tsfpduLen = stream.readUint();
+                }
+            }
+            while (!haveSet);
+
+            IDictionary<uint, DataElement> msg = pdvDecoding(pdvBuffer);
+            pdvBuffer.Close();
+            return msg;
+        }
+
+        /// <summary>
+        /// pdv decodeing
+        /// </summary>
+        public bool pdvDataRead_step(MemoryStream pdvBuffer, ref byte ctxtId, ref pdvType pdvtype)
+        {
+            uint length = stream.readUint();
+            if (length < 2 || tsfpduLen < 4 || length > tsfpduLen - 4)
+                throw new InvalidDataException("Invalid PDV item length: " + length);
+            byte tmp = stream.readByte();
+            byte v2 = stream.readByte();
+            if ((length + 4) < tsfpduLen)
+                tsfpduChekFlg = false;
+            else
+                tsfpduChekFlg = true;
+            bool be = (((v2 & 0x02) >> 1) == 0x01) ? true : false;
+            bool bd = ((v2 & 0x01) == 0) ? false : true;
+            if (length - 2 != 0)
+            {
+                byte[] datas = stream.readBytes(((int)length - 2));
+                pdvBuffer.Write(datas, 0, datas.Length);
+            }
+            stream.byteorder = WarpedStream.byteOrder.bigEdition;
+            if (be)
+            {
+                ctxtId = tmp;
+                pdvtype = (bd == true ? pdvType.command : pdvType.data);
+            }
+
+            return be;
+        }
+
+        public IDictionary<uint, DataElement> pdvDecoding(MemoryStream pdvBuffer)
+        {
+            pdvBuffer.Seek(0, SeekOrigin.Begin);
+            WarpedStream pdv_stream = new WarpedStream(pdvBuffer, bytOrder);
+            IDictionary<uint, DataElement> rslts = new Dictionary<uint, DataElement>();
+            while (pdv_stream.getPostion() < pdvBuffer.Length)
+            {
+                DataElement element = readItemHeader(pdv_stream);
+                readItem(ref element, pdv_stream);
+                rslts.Add(element.tag, element); 
+            }
+            pdv_stream.close();
+            return rslts;
+        }
+
+        public void readItem(ref DataElement item, WarpedStream pdv_stream)
+        {
+            #region  sequence read
+            if (((item.VR == 0x5153) &&
+                item.len == 0xffffffff)
+                || item.tag == 0xfffee000
+                && item.len == 0xffffffff)
+            {
+                item.haveItems = true;
+                item.items = new List<DataElement>();
+                while (true)
+                {
+                    DataElement element = readItemHeader(pdv_stream);
+                    if (element.tag == 0xffffffff)
+                    {
+                        return;
+                    }
+                    else if (element.tag == 0xfffee0dd || element.tag == 0xfffee00d)
+                    {
+                        pdv_stream.seek(-element.getHeaderLen(), SeekOrigin.Current);
+                        break;
+                    }
+
+                    if (((element.VR == 0x5153) &&
+                       element.len == 0xffffffff)
+                       || element.tag == 0xfffee000
+                       && element.len == 0xffffffff)
+                    {
+                        readItem(ref element, pdv_stream);
+                        item.items.Add(element);
+                    }
+                    else
+                    {
+                        element.value = pdv_stream.readBytes((int)element.len);
+                        item.items.Add(element);
+                    }
+                }
+
+                if ((item.VR == 0x5153) &&
+                    (item.len == 0xffffffff))
+                {
+                    pdv_stream.skip(8);
+                }
+                else if (item.tag == 0xfffee000 && item.len == 0xffffffff)
+                {
+                    pdv_stream.skip(8);
+                }
+            }
+            #endregion
+            else
+                item.value = pdv_stream.readBytes((int)item.len);
+        }
+
+        public DataElement readItemHeader(WarpedStream pdv_stream)
+        {
+
+            DataElement element = new DataElement();
+            element.bytOrder = this.bytOrder;
+            element.tag = pdv_stream.readTag();
+
+            #region item
+            if (element.tag == 0xffffffff)
+            {
+
+            }
+            else if (element.tag == 0xfffee000)
+            {
+                element.len = 0xFFFFFFFF;
+                pdv_stream.skip(4);
+            }
+            else if (element.tag == 0xfffee00d ||
+                     element.tag == 0xfffee0dd)
+            {
+                //定界项
+                element.len = 0;
+                pdv_stream.skip(4);
+            }
+            else if (ExplicitVR)
+            {
+                byte[] tmp = pdv_stream.readBytes(2);
+                Array.Reverse(tmp);
+                element.VR = BitConverter.ToUInt16(tmp, 0);
+                if (element.VR == 0x4F42 //显示成OB            
+                    || element.VR == 0x4F57 //显示成OW   
+                    || element.VR == 0x4F46 //显示成OF   
+                    || element.VR == 0x5554 //显示成UT         
+                    || element.VR == 0x5351 //显示成SQ                
+                    || element.VR == 0x554E) //显示成UN
+                {
+                    pdv_stream.skip(2);//跳过2位
+                    element.len = pdv_stream.readUint();
+                }
+                else
+                {
+                    element.len = pdv_stream.readUshort();
+                }
+            }
+            else
+            {
+                element.VR = VRs.GetVR(element.tag);
+                if (element.tag == 0xfffee000)
+                    element.len = 0xffffffff;
+                else if (element.tag == 0xfffee00d || element.tag == 0xfffee0dd)
+                    element.len = 0;
+                else
+                    element.len = pdv_stream.readUint();
+            }
+            #endregion
+            return element;
+        }
+
+        public bool release(uint length)
+        {
+            stream.readBytes((int)length);
+            byte[] releaseRsp = new byte[10] { 0x06, 0x00, 0x00, 0x00, 0x00, 0x04, 0x00, 0x00, 0x00, 0x00 };
+            stream.writeBytes(releaseRsp);
+            return true;
+        }
+
+        public PDUAssociate associateRQ_decoding(uint length)
+        {
+            int messageLen = 0;
+            PDUAssociate am = new PDUAssociate();
+            am.pduType = (byte)PDUTypes.AssociateRQ;
+            am.length = length;
+            am.ProteocalVersion = stream.readUshort();
+            stream.skip(2);
+            am.CallEdAE = stream.readString(16).Trim();
+            am.CallingAE = stream.readString(16).Trim();
+            stream.skip(32);
+            messageLen += 74;
+
+            am.appType = stream.readByte();
+            stream.skip(1);
+            am.appLength = stream.readUshort();
+            am.appName = stream.readString(am.appLength);
+            messageLen += 4 + am.appLength;
+
+            byte pstType = stream.readByte();
+            byte absType;
+            int itemLength = 0;
+            ushort v5;
+            am.pstItems = new List<PstItem>();
+            pstItems = new Dictionary<byte, string>();
+            while (pstType == 0x20)
+            {
+                PstItem pst = new PstItem();
+                pst.pstType = pstType;
+                stream.skip(1);
+                pst.pstLength = stream.readUshort();
+                pst.pstID = stream.readByte();
+                stream.skip(3);
+                if (pst.pstLength > 0)
+                {
+                    List<string> tsfitems = new List<string>();
+                    itemLength = 0;
+                    do
+                    {
+                        absType = stream.readByte();
+                        stream.skip(1);
+                        v5 = stream.readUshort();
+                        switch (absType)
+                        {
+                            case 0x30:
+                                pst.absType = 0x30;
+                                pst.absLength = v5;
+                                pst.absStr = stream.readString(pst.absLength);
+                                if (pst.absStr == Resources.rmrdr
+                                    || pst.absStr == Resources.rimrd
+                                    || pst.absStr == Resources.ECHO)
+                                    pst.used = true;
+                                else
+                                    pst.used = false;
+                                pstItems.Add(pst.pstID, pst.absStr);
+                                break;
+                            case 0x40:
+                                pst.tsfType = 0x40;
+                                pst.tsfLeghth = v5;
+                                pst.tsfStr = stream.readString(pst.tsfLeghth);
+                                tsfitems.Add(pst.tsfStr);
+                                break;
+                            default:
+                                stream.skip(v5);
+                                break;
+                        }
+                        itemLength += v5 + 4;
+                    } while (itemLength + 4 < pst.pstLength);
+
+                    bool isStd = false; bool isImg = false; bool isRet = false;
+                    for (int i = 0; i < tsfitems.Count; i++)
+                    {
+                        if (tsfitems[i] == Resources.acasg)
+                        {
+                            isStd = true;   
+                        }
+                        else if (tsfitems[i] == Resources.isrt)
+                        {
+                            isImg = true;
+                        }
+                        else if (tsfitems[i] == Resources.eleit)
+                        {
+                            isRet = true;
+                        }
+                    }
+                    if (isStd)
+                    {
+                        pst.tsfLeghth = (ushort)Resources.acasg.Length;
+                        pst.tsfStr = Resources.acasg;
+                    }
+                    else if (isImg)
+                    {
+                        pst.tsfLeghth = (ushort)Resources.isrt.Length;
+                        pst.tsfStr = Resources.isrt;
+                    }
+                    else if (isRet)
+                    {
+                        pst.tsfLeghth = (ushort)Resources.eleit.Length;
+                        pst.tsfStr = Resources.eleit;
+                    }
+                }
+
+                am.pstItems.Add(pst);
+                messageLen += 4 + pst.pstLength;
+                pstType = stream.readByte();
+            }
+
+            absType = 0; itemLength = 0; v5 = 0;
+            if (pstType == 0x50)
+            {
+                am.userinfoType = 0x50;
+                stream.skip(1);
+                am.userinfoLength = stream.readUshort();
+                if (am.userinfoLength > 0)
+                {
+                    do
+                    {
+                        absType = stream.readByte();
+                        stream.skip(1);
+                        v5 = stream.readUshort();
+                        switch (absType)
+                        {
+                            case 0x51:
+                                am.maxnumType = 0x51;
+                                am.maxnumLength = v5;
+                                am.maxnum = stream.readUint();
+                                break;
+                            case 0x52:
+                                am.impType = 0x52;
+                                am.impLength = v5;
+                                am.impUID = stream.readString(am.impLength);
+                                break;
+                            case 0x55:
+                                am.impVersionType = 0x55;
+                                am.impVersionLength = v5;
+                                am.impVersion = stream.readString(am.impVersionLength);
+                                break;
+                            default:
+                                stream.skip(v5);
+                                break;
+                        }
+                        itemLength += v5 + 4;
+                    } while (itemLength < am.userinfoLength);
+                }
+                messageLen += 4 + am.userinfoLength;
+            }
+            return am;
+        }
+
+        public bool associateAC(uint length)
+        {
+            pstContextIds = new Dictionary<byte, PresentationInfo>();
+
+            PDUAssociate am_rq = associateRQ_decoding(length);
+            int messageLen = 0;
+            for (int i = 0; i < am_rq.pstItems.Count; i++)
+            {
+                if (am_rq.pstItems[i].used)
+                {
+                    PresentationInfo info = new PresentationInfo();
+                    info.Pid = am_rq.pstItems[i].pstID;
+                    info.AbsStr = am_rq.pstItems[i].absStr;
+                    info.TsfStr = am_rq.pstItems[i].tsfStr;
+                    string tsf = am_rq.pstItems[i].tsfStr;
+                    if (tsf == Resources.acasg)
+                    {
+                        bytOrder = WarpedStream.byteOrder.littleEdition;
+                        ExplicitVR = false;
+                        info.ByteOrder = WarpedStream.byteOrder.littleEdition;
+                        info.ExplicitVR = false;
+                    }
+                    else if (tsf == Resources.isrt)
+                    {
+                        bytOrder = WarpedStream.byteOrder.littleEdition;
+                        ExplicitVR = true;
+                        info.ByteOrder = WarpedStream.byteOrder.littleEdition;
+                        info.ExplicitVR = true;
+                    }
+                    else if (tsf == Resources.eleit)
+                    {
+                        bytOrder = WarpedStream.byteOrder.bigEdition;
+                        ExplicitVR = true;
+                        info.ByteOrder = WarpedStream.byteOrder.bigEdition;
+                        info.ExplicitVR = true;
+                    }
+                    if (!pstContextIds.ContainsKey(info.Pid))
+                        pstContextIds.Add(info.Pid, info);
+                    pstContextId = am_rq.pstItems[i].pstID;
+                }
+                UI.AddItemToListBox(string.Format(Resources.dg, am_rq.pstItems[i].absStr, am_rq.pstItems[i].tsfStr));
+            }
+
+            #region 
+            calledAET = am_rq.CallEdAE;
+            callingAET = am_rq.CallingAE;
+            PDUAssociate am = new PDUAssociate();
+            am.appType = 0x10;
+            am.appLength = am_rq.appLength;
+            am.appName = am_rq.appName;
+            am.pstItems = new List<PstItem>();
+            for (int i = 0; i < am_rq.pstItems.Count; i++)
+            {
+                PstItem pst = new PstItem();
+                pst.tsfType = 0x40;
+                if (am_rq.pstItems[i].used)
+                {
+                    pst.tsfLeghth = am_rq.pstItems[i].tsfLeghth;
+                    pst.tsfStr = am_rq.pstItems[i].tsfStr;
+                }
+                else
+                {
+                    pst.tsfLeghth = 0;
+                    pst.tsfStr = string.Empty;
+                }
+                pst.pstType = 0x21;
+                pst.pstLength = (ushort)(4 + (4 + am_rq.pstItems[i].tsfLeghth));
+                pst.pstID = am_rq.pstItems[i].pstID;
+                pst.used = am_rq.pstItems[i].used;
+                am.pstItems.Add(pst);
+            }
+            am.userinfoType = 0x50;
+            am.maxnumType = 0x51;
+            am.maxnumLength = 0x04;
+            am.maxnum = 0x4000;
+            am.impType = 0x52;
+            am.impLength = (ushort)Resources.als.Length;
+            am.impUID = Resources.als;
+            am.impVersionType = 0x55;
+            am.impVersionLength = 0x0B;
+            am.impVersion = Resources.liRi;
+            am.userinfoLength = (ushort)(12 + am.maxnumLength + am.impVersionLength + am.impLength);
+
+            am.pduType = (byte)PDUTypes.AssociateAC;
+            am.ProteocalVersion = am_rq.ProteocalVersion;
+            am.CallEdAE = am_rq.CallEdAE;
+            am.CallingAE = am_rq.CallingAE;
+            am.length = 68 + (am.appLength + 4u) + (am.userinfoLength + 4u);
+            for (int i = 0; i < am.pstItems.Count; i++)
+            {
+                if (am.pstItems[i].used)
+                    am.length += (ushort)(am.pstItems[i].pstLength + 4);
+                else
+                    am.length += 12;
+            }
+            #endregion
+            stream.writeBytes(am.serial());
+            UI.AddItemToListBox(string.Format(Resources.aac, callingAET));
+            UI.SetStatusTxt(string.Format(Resources.rmtpar, ipStr, callingAET), 1);
+
+            return false;
+        }
+
+        public void getImgfromStream(byte[] srcData,int qunity)
+        {
+            Bitmap[] imgs = new Bitmap[qunity];
+            MemoryStream ms = new MemoryStream(srcData);
+            ms.Seek(8, SeekOrigin.Begin);
+            int lenth = 8;
+            WarpedStream pdv_stream = new WarpedStream(ms, bytOrder);
+            int row = 0; int col = 0; int account = 0; int img_onwer = 0; short deps = 0; uint count = 0;
+            int pixtype = 1;
+            int pixpat = 0;
+            int funpat = 0;
+            bool blackReverse=false;
+            while (true)
+            {
+                DataElement element = readItemHeader(pdv_stream);
+                if (element.len != 0xffffffff)
+                {
+                    element.value=pdv_stream.readBytes((int)element.len);
+                    lenth += element.getSerialLen();
+                }
+                else
+                    lenth += 8;
+
+                switch (element.tag)
+                {
+                    case 0x280010:
+                        {
+                            row = Int32.Parse(element.showValue());
+                            break;
+                        }
+                    case 0x280011:
+                        {
+                            col = Int32.Parse(element.showValue());
+                            break;
+                        }
+                    case 0x280002:
+                        {
+                            pixpat = Int32.Parse(element.showValue());
+                            break;
+                        }
+                    case 0x280004:
+                        {
+                            if (element.showValue().ToUpper() == Resources.rmag)
+                                pixpat = 3;
+                            else
+                            {
+                                if (element.showValue().ToUpper() == Resources.snugg)
+                                    colorReverse = !colorReverse;
+                                pixpat = 1;
+                            }
+                            break;
+                        }
+                    case 0x280006:
+                        {
+                            pixtype = Int32.Parse(element.showValue());
+                            break;
+                        }
+                    case 0x280100:
+                        {
+                            account = Int32.Parse(element.showValue());
+                            break;
+                        }
+                    case 0x280101:
+                        {
+                            img_onwer = Int32.Parse(element.showValue());
+                            break;
+                        }
+                    case 0x280102:
+                        {
+                            deps = Int16.Parse(element.showValue());
+                            break;
+                        }
+                    case 0x280103:
+                        {
+                            blackReverse = (Int32.Parse(element.showValue()) == 0) ? false : true;
+                            break;
+                        }
+                    case 0x7fe00010:
+                        {
+                            MemoryStream pixdata = new MemoryStream(element.value);
+                            BinaryReader reader = new BinaryReader(pixdata);
+                            bool dif2;
+                            Bitmap bt = ScpUtil.convertTo8(pixtype, reader, pixpat, (bytOrder == WarpedStream.byteOrder.bigEdition) ? false : true, blackReverse, deps, account, img_onwer, 1, 0, 0, 0, col, row, out dif2);
+                            ScpUtil.filmJobList("1.2.840.10008.5.1.1.39.1", filmBoxId, null, bt, colorReverse, dif2);
+                            reader.Close();
+                            pixdata.Close();
+                            UI.AddItemToListBox(Resources.pipr + count);
+                            count++;
+                            break;
+                        }
+                    default:
+                        {
+                            break;
+                        }
+                }
+                if (lenth >= srcData.Length)
+                    break;
+            }
+            pdv_stream.close();
+        }
+    }
+}
