@@ -10,6 +10,7 @@ namespace Utils
     /// </summary>
     public class Config
     {
+        private static readonly System.Collections.Generic.Dictionary<string, string> saved = new System.Collections.Generic.Dictionary<string, string>();
         private bool _isOEM;
         private string _oemTitle;
 
@@ -43,6 +44,9 @@ namespace Utils
         {
             // A missing key yields an empty string rather than null, so callers never need a null
             // check.
+            string value;
+            if (saved.TryGetValue(key, out value))
+                return value;
             return ConfigurationManager.AppSettings[key] ?? "";
         }
         /// <summary>
@@ -69,9 +73,9 @@ namespace Utils
             {
                 config.AppSettings.Settings.Add(key, value);
             }
-            // Also updates the in-memory AppSettings so later get calls see the new value without
-            // reloading the file.
-            ConfigurationManager.AppSettings.Set(key, value);
+            // AppSettings is read-only in memory, so the new value is also kept here for later get
+            // calls.
+            saved[key] = value;
             config.Save();
         }
 

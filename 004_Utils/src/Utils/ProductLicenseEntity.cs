@@ -129,7 +129,7 @@ namespace Utils
             foreach (KeyValuePair<string, string> kvp in rt.ReadyUkeys)
             {
 
-                CVjHculImOqCykBesR.vo6Z5BREqrQlTjWNBS ukey = new CVjHculImOqCykBesR.vo6Z5BREqrQlTjWNBS();
+                HardwareKey.HidKey ukey = new HardwareKey.HidKey();
 
                 short sectionlen = 0;
                 short sectionlen1 = 0;
@@ -144,40 +144,40 @@ namespace Utils
                 byte[] length3 = new byte[2];
                 byte[] length4 = new byte[2];
                 int ret = 0;
-                ret += ukey.L1QJf0ESf2(length, sectionlen, 2, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), kvp.Value);
+                ret += ukey.Read(length, sectionlen, 2, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), kvp.Value);
                 sectionlen += 2;
                 sectionlen1 = BitConverter.ToInt16(length, 0); ;
                 byte[] section1 = new byte[sectionlen1];
 
-                ret += ukey.L1QJf0ESf2(section1, sectionlen, (short)section1.Length, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), kvp.Value);
+                ret += ukey.Read(section1, sectionlen, (short)section1.Length, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), kvp.Value);
                 sectionlen += sectionlen1;
 
-                ret += ukey.L1QJf0ESf2(length1, sectionlen, 2, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), kvp.Value);
+                ret += ukey.Read(length1, sectionlen, 2, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), kvp.Value);
                 sectionlen += 2;
                 sectionlen2 = BitConverter.ToInt16(length1, 0); ;
                 byte[] section2 = new byte[sectionlen2];
-                ret += ukey.L1QJf0ESf2(section2, sectionlen, (short)section2.Length, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), kvp.Value);
+                ret += ukey.Read(section2, sectionlen, (short)section2.Length, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), kvp.Value);
                 sectionlen += sectionlen2;
 
-                ret += ukey.L1QJf0ESf2(length2, sectionlen, 2, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), kvp.Value);
+                ret += ukey.Read(length2, sectionlen, 2, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), kvp.Value);
                 sectionlen += 2;
                 sectionlen3 = BitConverter.ToInt16(length2, 0); ;
                 byte[] section3 = new byte[sectionlen3];
-                ret += ukey.L1QJf0ESf2(section3, sectionlen, (short)section3.Length, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), kvp.Value);
+                ret += ukey.Read(section3, sectionlen, (short)section3.Length, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), kvp.Value);
                 sectionlen += sectionlen3;
 
-                ret += ukey.L1QJf0ESf2(length3, sectionlen, 2, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), kvp.Value);
+                ret += ukey.Read(length3, sectionlen, 2, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), kvp.Value);
                 sectionlen += 2;
                 sectionlen4 = BitConverter.ToInt16(length3, 0); ;
                 byte[] section4 = new byte[sectionlen4];
-                ret += ukey.L1QJf0ESf2(section4, sectionlen, (short)section4.Length, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), kvp.Value);
+                ret += ukey.Read(section4, sectionlen, (short)section4.Length, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), kvp.Value);
                 sectionlen += sectionlen4;
 
-                ret += ukey.L1QJf0ESf2(length4, sectionlen, 2, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), kvp.Value);
+                ret += ukey.Read(length4, sectionlen, 2, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), kvp.Value);
                 sectionlen += 2;
                 sectionlen5 = BitConverter.ToInt16(length4, 0); ;
                 byte[] section5 = new byte[sectionlen5];
-                ret += ukey.L1QJf0ESf2(section5, sectionlen, (short)section5.Length, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), kvp.Value);
+                ret += ukey.Read(section5, sectionlen, (short)section5.Length, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), kvp.Value);
                 sectionlen += sectionlen5;
                 Sectioin1Len = sectionlen1;
                 Sectioin2Len = sectionlen2;
@@ -570,8 +570,8 @@ namespace Utils
                 byte[] bill = BitConverter.GetBytes(billing);
                 bill.CopyTo(buffer, 8);
 
-                CVjHculImOqCykBesR.vo6Z5BREqrQlTjWNBS ukey = new CVjHculImOqCykBesR.vo6Z5BREqrQlTjWNBS();
-                int ret = ukey.JGhJvTjTPJ(buffer, 0, buffer.Length, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), rt.UkeyPath);
+                HardwareKey.HidKey ukey = new HardwareKey.HidKey();
+                int ret = ukey.Write(buffer, 0, buffer.Length, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), rt.UkeyPath);
                 if (ret != 0)
                 {
                     return false;
@@ -757,10 +757,10 @@ namespace Utils
             if (LicType == 0)
                 return ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1766);
 
-            CVjHculImOqCykBesR.vo6Z5BREqrQlTjWNBS ukey = new CVjHculImOqCykBesR.vo6Z5BREqrQlTjWNBS();
+            HardwareKey.HidKey ukey = new HardwareKey.HidKey();
             byte[] bysUsed = System.Text.Encoding.ASCII.GetBytes(pwd);
 
-            int ret = ukey.JGhJvTjTPJ(bysUsed, 2 + Sectioin1Len + 2 + Sectioin2Len + 2 + Sectioin3Len + 2 + Sectioin4Len + 2, bysUsed.Length, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), rt.UkeyPath);
+            int ret = ukey.Write(bysUsed, 2 + Sectioin1Len + 2 + Sectioin2Len + 2 + Sectioin3Len + 2 + Sectioin4Len + 2, bysUsed.Length, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), rt.UkeyPath);
             if (ret == 0)
             {
                 Password = pwd;
@@ -788,9 +788,9 @@ namespace Utils
 
             byte[] bysUsed = BitConverter.GetBytes(_billing);
 
-            CVjHculImOqCykBesR.vo6Z5BREqrQlTjWNBS ukey = new CVjHculImOqCykBesR.vo6Z5BREqrQlTjWNBS();
+            HardwareKey.HidKey ukey = new HardwareKey.HidKey();
 
-            int ret = ukey.JGhJvTjTPJ(bysUsed, 2 + Sectioin1Len + 2, bysUsed.Length, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), rt.UkeyPath);
+            int ret = ukey.Write(bysUsed, 2 + Sectioin1Len + 2, bysUsed.Length, ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), ucA7DDSw2VM7NfLY8n.r6yUArxyxtSsToSFFb.xB8dtokxvJ(1444), rt.UkeyPath);
             if (ret == 0)
             {
                 billing = _billing;
