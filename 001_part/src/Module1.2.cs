@@ -888,8 +888,6 @@ internal partial class Module1
     internal static unsafe void DestroyCharPointer(std.eq* @this, sbyte** _Ptr) {
         Module1.bcx((std.en*)@this, _Ptr);
     }
-    internal static unsafe void DestroyProxy(std.fv* allocator, std._Container_proxy* _Ptr) {
-    }
     internal static unsafe void DestroySegmentRange(JpegSegment** _First, JpegSegment** _Last, std.ex* _Al) {
         std._Scalar_ptr_iterator_tag tag = Module1.bcz(_First, _Last);
         Module1.bbj(_First, _Last, _Al, tag);

@@ -74,17 +74,17 @@ unsafe internal partial class Module1
   /// ThisCall passes p0 as the object pointer, and the same pointer is returned. Each construct
   /// needs a matching ContainerBaseDestruct.
   /// </summary>
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern std._Container_base12* ContainerBaseConstruct(std._Container_base12* p0);
   
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void ContainerBaseDestruct(std._Container_base12* p0);
   
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern std._Iterator_base12** GetFirstIterator(std._Container_base12* p0);
@@ -93,7 +93,7 @@ unsafe internal partial class Module1
   /// Detaches every iterator registered with the container, so later use is caught by checks
   /// instead of touching freed storage.
   /// </summary>
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void OrphanAllIterators(std._Container_base12* p0);
@@ -102,7 +102,7 @@ unsafe internal partial class Module1
   /// Exchanges iterator ownership so iterators follow their elements when two containers swap
   /// contents.
   /// </summary>
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void SwapAllIterators(std._Container_base12* p0, std._Container_base12* p1);
@@ -110,7 +110,7 @@ unsafe internal partial class Module1
   /// <summary>
   /// Returns 0 on success and -1 on failure.
   /// </summary>
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern int StreamBufferSync(std.dk* p0);
@@ -118,17 +118,17 @@ unsafe internal partial class Module1
   /// <summary>
   /// The size is 32-bit, so one request stays below 4 GiB. Release only with delete.
   /// </summary>
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void* @new(uint p0);
   
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern int __CxxQueryExceptionSize();
   
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern int __CxxDetectRethrow(void* p0);
@@ -136,7 +136,7 @@ unsafe internal partial class Module1
   /// <summary>
   /// Never returns. p1 describes the thrown type so that handlers can match by type.
   /// </summary>
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
@@ -145,32 +145,32 @@ unsafe internal partial class Module1
   /// Computes sqrt(x²+y²) without overflowing the squares. For example, 3 and 4 give 5, and 1e200
   /// with 1e200 gives about 1.414e200, where the plain square would overflow.
   /// </summary>
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern double _hypot(double p0, double p1);
   
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
   
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void delete(void* p0);
   
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
   
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void ExceptionPtrDestroy(void* p0);
   
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void _wassert(char* p0, char* p1, uint p2);
@@ -178,7 +178,7 @@ unsafe internal partial class Module1
   /// <summary>
   /// Each registration must be matched by __CxxUnregisterExceptionObject before the handler exits.
   /// </summary>
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
@@ -186,12 +186,12 @@ unsafe internal partial class Module1
   /// <summary>
   /// Counts bytes up to the first zero, not including it, so the input must be zero-terminated.
   /// </summary>
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern uint strlen(sbyte* p0);
   
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void _invalid_parameter(char* p0, char* p1, char* p2, uint p3, uint p4);
@@ -200,7 +200,7 @@ unsafe internal partial class Module1
   /// Compares at most p2 bytes and stops early at a zero byte. Only the sign of the result is
   /// meaningful.
   /// </summary>
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern int strncmp(sbyte* p0, sbyte* p1, uint p2);
@@ -208,7 +208,7 @@ unsafe internal partial class Module1
   /// <summary>
   /// The regions may overlap. memcpy is only for regions that cannot.
   /// </summary>
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void* memmove(void* p0, void* p1, uint p2);
@@ -216,12 +216,12 @@ unsafe internal partial class Module1
   /// <summary>
   /// Every copy must later be released with ExceptionPtrDestroy.
   /// </summary>
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void __ExceptionPtrCopy(void* p0, void* p1);
   
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void ThrowLengthError(sbyte* p0);
@@ -230,17 +230,17 @@ unsafe internal partial class Module1
   /// p1 selects which standard-library lock is taken. The lock stays held until LockitDestruct runs
   /// on the same object, so every path, including exceptions, must reach it.
   /// </summary>
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern std._Lockit* LockitConstruct(std._Lockit* p0, int p1);
   
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void LockitDestruct(std._Lockit* p0);
   
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void ThrowOutOfRange(sbyte* p0);
@@ -248,32 +248,32 @@ unsafe internal partial class Module1
   /// <summary>
   /// Each copy must later be released with ExceptionDestruct on the same object.
   /// </summary>
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern std.exception* ExceptionCopyConstruct(std.exception* p0, std.exception* p1);
   
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void ExceptionDestruct(std.exception* p0);
   
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void InvalidParameterNoInfo();
   
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern sbyte* GetErrorText(int p0);
   
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void ReportAssertion(char* p0, char* p1, uint p2);
   
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern sbyte* GetSystemErrorText(int p0);
@@ -281,12 +281,12 @@ unsafe internal partial class Module1
   /// <summary>
   /// The regions must not overlap, or the result is undefined.
   /// </summary>
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void* memcpy(void* p0, void* p1, uint p2);
   
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern std.locale.id* LocaleIdConstruct(std.locale.id* p0, uint p1);
@@ -294,12 +294,12 @@ unsafe internal partial class Module1
   /// <summary>
   /// Only the low byte of p1 is written. For example, 0x1FF fills with 0xFF.
   /// </summary>
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void* memset(void* p0, int p1, uint p2);
   
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern std.dt* StreamBufferSeekOffset(std.dk* p0, std.dt* p1, long p2, int p3, int p4);
@@ -307,7 +307,7 @@ unsafe internal partial class Module1
   /// <summary>
   /// Returns the next character without consuming it, or the end-of-file value.
   /// </summary>
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern int StreamBufferUnderflow(std.dk* p0);
@@ -315,7 +315,7 @@ unsafe internal partial class Module1
   /// <summary>
   /// Returns the count actually copied, which is below p2 when input runs out.
   /// </summary>
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern long StreamBufferGetN(std.dk* p0, sbyte* p1, long p2);
@@ -323,7 +323,7 @@ unsafe internal partial class Module1
   /// <summary>
   /// A count below p2 means the write stopped early.
   /// </summary>
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern long StreamBufferPutN(std.dk* p0, sbyte* p1, long p2);
@@ -332,12 +332,12 @@ unsafe internal partial class Module1
   /// int.MinValue has no positive int counterpart, so its result is undefined and it must not be
   /// passed.
   /// </summary>
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern int labs(int p0);
   
-  [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern int ConvertCharacter(int p0);
