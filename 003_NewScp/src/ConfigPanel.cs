@@ -207,18 +207,20 @@ namespace NewScp
             //取可印出區域
             int w = 0;
             int h = 0;
+            // Mono leaves PrintableArea empty; the paper size (portrait too) stands in for it.
+            RectangleF area = e.PageSettings.PrintableArea.IsEmpty ? new RectangleF(0, 0, e.PageSettings.PaperSize.Width, e.PageSettings.PaperSize.Height) : e.PageSettings.PrintableArea;
             // Width and height are swapped for landscape so that w is always the horizontal
             // extent.
             if (e.PageSettings.Landscape)
             {
-                w = (int)e.PageSettings.PrintableArea.Height;
-                h = (int)e.PageSettings.PrintableArea.Width;
+                w = (int)area.Height;
+                h = (int)area.Width;
             }
 
             else
             {
-                h = (int)e.PageSettings.PrintableArea.Height;
-                w = (int)e.PageSettings.PrintableArea.Width;
+                h = (int)area.Height;
+                w = (int)area.Width;
             }
 
             //產生圖像
@@ -626,7 +628,10 @@ namespace NewScp
             if (box.ShowDialog() == DialogResult.Yes)
             {
                 cfg.language = Language.ChineseTaiwan;
-                Application.ExitThread();
+                // Mono ends only this dialog's loop on ExitThread here (and disposes the main form),
+                // so the dialog closes and ExitThread runs from the main loop.
+                Close();
+                new System.Windows.Forms.Timer { Enabled = true }.Tick += (s, a) => Application.ExitThread();
             }
         }
 
@@ -647,7 +652,10 @@ namespace NewScp
             if (box.ShowDialog() == DialogResult.Yes)
             {
                 cfg.language = Language.English;
-                Application.ExitThread();
+                // Mono ends only this dialog's loop on ExitThread here (and disposes the main form),
+                // so the dialog closes and ExitThread runs from the main loop.
+                Close();
+                new System.Windows.Forms.Timer { Enabled = true }.Tick += (s, a) => Application.ExitThread();
             }
         }
 

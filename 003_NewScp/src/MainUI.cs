@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Management;
 using System.Windows.Forms;
@@ -72,11 +73,11 @@ namespace NewScp
                     case licType.free: AddItemToListBox("授权类型为： " + Resources.lictype0);
                         AddItemToListBox(string.Format(Resources.umhardware , rt.HardwareID)); 
                         break;
-                    case licType.time: AddItemToListBox("授权类型为： " + Resources.lictype1);
+                    case licType.times: AddItemToListBox("授权类型为： " + Resources.lictype1);
                         AddItemToListBox(string.Format(Resources.umhardware , rt.HardwareID));
                         AddItemToListBox(string.Format( Resources.umleftbilling , rt.pli.billing)); 
                         break;
-                    case licType.paid: AddItemToListBox("授权类型为： " + Resources.lictype2); 
+                    case licType.final: AddItemToListBox("授权类型为： " + Resources.lictype2); 
                         AddItemToListBox(string.Format(Resources.umhardware , rt.HardwareID)); 
                         break;
                     default:break;
@@ -85,7 +86,9 @@ namespace NewScp
                 // The port check below uses the configured port, not the default assigned above.
                 prtnum = cfg.port;
                 IPGlobalProperties ipGlobalProperties = IPGlobalProperties.GetIPGlobalProperties();
-                IPEndPoint[] ep = ipGlobalProperties.GetActiveTcpListeners();
+                // Mono lists every TCP socket as a listener, connections in TIME_WAIT included, so
+                // the connections are taken out again.
+                IPEndPoint[] ep = ipGlobalProperties.GetActiveTcpListeners().Except(ipGlobalProperties.GetActiveTcpConnections().Where(c => c.State != TcpState.Listen).Select(c => c.LocalEndPoint)).ToArray();
                 // If something already listens on the port, start-up stops here and the buttons
                 // stay in the stopped state, so the listener is never started twice.
                 foreach (IPEndPoint endpoint in ep)

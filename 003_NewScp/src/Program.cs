@@ -15,7 +15,7 @@ namespace NewScp
             Application.SetCompatibleTextRenderingDefault(false);
             // Only English is switched; any other language keeps the system UI culture for the
             // resource strings.
-            if (ScpRuntime.GetInstance().GetMyCfg().language == Utils.Language.En)
+            if (ScpRuntime.GetInstance().GetMyCfg().language == Utils.Language.English)
             {
                 System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en-US");
             }

@@ -36,9 +36,9 @@ namespace NewScp
             pli.LicHardwareType = cfg.licHardwareType;
             pli.InitialFromDevice(this);
             Utils.licType _current = pli.GetLicTypeEnum();
-            // Only the LimitTimes license type turns on per-use billing mode; every other type
+            // Only the times license type turns on per-use billing mode; every other type
             // clears it.
-            if (_current == Utils.licType.LimitTimes)
+            if (_current == Utils.licType.times)
             {
                 
                 StartWithTimesLicense = true;

@@ -18,7 +18,7 @@ namespace NewScp {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public UILock2()
         {
-            eAbGoIsqK6cNixmxob.eGKcI4pxkKbdWneHcm.dGgQ9VkzdCIQM();
+            NewScp.Startup.ModuleInitializer.Initialize();
             this.components = null;
             this.InitializeComponent();
         }

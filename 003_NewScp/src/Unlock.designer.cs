@@ -18,7 +18,7 @@ namespace NewScp {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Unlock(string _password)
         {
-            eAbGoIsqK6cNixmxob.eGKcI4pxkKbdWneHcm.dGgQ9VkzdCIQM();
+            NewScp.Startup.ModuleInitializer.Initialize();
             this.components = null;
             this.InitializeComponent();
             this.tovaliPassword = _password;

@@ -177,11 +177,11 @@ namespace NewScp.NewEngine
                                 string emptyimgdensity = ((DcmMultiStringElement)(dataset.GetCS(DicomTags.EmptyImageDensity))).GetValue();
                                 if(emptyimgdensity =="WHITE")
                                 {
-                                    densitye = Densitye.Black;
+                                    densitye = Densitye.White;
                                 }
                                 else if (emptyimgdensity == "BLACK")
                                 {
-                                    densitye = Densitye.White;
+                                    densitye = Densitye.Black;
                                 }
                                 else
                                     densitye = Densitye.Black;
@@ -207,11 +207,11 @@ namespace NewScp.NewEngine
                                 string borderdensity = ((DcmMultiStringElement)(dataset.GetCS(DicomTags.BorderDensity))).GetValue();
                                 if (borderdensity == "WHITE")
                                 {
-                                    densityb = Densityb.Black;
+                                    densityb = Densityb.White;
                                 }
                                 else if (borderdensity == "BLACK")
                                 {
-                                    densityb = Densityb.White;
+                                    densityb = Densityb.Black;
                                 }
                                 else
                                     densityb = Densityb.Black;
@@ -230,7 +230,7 @@ namespace NewScp.NewEngine
 
                         if (dataset.Contains(DicomTags.FilmSizeID))
                         {
-                            Regex reg = new Regex("\\d{2}");
+                            Regex reg = new Regex("\\d+");
                             MatchCollection ms = reg.Matches(((DcmMultiStringElement)(dataset.GetCS(DicomTags.FilmSizeID))).GetValue());
                             if (ms.Count == 2)
                             {
@@ -258,7 +258,7 @@ namespace NewScp.NewEngine
                         {
                             string format = ((DcmStringElement)(dataset.GetST(DicomTags.ImageDisplayFormat))).GetValue();
 
-                            Regex reg = new Regex("(?<tiles>\\d{1,3},\\d{1,3})");
+                            Regex reg = new Regex("(\\d{1,3}),(\\d{1,3})");
 
                             ScpRuntime.GetInstance().UI.AddItemToListBox(string.Format("Inputed Format is:{0}",format));
 
@@ -328,9 +328,9 @@ namespace NewScp.NewEngine
                         paper.densitye = densitye;
                         paper.densityb = densityb;
 
-                        ScpUtil.filmJobList("FILMJOB_ADD", preFilmSessionuid+"\n"+filmBoxuid, paper, null, false, false);
+                        ScpUtil.filmJobList("Create", preFilmSessionuid+"/"+filmBoxuid, paper, null, false, false);
 
-                        ScpRuntime.GetInstance().UI.AddItemToListBox(string.Format(Properties.Resources.umjobadd, stmtColor == StmtColor.Color ? "Color" : "Gray", preFilmSessionuid, preFilmSessionuid));
+                        ScpRuntime.GetInstance().UI.AddItemToListBox(string.Format(Properties.Resources.umjobadd, stmtColor == StmtColor.Color ? "Color" : "Gray", preFilmSessionuid, filmBoxuid));
 
                         SendNCreateResponse(presentationID,messageID, affectedClass, affectedInstance, rtndataset, DcmStatus.Success);
                         ScpRuntime.GetInstance().UI.AddItemToListBox("Send NCreate_RSP OK");
@@ -405,13 +405,13 @@ namespace NewScp.NewEngine
                         case 0X00280003:
                                 break;
                         case 0x00280004:
-                                if(elem.GetValueString().ToUpper()=="MONOCHROME1")
+                                if(elem.GetValueString().ToUpper()=="RGB")
                                 {
                                     imgcontnum=3;
                                 }
                                 else
                                 {
-                                    if(elem.GetValueString().ToUpper()=="MONOCHROME2")
+                                    if(elem.GetValueString().ToUpper()=="MONOCHROME1")
                                         colorReverse = !colorReverse;
                                     
                                     imgcontnum = 1;
@@ -441,7 +441,7 @@ namespace NewScp.NewEngine
                          case 0x7fe00010:
                                 bool st = false;
                                 Bitmap ret =  ScpUtil.convertTo8(planarconfig, elem.ByteBuffer.Reader, imgcontnum, acceptedPSs[presentationID].tfs.Endian == Endian.Little, pixelrepr, highbit, bitsallocated, bitsstored, gamma, offset, 0, 0, cols, rows, out st);
-                                ScpUtil.filmJobList("IMGBOX_ADD", requestedInstance.UID, null, ret, colorReverse, st);
+                                ScpUtil.filmJobList("Set", requestedInstance.UID, null, ret, colorReverse, st);
                                 break;
                     }
                 }
@@ -455,7 +455,7 @@ namespace NewScp.NewEngine
         {
             if (requestedClass == DicomUID.BasicFilmSessionSOPClass)
             {
-                ScpUtil.filmJobList("FILMJOB_PRINT", null, null, null, false, false);
+                ScpUtil.filmJobList("Get", null, null, null, false, false);
 
                 SendNActionResponse(presentationID,messageID, requestedClass, requestedInstance, 1, null, DcmStatus.Success);
 
@@ -463,7 +463,7 @@ namespace NewScp.NewEngine
             }
             else
             {
-                ScpUtil.filmJobList("FILMJOB_PRINT", null, null, null, false, false);
+                ScpUtil.filmJobList("Get", null, null, null, false, false);
 
                 SendNActionResponse(presentationID,messageID, requestedClass, requestedInstance, 1, null, DcmStatus.Success);
             }

@@ -264,6 +264,8 @@ namespace NewScp.OldEngine
             PDV.elements = new SortedDictionary<uint, DataElement>();
 
             messageLen = 0;
+            element.bytOrder = pstContextIds[pstContextId].ByteOrder;
+            element.explicitVR = pstContextIds[pstContextId].ExplicitVR;
             element.tag = 0x21100010;
             element.setValue(Resources.MONOCHROME1);
             PDV.elements.Add(0x21100010, element);
@@ -579,7 +581,7 @@ namespace NewScp.OldEngine
  
                     if (filmBoxData.ContainsKey((uint)0x20100010))
                     {
-                        System.Text.RegularExpressions.Regex Paper2Reg = new System.Text.RegularExpressions.Regex(@"\\(\d)");
+                        System.Text.RegularExpressions.Regex Paper2Reg = new System.Text.RegularExpressions.Regex(@"\\(\d+),(\d+)");
                         if (Paper2Reg.IsMatch(filmBoxData[(uint)0x20100010].showValue()))
                         {
                             System.Text.RegularExpressions.Match mc = Paper2Reg.Match(filmBoxData[(uint)0x20100010].showValue());
@@ -724,7 +726,7 @@ namespace NewScp.OldEngine
             int messageLen = 0;
 
             element.tag = 0x00000002;
-            element.setValue(Resources.BasicGrayscaleImageBox);
+            element.setValue(elements[(uint)0x0003].showValue());
             PDV.elements.Add(0x00000002, element);
             messageLen += element.getSerialLen();
 
@@ -872,7 +874,7 @@ namespace NewScp.OldEngine
                                         BinaryReader reader = new BinaryReader(ms);
                                         bool dif;
                                         Bitmap bt = ScpUtil.convertTo8(pixType, reader, pixPat, (bytOrder == WarpedStream.byteOrder.bigEdition) ? false : true, blackReverse, deps, account, imgowner, zoom, offcet, 0, 0, col, row, out dif);
-                                        ScpUtil.filmJobList("1.2.840.10008.5.1.1.39.1", filmBoxId, null, bt, colorReverse, dif);
+                                        ScpUtil.filmJobList("Set", filmBoxId, null, bt, colorReverse, dif);
                                         reader.Close();
                                         ms.Close();
                                         break;
@@ -1100,8 +1102,9 @@ namespace NewScp.OldEngine
                 #region tran 
                 if (pstContextIds.ContainsKey(ctxtId))
                 {
-                    bytOrder = pstContextIds[ctxtId].ByteOrder;
-                    ExplicitVR = pstContextIds[ctxtId].ExplicitVR;
+                    // A command set is always implicit VR little endian; data sets follow the context.
+                    bytOrder = pdvtype == pdvType.command ? WarpedStream.byteOrder.littleEdition : pstContextIds[ctxtId].ByteOrder;
+                    ExplicitVR = pdvtype != pdvType.command && pstContextIds[ctxtId].ExplicitVR;
                 }
                 #endregion
                 if (!haveSet)
@@ -1170,14 +1173,15 @@ namespace NewScp.OldEngine
         public void readItem(ref DataElement item, WarpedStream pdv_stream)
         {
             #region  sequence read
-            if (((item.VR == 0x5153) &&
+            if (((item.VR == 0x5351) &&
                 item.len == 0xffffffff)
-                || item.tag == 0xfffee000
-                && item.len == 0xffffffff)
+                || item.tag == 0xfffee000)
             {
+                // An item of defined length ends after its length, the others at their delimiter.
+                long end = item.len == 0xffffffff ? long.MaxValue : pdv_stream.getPostion() + item.len;
                 item.haveItems = true;
                 item.items = new List<DataElement>();
-                while (true)
+                while (pdv_stream.getPostion() < end)
                 {
                     DataElement element = readItemHeader(pdv_stream);
                     if (element.tag == 0xffffffff)
@@ -1190,10 +1194,9 @@ namespace NewScp.OldEngine
                         break;
                     }
 
-                    if (((element.VR == 0x5153) &&
+                    if (((element.VR == 0x5351) &&
                        element.len == 0xffffffff)
-                       || element.tag == 0xfffee000
-                       && element.len == 0xffffffff)
+                       || element.tag == 0xfffee000)
                     {
                         readItem(ref element, pdv_stream);
                         item.items.Add(element);
@@ -1205,7 +1208,7 @@ namespace NewScp.OldEngine
                     }
                 }
 
-                if ((item.VR == 0x5153) &&
+                if ((item.VR == 0x5351) &&
                     (item.len == 0xffffffff))
                 {
                     pdv_stream.skip(8);
@@ -1225,6 +1228,7 @@ namespace NewScp.OldEngine
 
             DataElement element = new DataElement();
             element.bytOrder = this.bytOrder;
+            element.explicitVR = ExplicitVR;
             element.tag = pdv_stream.readTag();
 
             #region item
@@ -1234,8 +1238,7 @@ namespace NewScp.OldEngine
             }
             else if (element.tag == 0xfffee000)
             {
-                element.len = 0xFFFFFFFF;
-                pdv_stream.skip(4);
+                element.len = pdv_stream.readUint();
             }
             else if (element.tag == 0xfffee00d ||
                      element.tag == 0xfffee0dd)
@@ -1386,6 +1389,8 @@ namespace NewScp.OldEngine
                         pst.tsfLeghth = (ushort)Resources.eleit.Length;
                         pst.tsfStr = Resources.eleit;
                     }
+                    else
+                        pst.used = false;
                 }
 
                 am.pstItems.Add(pst);
@@ -1621,7 +1626,7 @@ namespace NewScp.OldEngine
                             BinaryReader reader = new BinaryReader(pixdata);
                             bool dif2;
                             Bitmap bt = ScpUtil.convertTo8(pixtype, reader, pixpat, (bytOrder == WarpedStream.byteOrder.bigEdition) ? false : true, blackReverse, deps, account, img_onwer, 1, 0, 0, 0, col, row, out dif2);
-                            ScpUtil.filmJobList("1.2.840.10008.5.1.1.39.1", filmBoxId, null, bt, colorReverse, dif2);
+                            ScpUtil.filmJobList("Set", filmBoxId, null, bt, colorReverse, dif2);
                             reader.Close();
                             pixdata.Close();
                             UI.AddItemToListBox(Resources.pipr + count);

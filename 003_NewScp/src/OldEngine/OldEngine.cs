@@ -9,7 +9,6 @@ using System.Text;
 using System.Windows.Forms;
 using Dicom;
 using NewScp.Model;
-using NewScp.Utils;
 
 namespace NewScp.OldEngine
 {
@@ -264,17 +263,20 @@ namespace NewScp.OldEngine
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void serial(DataElement element, MemoryStream data_serial)
         {
+            // The group goes first and then the element, each in the element's byte order:
+            // 0x00100020 becomes 10 00 20 00 in little endian, 00 10 00 20 in big endian.
+            bool be = element.bytOrder == WarpedStream.byteOrder.bigEdition;
             if (element.haveItems)
             {
-                // The group goes first and then the element, each with its low byte first:
-                // 0x00100020 becomes 10 00 20 00.
-                data_serial.WriteByte((byte)((element._tag & 0xff0000) >> 16));
-                data_serial.WriteByte((byte)((element._tag & 0xff000000) >> 24));
-                data_serial.WriteByte((byte)((element._tag & 0xff) >> 0));
-                data_serial.WriteByte((byte)((element._tag & 0xff00) >> 8));
-                // An element with items gets the undefined length 0xFFFFFFFF and no VR bytes,
-                // whatever explicitVR says. Its end is marked by the delimiter written after the
-                // children.
+                data_serial.WriteByte((byte)(element._tag >> (be ? 24 : 16)));
+                data_serial.WriteByte((byte)(element._tag >> (be ? 16 : 24)));
+                data_serial.WriteByte((byte)(element._tag >> (be ? 8 : 0)));
+                data_serial.WriteByte((byte)(element._tag >> (be ? 0 : 8)));
+                // An element with items gets the undefined length 0xFFFFFFFF, after "SQ" and two
+                // reserved bytes for a sequence in explicit VR. Its end is marked by the delimiter
+                // written after the children.
+                if (element.explicitVR && element.VR == 0x5351)
+                    data_serial.Write(new byte[] { 0x53, 0x51, 0, 0 }, 0, 4);
                 data_serial.WriteByte(0xff);
                 data_serial.WriteByte(0xff);
                 data_serial.WriteByte(0xff);
@@ -285,20 +287,11 @@ namespace NewScp.OldEngine
                 }
                 // SQ closes with (FFFE,E0DD) Sequence Delimitation; any other element closes with
                 // (FFFE,E00D) Item Delimitation. Either way a zero 4-byte length follows.
-                if (element.VR == 0x5351)//VR为"SQ"
-                {
-                    data_serial.WriteByte(0xfe);
-                    data_serial.WriteByte(0xff);
-                    data_serial.WriteByte(0xdd);
-                    data_serial.WriteByte(0xe0);
-                }
-                else
-                {
-                    data_serial.WriteByte(0xfe);
-                    data_serial.WriteByte(0xff);
-                    data_serial.WriteByte(0x0d);
-                    data_serial.WriteByte(0xe0);
-                }
+                uint end = element.VR == 0x5351 ? 0xfffee0ddu : 0xfffee00du;//VR为"SQ"
+                data_serial.WriteByte((byte)(end >> (be ? 24 : 16)));
+                data_serial.WriteByte((byte)(end >> (be ? 16 : 24)));
+                data_serial.WriteByte((byte)(end >> (be ? 8 : 0)));
+                data_serial.WriteByte((byte)(end >> (be ? 0 : 8)));
                 data_serial.WriteByte(0x00);
                 data_serial.WriteByte(0x00);
                 data_serial.WriteByte(0x00);
@@ -319,22 +312,22 @@ namespace NewScp.OldEngine
                 if (element.VR == 0x5351)//SQ
                     value_field_len = 0xffffffff;
 
-                data[0] = (byte)((element._tag & 0xff0000) >> 16);
-                data[1] = (byte)((element._tag & 0xff000000) >> 24);
-                data[2] = (byte)((element._tag & 0xff) >> 0);
-                data[3] = (byte)((element._tag & 0xff00) >> 8);
+                data[0] = (byte)(element._tag >> (be ? 24 : 16));
+                data[1] = (byte)(element._tag >> (be ? 16 : 24));
+                data[2] = (byte)(element._tag >> (be ? 8 : 0));
+                data[3] = (byte)(element._tag >> (be ? 0 : 8));
 
                 if (element.explicitVR)
                 {
-                    //reserved field
-                    data[4] = 0;
-                    data[5] = 0;
+                    // The VR's two characters, "SQ" as 53 51.
+                    data[4] = (byte)(element.VR >> 8);
+                    data[5] = (byte)element.VR;
 
                     // This reads this.VR rather than element.VR. Every call shown passes the
                     // element on which it is invoked, so the two agree.
                     if (VRs.IsLengthField16Bit(VR))
                     {
-                        if (element.bytOrder == WarpedStream.byteOrder.bigEdition)
+                        if (element.bytOrder == WarpedStream.byteOrder.littleEdition)
                         {
                             data[6] = (byte)((value_field_len & 0xff) >> 0);
                             data[7] = (byte)((value_field_len & 0xff00) >> 8);
@@ -350,19 +343,20 @@ namespace NewScp.OldEngine
                     else
                     {
 
+                        // Bytes 6..7 stay zero (reserved); the 4-byte length is at 8..11.
                         if (element.bytOrder == WarpedStream.byteOrder.bigEdition)
                         {
-                            data[6] = (byte)((value_field_len & 0xff000000) >> 24);
-                            data[7] = (byte)((value_field_len & 0xff0000) >> 16);
-                            data[8] = (byte)((value_field_len & 0xff00) >> 8);
-                            data[9] = (byte)((value_field_len & 0xff) >> 0);
+                            data[8] = (byte)((value_field_len & 0xff000000) >> 24);
+                            data[9] = (byte)((value_field_len & 0xff0000) >> 16);
+                            data[10] = (byte)((value_field_len & 0xff00) >> 8);
+                            data[11] = (byte)((value_field_len & 0xff) >> 0);
                         }
                         else
                         {
-                            data[6] = (byte)((value_field_len & 0xff) >> 0);
-                            data[7] = (byte)((value_field_len & 0xff00) >> 8);
-                            data[8] = (byte)((value_field_len & 0xff0000) >> 16);
-                            data[9] = (byte)((value_field_len & 0xff000000) >> 24);
+                            data[8] = (byte)((value_field_len & 0xff) >> 0);
+                            data[9] = (byte)((value_field_len & 0xff00) >> 8);
+                            data[10] = (byte)((value_field_len & 0xff0000) >> 16);
+                            data[11] = (byte)((value_field_len & 0xff000000) >> 24);
                         }
                         // The message is built through ToHexString and GetName. For a tag missing
                         // from the table, GetName throws ArgumentException before this exception
@@ -370,7 +364,7 @@ namespace NewScp.OldEngine
                         if (element.value == null)
                             throw new Exception(string.Format(Res.getStrByText("valueofele"), Tags.ToHexString(element.tag)));
                         for (int i = 0; i < element.value.Length; i++)
-                            data[10 + i] = element.value[i];
+                            data[12 + i] = element.value[i];
                     }
                 }
                 else
@@ -450,14 +444,14 @@ namespace NewScp.OldEngine
             if (this.explicitVR)
             {
                 // Item and delimiter tags carry no VR, so their header is 8 bytes: tag plus a
-                // 4-byte length. The long-form VRs listed take 10 bytes: tag, 2 bytes at 4..5 and
-                // a 4-byte length, which is the layout serial writes.
+                // 4-byte length. The long-form VRs listed take 12 bytes: tag, VR, 2 reserved bytes
+                // and a 4-byte length; the others 8: tag, VR and a 2-byte length.
                 if (this.tag == 0xfffee000 || this.tag == 0xfffee00d || this.tag == 0xfffee0dd)//Item or Item Delimitation or Sequence Delimitation Item
                     len = 8;
                 else if (this.VR == 0x4F42 || this.VR == 0x4F57 || this.VR == 0x4F46 || this.VR == 0x5554 || this.VR == 0x5351 || this.VR == 0x554E)//OB,OW,OF,UT,SQ,UN
-                    len = 10 + subLenOfVR;
+                    len = 12 + subLenOfVR;
                 else
-                    len = 6 + subLenOfVR; ;
+                    len = 8 + subLenOfVR; ;
             }
             else
             {

@@ -402,11 +402,15 @@ namespace NewScp.OldEngine
             // An empty read means end of stream, and uint.MaxValue reports it. A partial read of 1
             // to 3 bytes is not caught here.
             if (_val.Length == 0) return uint.MaxValue;
-            Array.Reverse(_val, 0, 2);
-            Array.Reverse(_val, 2, 2);
+            if (byteorder == byteOrder.littleEdition)
+            {
+                Array.Reverse(_val, 0, 2);
+                Array.Reverse(_val, 2, 2);
+            }
 
-            // The two per-half reversals plus this full reversal leave the bytes in host
-            // little-endian layout, with the group in the high 16 bits.
+            // Little endian: the two per-half reversals plus this full reversal leave the bytes in
+            // host little-endian layout, with the group in the high 16 bits; big endian needs only
+            // the full reversal.
             Array.Reverse(_val);
             postion += 4;
             return BitConverter.ToUInt32(_val, 0);

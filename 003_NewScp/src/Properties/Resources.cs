@@ -57,6 +57,69 @@ namespace NewScp.Properties {
             }
         }
 
+        internal static string aac {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("aac", resourceCulture);
+            }
+        }
+        
+        internal static string acasg {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("acasg", resourceCulture);
+            }
+        }
+        
+        internal static string als {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("als", resourceCulture);
+            }
+        }
+        
+        internal static string asrq {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("asrq", resourceCulture);
+            }
+        }
+        
+        internal static string Auto {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("Auto", resourceCulture);
+            }
+        }
+        
+        internal static string BasicColorImageBox {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("BasicColorImageBox", resourceCulture);
+            }
+        }
+        
+        internal static string BasicFilmBox {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("BasicFilmBox", resourceCulture);
+            }
+        }
+        
+        internal static string BasicFilmSession {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("BasicFilmSession", resourceCulture);
+            }
+        }
+        
+        internal static string BasicGrayscaleImageBox {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("BasicGrayscaleImageBox", resourceCulture);
+            }
+        }
+        
 				/// <summary>
 				/// Each string getter looks up its key on every call, so a culture change takes
 				/// effect on the next read. GetString returns null when the key is absent from both
@@ -77,10 +140,31 @@ namespace NewScp.Properties {
             }
         }
         
+        internal static string BLACK {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("BLACK", resourceCulture);
+            }
+        }
+        
+        internal static string cedrtc {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("cedrtc", resourceCulture);
+            }
+        }
+        
         internal static string counter {
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
                 return ResourceManager.GetString("counter", resourceCulture);
+            }
+        }
+        
+        internal static string cre {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("cre", resourceCulture);
             }
         }
         
@@ -131,6 +215,48 @@ namespace NewScp.Properties {
             }
         }
         
+        internal static string dg {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("dg", resourceCulture);
+            }
+        }
+        
+        internal static string dkCNmpslK {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("dkCNmpslK", resourceCulture);
+            }
+        }
+        
+        internal static string ec {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("ec", resourceCulture);
+            }
+        }
+        
+        internal static string ECHO {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("ECHO", resourceCulture);
+            }
+        }
+        
+        internal static string ed {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("ed", resourceCulture);
+            }
+        }
+        
+        internal static string eleit {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("eleit", resourceCulture);
+            }
+        }
+        
         /// <summary>
         /// The getter key must stay identical to the property name and the .resx entry. Renaming
         /// only the property in code leaves the lookup pointing at the old key.
@@ -146,6 +272,27 @@ namespace NewScp.Properties {
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
                 return ResourceManager.GetString("engine_Tradition", resourceCulture);
+            }
+        }
+        
+        internal static string erqo {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("erqo", resourceCulture);
+            }
+        }
+        
+        internal static string fc {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("fc", resourceCulture);
+            }
+        }
+        
+        internal static string filmBoxUidFormat {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("filmBoxUidFormat", resourceCulture);
             }
         }
         
@@ -315,6 +462,48 @@ namespace NewScp.Properties {
             }
         }
         
+        internal static string funCheckMsg {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("funCheckMsg", resourceCulture);
+            }
+        }
+        
+        internal static string gmme {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("gmme", resourceCulture);
+            }
+        }
+        
+        internal static string gmmed {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("gmmed", resourceCulture);
+            }
+        }
+        
+        internal static string gmms {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("gmms", resourceCulture);
+            }
+        }
+        
+        internal static string gsmsed {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("gsmsed", resourceCulture);
+            }
+        }
+        
+        internal static string h {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("h", resourceCulture);
+            }
+        }
+        
         /// <summary>
         /// GetObject returns null for a missing key, and the cast then passes null through without
         /// error. If the stored entry is not an Icon, the cast throws InvalidCastException instead.
@@ -372,6 +561,13 @@ namespace NewScp.Properties {
             get {
                 object obj = ResourceManager.GetObject("info", resourceCulture);
                 return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static string isrt {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("isrt", resourceCulture);
             }
         }
         
@@ -461,6 +657,13 @@ namespace NewScp.Properties {
             }
         }
         
+        internal static string liRi {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("liRi", resourceCulture);
+            }
+        }
+        
         internal static string loginpwder {
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -516,6 +719,41 @@ namespace NewScp.Properties {
             }
         }
         
+        internal static string MONOCHROME1 {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("MONOCHROME1", resourceCulture);
+            }
+        }
+        
+        internal static string nge {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("nge", resourceCulture);
+            }
+        }
+        
+        internal static string nge2 {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("nge2", resourceCulture);
+            }
+        }
+        
+        internal static string nge3 {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("nge3", resourceCulture);
+            }
+        }
+        
+        internal static string nge4 {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("nge4", resourceCulture);
+            }
+        }
+        
         internal static string nos {
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -534,6 +772,13 @@ namespace NewScp.Properties {
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
                 return ResourceManager.GetString("notistrfree", resourceCulture);
+            }
+        }
+        
+        internal static string or {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("or", resourceCulture);
             }
         }
         
@@ -569,10 +814,31 @@ namespace NewScp.Properties {
             }
         }
         
+        internal static string pipr {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("pipr", resourceCulture);
+            }
+        }
+        
         internal static string portconflict {
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
                 return ResourceManager.GetString("portconflict", resourceCulture);
+            }
+        }
+        
+        internal static string printCmd {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("printCmd", resourceCulture);
+            }
+        }
+        
+        internal static string Printer {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("Printer", resourceCulture);
             }
         }
         
@@ -622,10 +888,52 @@ namespace NewScp.Properties {
             }
         }
         
+        internal static string rimrd {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("rimrd", resourceCulture);
+            }
+        }
+        
+        internal static string rmag {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("rmag", resourceCulture);
+            }
+        }
+        
+        internal static string rmrdr {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("rmrdr", resourceCulture);
+            }
+        }
+        
         internal static string rmtpar {
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
                 return ResourceManager.GetString("rmtpar", resourceCulture);
+            }
+        }
+        
+        internal static string rnhpat {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("rnhpat", resourceCulture);
+            }
+        }
+        
+        internal static string rorCneso {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("rorCneso", resourceCulture);
+            }
+        }
+        
+        internal static string rrnber {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("rrnber", resourceCulture);
             }
         }
         
@@ -640,6 +948,13 @@ namespace NewScp.Properties {
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
                 return ResourceManager.GetString("runningstatusok", resourceCulture);
+            }
+        }
+        
+        internal static string sbaa {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("sbaa", resourceCulture);
             }
         }
         
@@ -733,6 +1048,27 @@ namespace NewScp.Properties {
             }
         }
 
+        internal static string snugg {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("snugg", resourceCulture);
+            }
+        }
+        
+        internal static string ssa {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("ssa", resourceCulture);
+            }
+        }
+        
+        internal static string St {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("St", resourceCulture);
+            }
+        }
+        
 				internal static global::System.Drawing.Bitmap start {
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -797,6 +1133,13 @@ namespace NewScp.Properties {
             }
         }
         
+        internal static string uipdu {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("uipdu", resourceCulture);
+            }
+        }
+        
         /// <summary>
         /// Messages with the um prefix are fetched on each call, like every string getter. Text
         /// shown after a culture change therefore needs to be read again to update.
@@ -850,10 +1193,24 @@ namespace NewScp.Properties {
             }
         }
         
+        internal static string umfanpixno {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("umfanpixno", resourceCulture);
+            }
+        }
+        
         internal static string umfanpixsho {
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
                 return ResourceManager.GetString("umfanpixsho", resourceCulture);
+            }
+        }
+        
+        internal static string umfanpixyes {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("umfanpixyes", resourceCulture);
             }
         }
         
@@ -942,6 +1299,20 @@ namespace NewScp.Properties {
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
                 return ResourceManager.GetString("umversion", resourceCulture);
+            }
+        }
+        
+        internal static string WHITE {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("WHITE", resourceCulture);
+            }
+        }
+        
+        internal static string zxh {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("zxh", resourceCulture);
             }
         }
         

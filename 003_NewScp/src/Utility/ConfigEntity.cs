@@ -34,7 +34,7 @@ namespace NewScp.Utility
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ConfigEntity()
         {
-            eAbGoIsqK6cNixmxob.eGKcI4pxkKbdWneHcm.dGgQ9VkzdCIQM();
+            NewScp.Startup.ModuleInitializer.Initialize();
         }
 
         public PrinterPik printerPik

@@ -28,7 +28,7 @@ namespace NewScp.Utility {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Logger(string filename, logLevel lev, int _num)
         {
-            eAbGoIsqK6cNixmxob.eGKcI4pxkKbdWneHcm.dGgQ9VkzdCIQM();
+            NewScp.Startup.ModuleInitializer.Initialize();
             this.level = logLevel.pduData;
             this.maxNum = 1;
             this.lins = null;

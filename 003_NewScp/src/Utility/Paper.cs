@@ -121,7 +121,7 @@ namespace NewScp.Utility
                 Image rsBitmap = null;
                 // FilePrintSize is read as a width/height pair in hundredths of an inch, the same
                 // units RenderPrintPhysic expects.
-                rsBitmap = this.RenderPrintPhysic(this.FilePrintSize.Min, this.FilePrintSize.Max, hascopyright, PrintType.File);
+                rsBitmap = this.RenderPrintPhysic(FilePrintSize.Min, FilePrintSize.Max, hascopyright, PrintType.File);
                 DateTime nowTime = DateTime.Now;
 
                 string picPath = ScpRuntime.GetInstance().GetMyCfg().ImgPath;
@@ -141,7 +141,7 @@ namespace NewScp.Utility
                 else
                 {
                     // Instead of printing, the page is rendered at the default printer's printable
-                    // size and written encrypted to a file named after the printer and document.
+                    // size and written encrypted to failnum/"printer,name.pnc" for CheckLastThenPrint.
                     PrinterSettings pp = this.printDoc.PrinterSettings;
                     PageSettings ps = pp.DefaultPageSettings;
                     float ww = 0, hh = 0;
@@ -161,7 +161,7 @@ namespace NewScp.Utility
                     Image localimg = RenderPrintPhysic(Math.Min(ww, hh), Math.Max(ww, hh), false, PrintType.Paper);
                     if (ww > hh)
                         localimg.RotateFlip(RotateFlipType.Rotate90FlipNone);
-                    string fileName = ps.PrinterSettings.PrinterName + "_times_over_by_seriessubject.bmp.encry" + this.printDoc.DocumentName;
+                    string fileName = ps.PrinterSettings.PrinterName + ",times_over_by_seriessubject" + DateTime.Now.Ticks + ".pnc";
                     ScpUtil.EncrypImgToFile(localimg, fileName);
                     ScpRuntime.GetInstance().UI.AddItemToListBox(string.Format(Properties.Resources.umbover, fileName));
                 }
@@ -172,7 +172,7 @@ namespace NewScp.Utility
         {
 
             float ww = 0, hh = 0;
-            RectangleF pa = e.PageSettings.PrintableArea;
+            RectangleF pa = e.PageBounds;
             if (e.PageSettings.Landscape)
             {
                 ww = pa.Height;
@@ -201,8 +201,7 @@ namespace NewScp.Utility
                 e.Graphics.Clear(Color.White);
             }
             ScpRuntime.GetInstance().UI.AddItemToListBox("背景:" +densityb.ToString());
-            // The page image is stretched onto the printable area, so any aspect mismatch distorts
-            // it.
+            // The page image is stretched onto the page, so any aspect mismatch distorts it.
             e.Graphics.DrawImage(localimg, 0, 0, ww, hh);
 
             ScpRuntime.GetInstance().UI.AddItemToListBox(string.Format(Properties.Resources.umprtok, this.printDoc.PrinterSettings.PrinterName));
@@ -214,14 +213,13 @@ namespace NewScp.Utility
             float height = 0;
             if (_width == 0 || _height == 0)
             {
-                width = Math.Min(width_DataImg_Scale,height_DataImg_Scale);
-                height = Math.Max(width_DataImg_Scale, height_DataImg_Scale);
+                width = Math.Min(width_DataImg_Scale,height_DataImg_Scale) * Dpi;
+                height = Math.Max(width_DataImg_Scale, height_DataImg_Scale) * Dpi;
             }
             else
             {
                 // Inputs are in hundredths of an inch; at 300 dpi an 8.5 inch side of 850 becomes
-                // 2550 pixels. Zero in either dimension falls back to the data image scale values
-                // as raw pixels.
+                // 2550 pixels. Zero in either dimension falls back to the film size in inches.
                 width =  _width / 100 * Dpi;
                 height =  _height / 100 * Dpi;
             }
@@ -380,8 +378,7 @@ namespace NewScp.Utility
                 Random r = new Random();
                 for (int i = 0; i < 3; i++)
                 {
-                    // Each watermark is placed at a random point and rotated 45 degrees around it;
-                    // Next throws if the page is smaller than the text.
+                    // Each watermark is placed at a random point and rotated 45 degrees around it.
                     int x = r.Next(0, (int)desRect.Width - (int)s.Width);
                     int y = r.Next(0, (int)desRect.Height - (int)s.Width);
                     System.Drawing.Drawing2D.Matrix m = new System.Drawing.Drawing2D.Matrix();

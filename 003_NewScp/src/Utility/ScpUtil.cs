@@ -283,13 +283,13 @@ namespace NewScp.Utility
 
 
             licType licStatus = ScpRuntime.GetInstance().pli.GetLicTypeEnum();
-            if (licStatus == licType.Copy)
+            if (licStatus == licType.free)
                 ScpRuntime.GetInstance().UI.AddItemToListBox(Properties.Resources.umcopyrightmsg);
             DateTime dt = DateTime.Now;
             film.printDoc.DocumentName = string.Format("{0}.{1}", dt, dt.Millisecond.ToString());
             bool needTip = false;
 
-            if (ScpRuntime.GetInstance().pli.GetLicTypeEnum() == licType.License)
+            if (ScpRuntime.GetInstance().pli.GetLicTypeEnum() == licType.times)
             {
                 ScpRuntime.GetInstance().UI.AddItemToListBox(Properties.Resources.lictype1);
                 needTip = !ScpRuntime.GetInstance().UseOnceOk();
