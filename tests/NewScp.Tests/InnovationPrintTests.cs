@@ -14,48 +14,10 @@ namespace NewScp.Tests
         static ScpRuntime rt = ScpRuntime.GetInstance();
         static Config cfg = rt.GetMyCfg();
 
-        /// <summary>The server as Program starts it (engine Innovation, the default) on Port; the free licence's prompt is closed as a user would.</summary>
-        static MainUI Start()
-        {
-            // Under Mono the start-up port check sees every TCP socket, TIME_WAIT ones included: take a port none uses.
-            var used = System.Net.NetworkInformation.IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners().Select(p => p.Port).ToList();
-            while (used.Contains(++Port)) { }
-            cfg.@set("打印机端口", Port.ToString());
-            MainUI ui = new MainUI(true);
-            Timer t = new Timer { Interval = 50 };
-            t.Tick += (s, e) =>
-            {
-                licenceTip d = Application.OpenForms.OfType<licenceTip>().FirstOrDefault(f => f.Visible);
-                if (d == null) return;
-                t.Dispose();
-                d.close.PerformClick();
-            };
-            t.Start();
-            ui.Show();
-            Application.DoEvents();
-            rt.InitialFilm();
-            return ui;
-        }
-
-        static void Stop(MainUI ui)
-        {
-            ui.stop_ClickDelegate();
-            ui.Dispose();
-            rt.InitialFilm();
-            foreach (string key in new[] { "打印机端口", "密度", "密度2" }) cfg.@set(key, "");
-        }
-
-        /// <summary>The window's list, to go with a failed assertion.</summary>
-        static string Lines(MainUI ui) =>
-            string.Join("\n", ((ListBox)typeof(MainUI).GetField("messages", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ui)).Items.Cast<string>());
-
-        /// <summary>Runs the peer off the UI thread and keeps the UI thread pumping, since the server logs to the window through Invoke.</summary>
-        static T Peer<T>(Func<T> peer)
-        {
-            Task<T> task = Task.Run(peer);
-            while (!task.Wait(20)) Application.DoEvents();
-            return task.Result;
-        }
+        static MainUI Start() => PrintPeer.StartServer(Engine.Innovation, out Port);
+        static void Stop(MainUI ui) => PrintPeer.StopServer(ui);
+        static string Lines(MainUI ui) => PrintPeer.Lines(ui);
+        static T Peer<T>(Func<T> peer) => PrintPeer.Peer(peer);
 
         static bool Print(int columns, int rows, out string output, int images = -1, string psprtArgs = "", string prscuArgs = "")
         {

@@ -5,16 +5,20 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using NewScp.Utility;
 
 namespace NewScp.Tests
 {
     /// <summary>
     /// DCMTK's print SCU as the peer: dcmpsprt renders a stored print of grayscale test images,
-    /// dcmprscu sends it to localhost:port (section TARGET of a temp copy of /work/shared/dcmtk-print.cfg).
+    /// dcmprscu sends it to localhost:port (section TARGET of a temp copy of ../shared/dcmtk-print.cfg
+    /// beside the checkout); and the server under test as Program starts it.
     /// </summary>
     public static class PrintPeer
     {
-        public const string Config = "/work/shared/dcmtk-print.cfg";
+        public static string Config => Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../../shared/dcmtk-print.cfg"));
         public static string PdfDir => Path.Combine(Environment.GetEnvironmentVariable("HOME") ?? "/root", "PDF");
 
         /// <summary>
@@ -123,6 +127,63 @@ namespace NewScp.Tests
                 "(7fe0,0010) OB =pix" + n + ".raw\n");
             Run("dump2dcm", "img" + n + ".txt img" + n + ".dcm", dir);
             return Path.Combine(dir, "img" + n + ".dcm");
+        }
+
+        /// <summary>The server as Program starts it with the given engine; the free licence's prompt is closed as a user would.</summary>
+        public static MainUI StartServer(Engine engine, out int port)
+        {
+            // A port never used before: under Mono the start-up port check also counts connections
+            // left in TIME_WAIT by an earlier test.
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            Config cfg = ScpRuntime.GetInstance().GetMyCfg();
+            cfg.@set("打印机端口", port.ToString());
+            cfg.engine = engine;
+            MainUI ui = new MainUI(true);
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 50 };
+            t.Tick += (s, e) =>
+            {
+                licenceTip d = Application.OpenForms.OfType<licenceTip>().FirstOrDefault(f => f.Visible);
+                if (d == null) return;
+                t.Dispose();
+                d.close.PerformClick();
+            };
+            t.Start();
+            ui.Show();
+            Application.DoEvents();
+            ScpRuntime.GetInstance().InitialFilm();
+            return ui;
+        }
+
+        public static void StopServer(MainUI ui)
+        {
+            Config cfg = ScpRuntime.GetInstance().GetMyCfg();
+            ui.stop_ClickDelegate();
+            // The Tradition listener thread logs its end to the window, so the window lives until then.
+            var sw = Stopwatch.StartNew();
+            while (cfg.engine == Engine.Tradition && !Lines(ui).EndsWith("监听进程结束") && sw.ElapsedMilliseconds < 5000) Application.DoEvents();
+            ui.Dispose();
+            ScpRuntime.GetInstance().InitialFilm();
+            foreach (string key in new[] { "打印机端口", "引擎方式", "密度", "密度2" }) cfg.@set(key, "");
+        }
+
+        /// <summary>The window's list, to go with a failed assertion.</summary>
+        public static string Lines(MainUI ui) =>
+            string.Join("\n", ((ListBox)typeof(MainUI).GetField("messages", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ui)).Items.Cast<string>());
+
+        /// <summary>Runs the peer off the UI thread and keeps the UI thread pumping, since the server logs to the window through Invoke.</summary>
+        public static T Peer<T>(Func<T> peer)
+        {
+            Task<T> task = Task.Run(peer);
+            var sw = Stopwatch.StartNew();
+            while (!task.Wait(20))
+            {
+                Application.DoEvents();
+                if (sw.ElapsedMilliseconds > 90000) throw new TimeoutException("peer");
+            }
+            return task.Result;
         }
     }
 }

@@ -26,59 +26,10 @@ namespace NewScp.Tests
             Explicit = DicomTransferSyntax.ExplicitVRLittleEndian, Big = DicomTransferSyntax.ExplicitVRBigEndian;
         static DicomTransferSyntax Ts(string name) => name == "Implicit" ? Implicit : name == "Explicit" ? Explicit : Big;
 
-        /// <summary>The server as Program starts it with engine Tradition; the free licence's prompt is closed as a user would.</summary>
-        static MainUI Start()
-        {
-            // A port never used before: under Mono the start-up port check also counts connections
-            // left in TIME_WAIT by an earlier test.
-            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            probe.Start();
-            Port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            cfg.@set("打印机端口", Port.ToString());
-            cfg.engine = Engine.Tradition;
-            MainUI ui = new MainUI(true);
-            Timer t = new Timer { Interval = 50 };
-            t.Tick += (s, e) =>
-            {
-                licenceTip d = Application.OpenForms.OfType<licenceTip>().FirstOrDefault(f => f.Visible);
-                if (d == null) return;
-                t.Dispose();
-                d.close.PerformClick();
-            };
-            t.Start();
-            ui.Show();
-            Application.DoEvents();
-            rt.InitialFilm();
-            return ui;
-        }
-
-        static void Stop(MainUI ui)
-        {
-            ui.stop_ClickDelegate();
-            // The listener thread logs its end to the window, so the window lives until then.
-            var sw = Stopwatch.StartNew();
-            while (!Lines(ui).EndsWith("监听进程结束") && sw.ElapsedMilliseconds < 5000) Application.DoEvents();
-            ui.Dispose();
-            rt.InitialFilm();
-            foreach (string key in new[] { "打印机端口", "引擎方式" }) cfg.@set(key, "");
-        }
-
-        static string Lines(MainUI ui) =>
-            string.Join("\n", ((ListBox)typeof(MainUI).GetField("messages", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ui)).Items.Cast<string>());
-
-        /// <summary>Runs the peer off the UI thread and keeps the UI thread pumping, since the server logs to the window through Invoke.</summary>
-        static T Peer<T>(Func<T> peer)
-        {
-            Task<T> task = Task.Run(peer);
-            var sw = Stopwatch.StartNew();
-            while (!task.Wait(20))
-            {
-                Application.DoEvents();
-                if (sw.ElapsedMilliseconds > 90000) throw new TimeoutException("peer");
-            }
-            return task.Result;
-        }
+        static MainUI Start() => PrintPeer.StartServer(Engine.Tradition, out Port);
+        static void Stop(MainUI ui) => PrintPeer.StopServer(ui);
+        static string Lines(MainUI ui) => PrintPeer.Lines(ui);
+        static T Peer<T>(Func<T> peer) => PrintPeer.Peer(peer);
 
         /// <summary>
         /// A print SCU on the toolkit stand-in that proposes exactly the given transfer syntaxes (DCMTK's

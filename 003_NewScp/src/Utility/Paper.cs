@@ -378,7 +378,8 @@ namespace NewScp.Utility
                 Random r = new Random();
                 for (int i = 0; i < 3; i++)
                 {
-                    // Each watermark is placed at a random point and rotated 45 degrees around it.
+                    // Each watermark is placed at a random point and rotated 45 degrees around it;
+                    // Next throws if the page is smaller than the text.
                     int x = r.Next(0, (int)desRect.Width - (int)s.Width);
                     int y = r.Next(0, (int)desRect.Height - (int)s.Width);
                     System.Drawing.Drawing2D.Matrix m = new System.Drawing.Drawing2D.Matrix();
