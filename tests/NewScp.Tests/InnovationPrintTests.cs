@@ -10,7 +10,7 @@ namespace NewScp.Tests
     /// <summary>Print jobs over the Innovation engine, with DCMTK's print SCU as the peer.</summary>
     public class InnovationPrintTests
     {
-        static int Port = 11204;
+        static int Port;
         static ScpRuntime rt = ScpRuntime.GetInstance();
         static Config cfg = rt.GetMyCfg();
 

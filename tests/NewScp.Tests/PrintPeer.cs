@@ -129,29 +129,42 @@ namespace NewScp.Tests
             return Path.Combine(dir, "img" + n + ".dcm");
         }
 
+        /// <summary>A port never used before: under Mono the start-up port check also counts connections left in TIME_WAIT.</summary>
+        public static int FreePort()
+        {
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        /// <summary>Acts on the first visible matching form once it is open (a modal one included).</summary>
+        public static System.Windows.Forms.Timer When(Func<Form, bool> match, Action<Form> act)
+        {
+            var t = new System.Windows.Forms.Timer { Interval = 50 };
+            t.Tick += (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && match(x));
+                if (f == null) return;
+                t.Dispose();
+                act(f);
+            };
+            t.Start();
+            return t;
+        }
+
+        public static System.Windows.Forms.Timer When<T>(Action<T> act) where T : Form => When(f => f is T, f => act((T)f));
+
         /// <summary>The server as Program starts it with the given engine; the free licence's prompt is closed as a user would.</summary>
         public static MainUI StartServer(Engine engine, out int port)
         {
-            // A port never used before: under Mono the start-up port check also counts connections
-            // left in TIME_WAIT by an earlier test.
-            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            probe.Start();
-            port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            port = FreePort();
             Config cfg = ScpRuntime.GetInstance().GetMyCfg();
             cfg.@set("打印机端口", port.ToString());
             cfg.engine = engine;
             MainUI ui = new MainUI(true);
-            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 50 };
-            t.Tick += (s, e) =>
-            {
-                licenceTip d = Application.OpenForms.OfType<licenceTip>().FirstOrDefault(f => f.Visible);
-                if (d == null) return;
-                t.Dispose();
-                d.close.PerformClick();
-            };
-            t.Start();
-            ui.Show();
+            using (When<licenceTip>(d => d.close.PerformClick())) ui.Show();
             Application.DoEvents();
             ScpRuntime.GetInstance().InitialFilm();
             return ui;

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using NewScp.Utility;
 using Utils;
 using Xunit;
+using static NewScp.Tests.PrintPeer;
 
 // The tests share the program's config, its singleton runtime and the WinForms thread state.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -49,36 +50,10 @@ namespace NewScp.Tests
             foreach (string key in System.Configuration.ConfigurationManager.AppSettings.AllKeys) cfg.@set(key, "");
         }
 
-        static int FreePort()
-        {
-            TcpListener probe = new TcpListener(System.Net.IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
-
         static T Get<T>(object o, string name) =>
             (T)o.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
         static void Click(object o, string name) => Get<ToolStripItem>(o, name).PerformClick();
-
-        /// <summary>Acts on the first visible matching form once it is open (a modal one included).</summary>
-        static Timer When(Func<Form, bool> match, Action<Form> act)
-        {
-            Timer t = new Timer { Interval = 50 };
-            t.Tick += (s, e) =>
-            {
-                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && match(x));
-                if (f == null) return;
-                t.Dispose();
-                act(f);
-            };
-            t.Start();
-            return t;
-        }
-
-        static Timer When<T>(Action<T> act) where T : Form => When(f => f is T, f => act((T)f));
 
         static void CloseMessageBox() => When(f => f.GetType().Name == "MessageBoxForm", f => f.Close());
 
