@@ -207,8 +207,7 @@ namespace NewScp
             //取可印出區域
             int w = 0;
             int h = 0;
-            // Mono leaves PrintableArea empty; the paper size (portrait too) stands in for it.
-            RectangleF area = e.PageSettings.PrintableArea.IsEmpty ? new RectangleF(0, 0, e.PageSettings.PaperSize.Width, e.PageSettings.PaperSize.Height) : e.PageSettings.PrintableArea;
+            RectangleF area = ScpUtil.PrintableArea(e.PageSettings);
             // Width and height are swapped for landscape so that w is always the horizontal
             // extent.
             if (e.PageSettings.Landscape)

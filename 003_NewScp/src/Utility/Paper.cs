@@ -145,7 +145,7 @@ namespace NewScp.Utility
                     PrinterSettings pp = this.printDoc.PrinterSettings;
                     PageSettings ps = pp.DefaultPageSettings;
                     float ww = 0, hh = 0;
-                    RectangleF pa = ps.PrintableArea;
+                    RectangleF pa = ScpUtil.PrintableArea(ps);
                     if (ps.Landscape)
                     {
                         ww = pa.Height;
@@ -172,7 +172,7 @@ namespace NewScp.Utility
         {
 
             float ww = 0, hh = 0;
-            RectangleF pa = e.PageBounds;
+            RectangleF pa = ScpUtil.PrintableArea(e.PageSettings);
             if (e.PageSettings.Landscape)
             {
                 ww = pa.Height;
@@ -201,7 +201,8 @@ namespace NewScp.Utility
                 e.Graphics.Clear(Color.White);
             }
             ScpRuntime.GetInstance().UI.AddItemToListBox("背景:" +densityb.ToString());
-            // The page image is stretched onto the page, so any aspect mismatch distorts it.
+            // The page image is stretched onto the printable area, so any aspect mismatch distorts
+            // it.
             e.Graphics.DrawImage(localimg, 0, 0, ww, hh);
 
             ScpRuntime.GetInstance().UI.AddItemToListBox(string.Format(Properties.Resources.umprtok, this.printDoc.PrinterSettings.PrinterName));

@@ -21,7 +21,7 @@ namespace NewScp.Utility
         {
 
             float ww = 0, hh = 0;
-            RectangleF pa = e.PageBounds;
+            RectangleF pa = ScpUtil.PrintableArea(e.PageSettings);
             if (e.PageSettings.Landscape)
             {
                 ww = pa.Height;
@@ -32,7 +32,7 @@ namespace NewScp.Utility
                 ww = pa.Width;
                 hh = pa.Height;
             }
-            // The stored image is stretched over the page in the page orientation, with
+            // The stored image is stretched over the printable area in the page orientation, with
             // no rotation or aspect correction.
             e.Graphics.DrawImage(this.PrintData, 0, 0, ww, hh);
         }

@@ -19,6 +19,15 @@ namespace NewScp.Utility
 {
     public class ScpUtil
     {
+        /// <summary>
+        /// The page's printable area. Mono leaves it empty; the paper size (portrait too, as the
+        /// printable area is) stands in for it then.
+        /// </summary>
+        public static RectangleF PrintableArea(PageSettings ps)
+        {
+            return ps.PrintableArea.IsEmpty ? new RectangleF(0, 0, ps.PaperSize.Width, ps.PaperSize.Height) : ps.PrintableArea;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         unsafe public static Bitmap convertTo8(int planar, BinaryReader streamdata,
                                     int colors, bool littleEdition, bool signed, short nHighBit,
