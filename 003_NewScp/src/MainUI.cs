@@ -40,6 +40,8 @@ namespace NewScp
         public MainUI(bool _hasUI)
         {
             InitializeComponent();
+            // Mono's NotifyIcon(IContainer) leaves the container empty; the form disposes the tray icon with it.
+            components.Add(notifyIcon1);
             hasUI = _hasUI;
             if (!hasUI)
             {
