@@ -412,6 +412,12 @@ namespace NewScp
 
         public void notifyStatus()
         {
+            // Print jobs report from the engine's network thread; the tray icon is changed on the UI thread.
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new MethodInvoker(notifyStatus));
+                return;
+            }
             // The names are crossed: iconStop is used while running is false, and iconRun while
             // running.
             Icon iconAct = Resources.iconStop;
