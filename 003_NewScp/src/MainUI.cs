@@ -274,6 +274,7 @@ namespace NewScp
             {
                 uiLock21.Visible = false;
                 contextMenuStrip1.Enabled = true;
+                lockStatus = false;
             }
             else
             {

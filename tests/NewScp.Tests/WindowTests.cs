@@ -239,7 +239,13 @@ namespace NewScp.Tests
             Get<Button>(ui.uiLock21, "button1").PerformClick();
             Assert.False(ui.uiLock21.Visible);
 
-            // The overlay leaves the lock state set, so the lock button now asks in the Unlock dialog.
+            // The overlay's unlock clears the lock state, so the lock button locks again after the confirmation.
+            Assert.False(Get<bool>(ui, "lockStatus"));
+            When<LockConfirm>(c => c.yes.PerformClick());
+            Click(ui, "toolStripButton5");
+            Assert.True(ui.uiLock21.Visible);
+
+            // Once locked, the lock button asks for the password in the Unlock dialog.
             string wrong = null;
             When<Unlock>(u =>
             {
