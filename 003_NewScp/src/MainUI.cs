@@ -532,6 +532,15 @@ namespace NewScp
 
         private void 退出ToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            // Mono ends only an open modal dialog's loop on ExitThread, so that dialog closes and
+            // the exit runs again from the loop beneath it.
+            Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+            if (dialog != null)
+            {
+                dialog.Close();
+                BeginInvoke(new EventHandler(退出ToolStripMenuItem_Click), sender, e);
+                return;
+            }
             Application.ExitThread();
             Application.Exit();
         }
