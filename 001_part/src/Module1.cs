@@ -720,7 +720,7 @@ unsafe internal partial class Module1
   [SuppressUnmanagedCodeSecurity]
   internal static extern void* _getFiberPtrId();
 
-  [DllImport("MSVCRT.dll", EntryPoint = "__crt_debugger_hook", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+  [DllImport("MSVCRT.dll", EntryPoint = "_amsg_exit", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern void _amsg_exit(int p0);
