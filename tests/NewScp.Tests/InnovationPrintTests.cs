@@ -124,6 +124,15 @@ namespace NewScp.Tests
         }
 
         [Fact]
+        public void Unsigned16BitPixelsAbove32767StayBright()
+        {
+            // an image box's unsigned 16-bit samples, windowed over their full range
+            byte[] raw = new[] { 0, 32767, 32768, 65535 }.SelectMany(v => BitConverter.GetBytes((ushort)v)).ToArray();
+            var b = ScpUtil.convertTo8(0, new System.IO.BinaryReader(new System.IO.MemoryStream(raw)), 1, true, false, 15, 16, 16, 1, 0, 0, 0, 4, 1, out bool _);
+            Assert.Equal(new[] { 0, 127, 127, 254 }, Enumerable.Range(0, 4).Select(x => (int)b.GetPixel(x, 0).R).ToArray());
+        }
+
+        [Fact]
         public void AnUnacceptedAbstractSyntaxIsRejectedAtAssociation()
         {
             MainUI ui = Start();

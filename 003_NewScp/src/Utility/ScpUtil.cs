@@ -104,7 +104,7 @@ namespace NewScp.Utility
                     Int16 temp16 = (short)(0xffff << (nHighBit + 1)); //0b1111111110000000
                     Int16 temp16_1;
                     byte[] pixDatas =null;
-                    Int16 pixOneByteData = 0;
+                    int pixOneByteData = 0;
                     pixDatas = streamdata.ReadBytes(dataLen / 8 * colors);
                     if (nHighBit <= 15 && nHighBit > 7) //10、11、12、13、14、15
                     {
@@ -114,7 +114,7 @@ namespace NewScp.Utility
                         if (!signed)//无符号数  最高位为1补0，否则为0
                         {
                             //补0
-                            pixOneByteData = (Int16)(~temp16 & BitConverter.ToInt16(pixDatas, 0));
+                            pixOneByteData = ~temp16 & BitConverter.ToUInt16(pixDatas, 0);
                         }
                         else //有符号数，符号位（第nHightBit位）若为1流进高位补1，否则后面的位数补0
                         {
