@@ -425,7 +425,7 @@ namespace NewScp.Utility
             cs.FlushFinalBlock();
 
 
-            Image img = Image.FromStream(ms);
+            Image img = Image.FromStream(new MemoryStream(ms.ToArray()));
             cs.Close();
             return img;
         }
