@@ -100,6 +100,8 @@ namespace NewScp.Utility
                     g.DrawImage(img,
                                  new Rectangle(0, 0, img.Width, img.Height),
                                  0, 0, img.Width, img.Height, GraphicsUnit.Pixel, imageAttributes);
+                    g.Dispose();
+                    imageAttributes.Dispose();
 
                 }
             this.images.Add(img);
@@ -130,6 +132,7 @@ namespace NewScp.Utility
                 // The saved file takes the document name with ".pdf" removed and gets no extension
                 // of its own.
                 rsBitmap.Save(Path.Combine(picPath, this.printDoc.DocumentName.Replace(".pdf","")), System.Drawing.Imaging.ImageFormat.Jpeg);
+                rsBitmap.Dispose();
                 ScpRuntime.GetInstance().UI.AddItemToListBox(string.Format(Properties.Resources.umfilenos, this.printDoc.DocumentName));
             }
             else
@@ -163,6 +166,7 @@ namespace NewScp.Utility
                         localimg.RotateFlip(RotateFlipType.Rotate90FlipNone);
                     string fileName = ps.PrinterSettings.PrinterName + ",times_over_by_seriessubject" + DateTime.Now.Ticks + ".pnc";
                     ScpUtil.EncrypImgToFile(localimg, fileName);
+                    localimg.Dispose();
                     ScpRuntime.GetInstance().UI.AddItemToListBox(string.Format(Properties.Resources.umbover, fileName));
                 }
             }
@@ -204,6 +208,7 @@ namespace NewScp.Utility
             // The page image is stretched onto the printable area, so any aspect mismatch distorts
             // it.
             e.Graphics.DrawImage(localimg, 0, 0, ww, hh);
+            localimg.Dispose();
 
             ScpRuntime.GetInstance().UI.AddItemToListBox(string.Format(Properties.Resources.umprtok, this.printDoc.PrinterSettings.PrinterName));
         }
@@ -397,6 +402,7 @@ namespace NewScp.Utility
                 g.FillRectangle(Brushes.Gray, new RectangleF(new PointF(1, 1), s));
                 g.DrawString(this.docName, new Font(FontFamily.GenericSerif, 20), Brushes.Black, new RectangleF(new PointF(1, 1), s));
             }
+            g.Dispose();
             // Mirroring happens after all text is drawn, so header, watermark and label are
             // mirrored too.
             if (ScpRuntime.GetInstance().GetMyCfg().reverseImg)

@@ -37,6 +37,7 @@ namespace NewScp.Utility
             Bitmap bmpDestination = new Bitmap(width, height);
             Graphics gDestination = Graphics.FromImage(bmpDestination);
             gDestination.Clear(Color.Green);
+            gDestination.Dispose();
             BitmapData bmpData = bmpDestination.LockBits(new Rectangle(0, 0, bmpDestination.Width, bmpDestination.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
             long imgLen = width * height;
             colorSource = false;
