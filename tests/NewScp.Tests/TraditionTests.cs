@@ -4,6 +4,8 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -383,6 +385,21 @@ namespace NewScp.Tests
                     Assert.Equal("1.2.3", DcmDataset.Decode(bytes, ts).GetSQ(DicomTags.ReferencedImageBoxSequence)
                         .SequenceItems[0].Dataset.GetUI(DicomTags.ReferencedSOPInstanceUID).GetValue());
                 }
+        }
+
+        /// <summary>Clients that connect and reset at once do not stop the listener: an echo after them is answered.</summary>
+        [Fact]
+        public void ClientsLeavingAtOnceLeaveTheListenerRunning()
+        {
+            MainUI ui = Start();
+            try
+            {
+                for (int i = 0; i < 20; i++)
+                    using (var c = new TcpClient { LingerState = new LingerOption(true, 0) }) c.Connect("127.0.0.1", Port);
+                string echo = Peer(() => PrintPeer.Run("echoscu", "-v -ta 10 -aec NEWSCP localhost " + Port, "/tmp"));
+                Assert.Contains("Received Echo Response (Success)", echo);
+            }
+            finally { Stop(ui); }
         }
 
         /// <summary>The engine's data set reader in the given encoding.</summary>

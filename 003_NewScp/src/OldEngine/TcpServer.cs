@@ -55,6 +55,7 @@ namespace NewScp.OldEngine
                 {
                     // Each client is handed to its thread as an argument, so the next accept
                     // overwriting _client leaves running handlers unaffected.
+                    _client = null;
                     _client = listener.AcceptTcpClient();
                     var callingip = _client.Client.RemoteEndPoint.ToString().Split(':')[0];
 
@@ -64,7 +65,9 @@ namespace NewScp.OldEngine
                 }
                 catch (Exception)
                 {
-                    // Any accept failure, not only a stop, ends the loop.
+                    // A client that fails once accepted (it left at once) is closed and the loop
+                    // goes on; a failing accept, as after a stop, ends the loop.
+                    if (_client != null) { _client.Close(); continue; }
                     ScpRuntime.GetInstance().UI.AddItemToListBox("Acceptance Infomation:监听进程结束");
                     break;
                 }
@@ -75,14 +78,15 @@ namespace NewScp.OldEngine
         public void doit(object _client2)
         {
             TcpClient client2 = _client2 as TcpClient;
-
-            DicomHandler handler = new DicomHandler(client2.Client.RemoteEndPoint.ToString());
-            handler.UI = ScpRuntime.GetInstance().UI;
-            ScpRuntime.GetInstance().UI.AddItemToListBox($@"---------------" + "Connected:" + client2.Client.RemoteEndPoint + @"---------------");
-            WarpedStream netIn = new WarpedStream(client2.GetStream());
-            // The stream and the socket are closed on both paths.
+            WarpedStream netIn = null;
+            // The stream and the socket are closed on both paths, also for a client that has left
+            // before its endpoint or stream is read.
             try
             {
+                DicomHandler handler = new DicomHandler(client2.Client.RemoteEndPoint.ToString());
+                handler.UI = ScpRuntime.GetInstance().UI;
+                ScpRuntime.GetInstance().UI.AddItemToListBox($@"---------------" + "Connected:" + client2.Client.RemoteEndPoint + @"---------------");
+                netIn = new WarpedStream(client2.GetStream());
 
                 handler.run(netIn);
                 netIn.close();
@@ -91,7 +95,7 @@ namespace NewScp.OldEngine
             }
             catch (Exception e)
             {
-                netIn.close();
+                netIn?.close();
 
                 client2.Close();
 
