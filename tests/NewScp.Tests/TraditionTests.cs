@@ -7,6 +7,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Dicom.Data;
@@ -400,6 +401,38 @@ namespace NewScp.Tests
                 Assert.Contains("Received Echo Response (Success)", echo);
             }
             finally { Stop(ui); }
+        }
+
+        /// <summary>dump on a network stream with a byte order waits for all n bytes when they come in two parts.</summary>
+        [Fact]
+        public void DumpReadsAllBytesSentInParts()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            using (var peer = new TcpClient("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port))
+            using (TcpClient server = listener.AcceptTcpClient())
+            {
+                var dump = Task.Run(() => new WarpedStream(server.GetStream(), WarpedStream.byteOrder.littleEdition).dump(6));
+                peer.GetStream().Write(new byte[] { 1, 2, 3 }, 0, 3);
+                Thread.Sleep(300);
+                peer.GetStream().Write(new byte[] { 4, 5, 6 }, 0, 3);
+                Assert.Equal(new byte[] { 1, 2, 3, 4, 5, 6 }, dump.Result);
+            }
+            listener.Stop();
+        }
+
+        /// <summary>A tag written by writeTag is read back by readTag in either byte order; little endian puts 08 00 16 00.</summary>
+        [Fact]
+        public void TagWrittenIsReadBack()
+        {
+            foreach (var order in new[] { WarpedStream.byteOrder.littleEdition, WarpedStream.byteOrder.bigEdition })
+            {
+                var ms = new MemoryStream();
+                new WarpedStream(ms, order).writeTag(0x00080016);
+                if (order == WarpedStream.byteOrder.littleEdition) Assert.Equal(new byte[] { 8, 0, 0x16, 0 }, ms.ToArray());
+                ms.Position = 0;
+                Assert.Equal(0x00080016u, new WarpedStream(ms, order).readTag());
+            }
         }
 
         /// <summary>The engine's data set reader in the given encoding.</summary>

@@ -37,12 +37,13 @@ namespace NewScp.OldEngine
             postion = 0;
         }
         /// <summary>
-        /// Only the first constructor stores the NetworkStream, so canred and dump throw
-        /// NullReferenceException for objects built by any other constructor.
+        /// Only the two NetworkStream constructors store the stream, so canred and dump throw
+        /// NullReferenceException for objects built on any other stream.
         /// </summary>
         public WarpedStream(NetworkStream _stream,byteOrder _order)
         {
             postion = 0;
+            this.stream = _stream;
             br = new BinaryReader(_stream);
 
             bw = new BinaryWriter(_stream);
@@ -399,9 +400,8 @@ namespace NewScp.OldEngine
         public uint readTag()
         {
             byte[] _val = br.ReadBytes(4);
-            // An empty read means end of stream, and uint.MaxValue reports it. A partial read of 1
-            // to 3 bytes is not caught here.
-            if (_val.Length == 0) return uint.MaxValue;
+            // A read of fewer than 4 bytes means end of stream, and uint.MaxValue reports it.
+            if (_val.Length < 4) return uint.MaxValue;
             if (byteorder == byteOrder.littleEdition)
             {
                 Array.Reverse(_val, 0, 2);
@@ -421,8 +421,10 @@ namespace NewScp.OldEngine
         {
             byte[] _element_res_bin = new byte[n];
             // Reads straight from the NetworkStream, bypassing the reader's buffer and the
-            // position counter. Read may also fill fewer than n bytes, leaving the rest zero.
-            stream.Read(_element_res_bin, 0, n);
+            // position counter. Read may fill fewer than n bytes, so it is repeated until all n
+            // are in; only an end of stream leaves the rest zero.
+            int got = 0, c;
+            while (got < n && (c = stream.Read(_element_res_bin, got, n - got)) > 0) got += c;
             return _element_res_bin;
         }
         /// <summary>
@@ -432,10 +434,15 @@ namespace NewScp.OldEngine
         public void writeTag(uint tag)
         {
             // Reversing the host little-endian bytes puts the tag out big-endian, for example
-            // 0x00080016 becomes 00 08 00 16. This does not mirror readTag's group/element
-            // little-endian layout.
+            // 0x00080016 becomes 00 08 00 16; little endian then swaps each half, 08 00 16 00,
+            // the group/element layout readTag expects.
             byte[] _val = BitConverter.GetBytes(tag);
             Array.Reverse(_val);
+            if (byteorder == byteOrder.littleEdition)
+            {
+                Array.Reverse(_val, 0, 2);
+                Array.Reverse(_val, 2, 2);
+            }
             writeBytes(_val);
 
         }
