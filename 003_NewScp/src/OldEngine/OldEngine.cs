@@ -615,52 +615,51 @@ namespace NewScp.OldEngine
             {
                 case 0x5353:
                     short itVal0;
-                    // A value that fails to parse leaves buf null. With little endian, null is
-                    // returned; with big endian, Array.Reverse(null) throws ArgumentNullException.
-                    // Parsing follows the current culture, including its decimal separator.
+                    // A value that fails to parse leaves buf null, which is returned in either byte
+                    // order. Parsing follows the current culture, including its decimal separator.
                     if (short.TryParse(VF, out itVal0))
                         buf = BitConverter.GetBytes(itVal0);
-                    if (byteorder == WarpedStream.byteOrder.bigEdition)
+                    if (buf != null && byteorder == WarpedStream.byteOrder.bigEdition)
                         Array.Reverse(buf);
                     break;
                 case 0x5553:
                     ushort itVal2;
                     if (ushort.TryParse(VF, out itVal2))
                         buf = BitConverter.GetBytes(itVal2);
-                    if (byteorder == WarpedStream.byteOrder.bigEdition)
+                    if (buf != null && byteorder == WarpedStream.byteOrder.bigEdition)
                         Array.Reverse(buf);
                     break;
                 case 0x534C:
                     int itVal1;
                     if (int.TryParse(VF, out itVal1)) buf = BitConverter.GetBytes(itVal1);
-                    if (byteorder == WarpedStream.byteOrder.bigEdition) Array.Reverse(buf);
+                    if (buf != null && byteorder == WarpedStream.byteOrder.bigEdition) Array.Reverse(buf);
                     break;
                 case 0x554C:
                     uint itVal3;
                     if (uint.TryParse(VF, out itVal3))
                         buf = BitConverter.GetBytes(itVal3);
-                    if (byteorder == WarpedStream.byteOrder.bigEdition)
+                    if (buf != null && byteorder == WarpedStream.byteOrder.bigEdition)
                         Array.Reverse(buf);
                     break;
                 case 0x4154:
                     ushort itVal4;
                     if (ushort.TryParse(VF, out itVal4))
                         buf = BitConverter.GetBytes(itVal4);
-                    if (byteorder == WarpedStream.byteOrder.bigEdition)
+                    if (buf != null && byteorder == WarpedStream.byteOrder.bigEdition)
                         Array.Reverse(buf);
                     break;
                 case 0x464C:
                     float fTmpVal;
                     if (float.TryParse(VF, out fTmpVal))
                         buf = BitConverter.GetBytes(fTmpVal);
-                    if (byteorder == WarpedStream.byteOrder.bigEdition)
+                    if (buf != null && byteorder == WarpedStream.byteOrder.bigEdition)
                         Array.Reverse(buf);
                     break;
                 case 0x4644:
                     double dTmpVal;
                     if (double.TryParse(VF, out dTmpVal))
                         buf = BitConverter.GetBytes(dTmpVal);
-                    if (byteorder == WarpedStream.byteOrder.bigEdition)
+                    if (buf != null && byteorder == WarpedStream.byteOrder.bigEdition)
                         Array.Reverse(buf);
                     break;
                 default:
