@@ -3,6 +3,7 @@ using System.Linq;
 using System.IO;
 using System.Windows.Forms;
 using System.Drawing;
+using System.Globalization;
 using Dicom.Imaging;
 
 using Dicom.Data;
@@ -89,10 +90,12 @@ namespace DicomViewer
                             rescaleinter = 0;
                     }
 
-                    if (dcmimg.Dataset.Contains(DicomTags.WindowCenter))
-                        int.TryParse(dcmimg.Dataset.GetDS(DicomTags.WindowCenter).GetValue(), out windowCenter);
-                    if (dcmimg.Dataset.Contains(DicomTags.WindowWidth))
-                        int.TryParse(dcmimg.Dataset.GetDS(DicomTags.WindowWidth).GetValue(), out windowWith);
+                    // Window center and width are decimal strings ("40.5"), kept here to the nearest integer.
+                    float dsValue;
+                    if (dcmimg.Dataset.Contains(DicomTags.WindowCenter) && float.TryParse(dcmimg.Dataset.GetDS(DicomTags.WindowCenter).GetValue(), NumberStyles.Float, CultureInfo.InvariantCulture, out dsValue))
+                        windowCenter = (int)Math.Round(dsValue);
+                    if (dcmimg.Dataset.Contains(DicomTags.WindowWidth) && float.TryParse(dcmimg.Dataset.GetDS(DicomTags.WindowWidth).GetValue(), NumberStyles.Float, CultureInfo.InvariantCulture, out dsValue))
+                        windowWith = (int)Math.Round(dsValue);
 
                     gdiImg = convertTo8(tags.GetElement(DicomTags.PixelData).ByteBuffer.Reader, colors, isLitteEndian, signed, (short)(hibit), dataLen, rescaleSlop, rescaleinter, windowCenter, windowWith, cols, rows);
                 }
@@ -157,7 +160,7 @@ namespace DicomViewer
                     short tmp = ((short)(0xFFFF << (nHighBit + 1)));
                     short getbits;
                     byte[] byteBuff = null;
-                    short d = 0;
+                    int d = 0;
                     byteBuff = streamdata.ReadBytes((dataLen / 8) * colors);
 
                     if (nHighBit <= 15 && nHighBit > 7)
@@ -169,7 +172,7 @@ namespace DicomViewer
 
                         if (!signed)
                         {
-                            d = (short)(~tmp & BitConverter.ToInt16(byteBuff, 0));
+                            d = ~tmp & BitConverter.ToUInt16(byteBuff, 0);
                         }
                         else
                         {
@@ -203,7 +206,7 @@ namespace DicomViewer
                     if (rescaleSlope != 1 || rescaleIntercept != 0)
                     {
                         float rescaledoffset = d * rescaleSlope + rescaleIntercept;
-                        d = (short)rescaledoffset;
+                        d = (int)rescaledoffset;
                     }
 
                     if (windowCenter != 0 || windowWidth != 0)
@@ -255,6 +258,15 @@ namespace DicomViewer
                             index += (img8Date.Stride - width * 3);
                         }
                     }
+                }
+                // Without a window the pass above scaled each pixel by the range read so far; draw again
+                // with the whole image's range as the window, which maps min to 0 and max to 255 alike.
+                if (windowCenter == 0 && windowWidth == 0 && max != min)
+                {
+                    img8.UnlockBits(img8Date);
+                    img8.Dispose();
+                    streamdata.BaseStream.Seek(0, SeekOrigin.Begin);
+                    return convertTo8(streamdata, colors, littleEdition, signed, nHighBit, dataLen, rescaleSlope, rescaleIntercept, (min + max) / 2f, max - min, width, height);
                 }
             }
 

@@ -31,8 +31,8 @@ namespace DicomViewer.Tests
             Assert.Equal(0, p.ExitCode);
         }
 
-        // A 256x256 file made by dcmtk's dump2dcm: 16-bit MONOCHROME2 (x*16, window 2048/4096), 8-bit, or RGB (R = x, G = y).
-        string MakeDcm(string kind)
+        // A 256x256 file made by dcmtk's dump2dcm: 16-bit MONOCHROME2 (x*16, window 2048/4096 unless given), 8-bit, or RGB (R = x, G = y).
+        string MakeDcm(string kind, string center = "2048", string width = "4096")
         {
             string f = Path.Combine(Dir, kind + ".dcm");
             byte[] raw = kind == "mono16" ? Enumerable.Range(0, 65536).SelectMany(i => BitConverter.GetBytes((ushort)(i % 256 * 16))).ToArray()
@@ -43,7 +43,7 @@ namespace DicomViewer.Tests
             File.WriteAllText(f + ".txt", $"(0008,0016) UI =SecondaryCaptureImageStorage\n(0008,0018) UI [1.2.3.{bits}.{spp}]\n(0010,0020) LO [{kind}]\n" +
                 $"(0028,0002) US {spp}\n(0028,0004) CS [{(spp == 3 ? "RGB" : "MONOCHROME2")}]\n" + (spp == 3 ? "(0028,0006) US 0\n" : "") +
                 $"(0028,0010) US 256\n(0028,0011) US 256\n(0028,0100) US {bits}\n(0028,0101) US {bits}\n(0028,0102) US {bits - 1}\n(0028,0103) US 0\n" +
-                (bits == 16 ? "(0028,1050) DS [2048]\n(0028,1051) DS [4096]\n" : "") + $"(7fe0,0010) {(bits == 16 ? "OW" : "OB")} ={f}.raw\n");
+                (bits == 16 ? $"(0028,1050) DS [{center}]\n(0028,1051) DS [{width}]\n" : "") + $"(7fe0,0010) {(bits == 16 ? "OW" : "OB")} ={f}.raw\n");
             Run("dump2dcm", $"-g +te {f}.txt {f}");
             return f;
         }
@@ -106,6 +106,13 @@ namespace DicomViewer.Tests
             Assert.True(Share(p.gdiImg, (c, x, y) => Math.Abs(c.R - Math.Max(0, Math.Min(255, (x * 16 - 750) * 255 / 500))) <= 1) > 0.9);
         }
 
+        [Fact]
+        public void V3_StoredWindowWithAFractionIsUsed()
+        {
+            ImgProcessor p = Open(MakeDcm("mono16", "1000.5", "500.5"));
+            Assert.True(Share(p.gdiImg, (c, x, y) => Math.Abs(c.R - Math.Max(0, Math.Min(255, (x * 16 - 750) * 255 / 500))) <= 1) > 0.9);
+        }
+
         [Theory]
         [InlineData(".png")]
         [InlineData(".jpg")]
@@ -125,6 +132,8 @@ namespace DicomViewer.Tests
         // Pixel conversion: samples of one row, as read from the file, to gray levels.
         [Theory]
         [InlineData(16, 11, false, 0f, 0f, new int[] { 0, 4095, 0xF800 }, new int[] { 0, 255, 127 })]   // auto range; bits above the high bit dropped
+        [InlineData(16, 11, false, 0f, 0f, new int[] { 2048, 0, 4095 }, new int[] { 127, 0, 255 })]     // auto range of the whole image, not of the pixels read so far
+        [InlineData(16, 15, false, 0f, 0f, new int[] { 0, 65535, 32768 }, new int[] { 0, 255, 127 })]   // 16-bit unsigned: 32768 and up are bright
         [InlineData(16, 11, true, 0f, 2f, new int[] { 0x0FFF, 0x0001, 0 }, new int[] { 0, 255, 127 })]  // 12-bit signed: 0xFFF is -1
         [InlineData(16, 15, true, 0f, 2000f, new int[] { 0xFC18, 1000, 0 }, new int[] { 0, 255, 127 })] // -1000 .. 1000
         [InlineData(8, 7, false, 100f, 200f, new int[] { 0, 200, 100 }, new int[] { 0, 255, 127 })]
@@ -141,6 +150,9 @@ namespace DicomViewer.Tests
         {
             // 100 * 2 - 100 = 100, the window center.
             Bitmap b = new ImgProcessor("none").convertTo8(new BinaryReader(new MemoryStream(BitConverter.GetBytes((ushort)100))), 1, true, false, 15, 16, 2, -100, 100, 2, 1, 1);
+            Assert.Equal(127, b.GetPixel(0, 0).R);
+            // 40000 + 1000 = 41000, past a signed short.
+            b = new ImgProcessor("none").convertTo8(new BinaryReader(new MemoryStream(BitConverter.GetBytes((ushort)40000))), 1, true, false, 15, 16, 1, 1000, 41000, 2, 1, 1);
             Assert.Equal(127, b.GetPixel(0, 0).R);
         }
 
