@@ -106,7 +106,8 @@ namespace DicomViewer
             }
             else if (affectedClass==DicomUID.BasicFilmBoxSOPClass)
             {
-                // Kept as the target of the later set and print requests.
+                // Kept as the target of the later print request; the set goes to the image box that
+                // the reply names in its Referenced Image Box Sequence.
                 filmbox_uid = (DicomUID)affectedInstance;
 
                 DcmDataset ds = new DcmDataset();
@@ -152,7 +153,8 @@ namespace DicomViewer
 
                 seq.AddSequenceItem(item);
                 ds.AddItem(seq);
-                this.SendNSetRequest(presentationID, NextMessageID(), DicomUID.BasicColorImageBoxSOPClass, filmbox_uid, ds);         
+                DicomUID imagebox_uid = DicomUID.Lookup(dataset.GetSQ(DicomTags.ReferencedImageBoxSequence).SequenceItems[0].Dataset.GetUI(DicomTags.ReferencedSOPInstanceUID).GetValue());
+                this.SendNSetRequest(presentationID, NextMessageID(), DicomUID.BasicColorImageBoxSOPClass, imagebox_uid, ds);         
             }
 
         }

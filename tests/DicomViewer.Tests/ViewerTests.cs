@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using Dicom.Data;
 using Dicom.Network;
 using Dicom.Network.Client;
+using Dicom.Network.Server;
 using DicomViewer;
 using Xunit;
 
@@ -249,6 +250,52 @@ namespace DicomViewer.Tests
             client.Connect("127.0.0.1", scp.Port, DcmSocketType.TCP);
             for (int i = 0; i < 100 && DcmViewerRuntime.joblist.ContainsKey(client.jobId); i++) Thread.Sleep(100);
             Assert.False(DcmViewerRuntime.joblist.ContainsKey(client.jobId));
+        }
+
+        /// <summary>A color print SCP that names the film box's image box by a UID of its own, as a printer may, and keeps the N-SET's instance.</summary>
+        public class ImageBoxScp : DcmServiceBase
+        {
+            public static string Named, SetTo;
+            protected override void OnReceiveAssociateRequest(DcmAssociate a)
+            {
+                foreach (DcmPresContext pc in a.PresentationContexts) pc.Result = DcmPresContextResult.Accept;
+                SendAssociateAccept(a);
+            }
+            protected override void OnReceiveNCreateRequest(byte pc, ushort id, DicomUID cls, DicomUID inst, DcmDataset ds)
+            {
+                DcmDataset reply = new DcmDataset();
+                if (cls == DicomUID.BasicFilmBoxSOPClass)
+                {
+                    DcmItemSequence seq = new DcmItemSequence(DicomTags.ReferencedImageBoxSequence);
+                    DcmItemSequenceItem item = new DcmItemSequenceItem();
+                    item.Dataset.AddElementWithValue(DicomTags.ReferencedSOPInstanceUID, Named = inst.UID + ".1");
+                    seq.AddSequenceItem(item);
+                    reply.AddItem(seq);
+                }
+                SendNCreateResponse(pc, id, cls, inst, reply, DcmStatus.Success);
+            }
+            protected override void OnReceiveNSetRequest(byte pc, ushort id, DicomUID cls, DicomUID inst, DcmDataset ds) { SetTo = inst.UID; SendNSetResponse(pc, id, cls, inst, null, DcmStatus.Success); }
+            protected override void OnReceiveNActionRequest(byte pc, ushort id, DicomUID cls, DicomUID inst, ushort action, DcmDataset ds) => SendNActionResponse(pc, id, cls, inst, action, null, DcmStatus.Success);
+            protected override void OnReceiveNDeleteRequest(byte pc, ushort id, DicomUID cls, DicomUID inst) => SendNDeleteResponse(pc, id, cls, inst, DcmStatus.Success);
+        }
+
+        // The image goes to the image box that the film box reply names.
+        [Fact]
+        public void V5_PrintSetsTheImageBoxNamedInTheFilmBoxReply()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0); l.Start(); int port = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop();
+            DcmServer<ImageBoxScp> server = new DcmServer<ImageBoxScp>();
+            server.AddPort(port, DcmSocketType.TCP);
+            server.Start();
+            try
+            {
+                DcmViewerRuntime.currentImg = new Bitmap(64, 48);
+                PrintScuClient client = new PrintScuClient { Aet_remote = "ANY", jobId = Guid.NewGuid() };
+                client.Connect("127.0.0.1", port, DcmSocketType.TCP);
+                Assert.True(client.Wait());
+                Assert.Equal(ImageBoxScp.Named, ImageBoxScp.SetTo);
+            }
+            finally { server.Stop(); }
         }
     }
 }
