@@ -33,6 +33,7 @@ namespace DicomViewer
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void setJoblist(Guid uid, string jobname, string operType)
         {
+            lock (joblist)
             switch (operType)
             {
                 case "add":  //添加
@@ -49,8 +50,9 @@ namespace DicomViewer
             {
                 printPanel.listClear(); //刷新列表
                 // This can run on a print client's network thread. The list box calls marshal to
-                // the UI thread, but this dictionary is read here without a lock.
-                IEnumerator<KeyValuePair<Guid, string>> it = DcmViewerRuntime.joblist.GetEnumerator();
+                // the UI thread, so a copy taken under the dictionary's lock is listed, outside it.
+                IEnumerator<KeyValuePair<Guid, string>> it;
+                lock (joblist) it = new List<KeyValuePair<Guid, string>>(DcmViewerRuntime.joblist).GetEnumerator();
                 while (it.MoveNext())
                 {
                     printPanel.AddItemToListBox(it.Current.Value);

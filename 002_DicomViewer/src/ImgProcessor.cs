@@ -85,7 +85,7 @@ namespace DicomViewer
                     if (tags.Contains(DicomTags.RescaleIntercept) && tags.Contains(DicomTags.RescaleSlope))
                     {
                         if (!float.TryParse(tags.GetDS(DicomTags.RescaleSlope).GetValue(), out rescaleSlop))
-                            rescaleSlop = 0;
+                            rescaleSlop = 1;
                         if (!float.TryParse(tags.GetDS(DicomTags.RescaleIntercept).GetValue(), out rescaleinter))
                             rescaleinter = 0;
                     }
@@ -113,9 +113,11 @@ namespace DicomViewer
                 Random rd = new Random();
                 Graphics g = Graphics.FromImage(gdiImg);
 
-                Size sz = TextRenderer.MeasureText("???", new Font(FontFamily.GenericSerif, (gdiImg.Width + gdiImg.Height) / 2 * 30 / 512));
-                g.DrawString("???", new Font(FontFamily.GenericSerif, (gdiImg.Width + gdiImg.Height) / 2 * 30 / 512), Brushes.Silver,
+                Font font = new Font(FontFamily.GenericSerif, (gdiImg.Width + gdiImg.Height) / 2 * 30 / 512);
+                Size sz = TextRenderer.MeasureText("???", font);
+                g.DrawString("???", font, Brushes.Silver,
                     new Point(rd.Next(0, gdiImg.Width - sz.Width), rd.Next(0, gdiImg.Height - sz.Height)));
+                font.Dispose();
                 g.Dispose();
                 DcmViewerRuntime.currentImg = gdiImg;
             }
@@ -129,6 +131,7 @@ namespace DicomViewer
             Graphics g = Graphics.FromImage(img8);
 
             g.Clear(Color.Green);
+            g.Dispose();
             System.Drawing.Imaging.BitmapData img8Date = img8.LockBits(new Rectangle(0, 0, img8.Width, img8.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
 
             long imgTotalLen = width * height;
@@ -279,7 +282,7 @@ namespace DicomViewer
         internal void saveAs(string filename)
         {
             String suffx = filename.Substring(filename.LastIndexOf('.'));
-            switch (suffx)
+            switch (suffx.ToLower())
             {
                 case ".jpg":
                     this.gdiImg.Save(filename, System.Drawing.Imaging.ImageFormat.Jpeg);

@@ -82,7 +82,8 @@ namespace DicomViewer
             // The list is cleared before refilling so that jobs already shown are not listed twice
             // when the dialog opens again.
             listClear();            //打印机列表list中的初始化列表
-            IEnumerator<KeyValuePair<Guid, string>> it = DcmViewerRuntime.joblist.GetEnumerator();
+            IEnumerator<KeyValuePair<Guid, string>> it;
+            lock (DcmViewerRuntime.joblist) it = new List<KeyValuePair<Guid, string>>(DcmViewerRuntime.joblist).GetEnumerator();
             while (it.MoveNext())   
             {
                 AddItemToListBox(it.Current.Value);

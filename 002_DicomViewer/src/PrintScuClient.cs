@@ -150,6 +150,7 @@ namespace DicomViewer
                 ByteBuffer buffer = new ByteBuffer(data);
                 DcmItem pa = new DcmOtherByte(DicomTags.PixelData, 0, DicomTransferSyntax.ImplicitVRLittleEndian.Endian, buffer);
                 item.Dataset.AddItem(pa);
+                if (DcmViewerRuntime.currentImg == null) bitmap.Dispose();
 
                 seq.AddSequenceItem(item);
                 ds.AddItem(seq);
