@@ -105,12 +105,6 @@ namespace NewScp
                     }
                 }
 
-                isRunning = true;
-                start.Enabled = false;
-
-                stop.Enabled = true;
-                notifyStatus();
-                
                 // The printer rotation is emptied on each start. printerEnumCur then rebuilds it
                 // on first use.
                 this.printerLoop = new List<string>();
@@ -135,6 +129,14 @@ namespace NewScp
                     new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(serverOld.listenerStart)) { IsBackground = true }.Start(prtnum);
                     AddItemToListBox(string.Format("开启OLD引擎监听，端口： {0}", prtnum));
                 }
+
+                // The running state is set once the listener started: a start that throws (port in
+                // use) leaves the service and the buttons stopped.
+                isRunning = true;
+                start.Enabled = false;
+
+                stop.Enabled = true;
+                notifyStatus();
 
                 // Jobs left from the last run are printed only after the listener is up.
                 ScpUtil.CheckLastThenPrint();

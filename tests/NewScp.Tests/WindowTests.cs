@@ -96,6 +96,16 @@ namespace NewScp.Tests
             Assert.Contains(string.Format(R("portconflict"), Port), Lines());
             Assert.True(Get<ToolStripButton>(ui, "start").Enabled);
             Assert.False(Get<ToolStripButton>(ui, "stop").Enabled);
+
+            // A socket only bound (as another program's) is no listener the check sees: the listener's start
+            // throws, and the service stays stopped.
+            using (Socket bound = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp) { ExclusiveAddressUse = true })
+            {
+                bound.Bind(new System.Net.IPEndPoint(System.Net.IPAddress.Any, Port));
+                Click(ui, "start");
+            }
+            Assert.True(Get<ToolStripButton>(ui, "start").Enabled);
+            Assert.False(Get<ToolStripButton>(ui, "stop").Enabled);
         }
 
         [Fact]
