@@ -456,13 +456,14 @@ namespace NewScp
         public string printerEnumCur()
         {
             // The list is rebuilt when it is empty or the index ran past its end. If no installed
-            // printer passes the status filter, the list stays empty and the indexing below
-            // throws.
+            // printer passes the status filter, the list stays empty and null is returned (the
+            // caller then prints on the default printer).
             if (printerLoop == null || printerLoop.Count == 0
                 || printerLoopIndx >= printerLoop.Count)
             {
                 reCheckPrinterEnum();
             }
+            if (printerLoop.Count == 0) return null;
             // The index is advanced and wrapped before the status check, so the next call starts
             // on the following printer. With 3 printers and index 2, this returns printer 2 and
             // leaves the index at 0.
@@ -478,6 +479,7 @@ namespace NewScp
                     || GetPrinterStat(pt) == PrinterStatus.离线)
             {
                 reCheckPrinterEnum();
+                if (printerLoop.Count == 0) return null;
                 // reCheckPrinterEnum resets the index to 0, so this always takes the first usable
                 // printer after a rebuild.
                 pt = printerLoop[printerLoopIndx];
@@ -518,15 +520,16 @@ namespace NewScp
         {
             PrinterStatus pstt = 0;
 
-            // Backslashes and single quotes are escaped for the WMI query literal. Backslashes
+            // Backslashes and single quotes are escaped for the key value of the WMI object path
+            // (DeviceID, the key of Win32_Printer, is the printer's name). Backslashes
             // must be doubled first, or the backslashes added for the quotes would be doubled
             // again. A null name becomes an empty name.
             string escapedDevice = (PrinterDevice ?? "").Replace("\\", "\\\\").Replace("'", "\\'");
-            string QueryString = "SELECT * FROM Win32_Printer WHERE Name='" + escapedDevice + "'";
-            ManagementObject MPrinter = new ManagementObject(QueryString);
+            string ObjectPath = "Win32_Printer.DeviceID='" + escapedDevice + "'";
+            using ManagementObject MPrinter = new ManagementObject(ObjectPath);
             MPrinter.Get();
             // The Win32_Printer PrinterStatus value is cast straight to the enum below, so the
-            // enum numbers must stay at 1 to 8 as listed.
+            // enum numbers must stay as listed (Win32_Printer gives 1 to 7).
             pstt = (PrinterStatus)System.Convert.ToInt32(MPrinter.Properties["PrinterStatus"].Value);
             
             return pstt;
@@ -548,9 +551,10 @@ namespace NewScp
         }
 
         /// <summary>
-        /// These values mirror Win32_Printer.PrinterStatus. Do not renumber them.
+        /// These values mirror Win32_Printer.PrinterStatus (7 is offline; Win32_Printer gives no 8).
+        /// Do not renumber them.
         /// </summary>
-        public enum PrinterStatus { 其他状态 = 1, 未知 = 2, 空闲 = 3, 正在打印 = 4, 预热 = 5, 停止打印 = 6, 打印中 = 7, 离线 = 8 }
+        public enum PrinterStatus { 其他状态 = 1, 未知 = 2, 空闲 = 3, 正在打印 = 4, 预热 = 5, 停止打印 = 6, 打印中 = 8, 离线 = 7 }
 
         private void MainUI_Shown(object sender, EventArgs e)
         {

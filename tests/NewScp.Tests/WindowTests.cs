@@ -298,6 +298,14 @@ namespace NewScp.Tests
         }
 
         [Fact]
+        public void PrinterRotationWithNoUsablePrinterGivesNone()
+        {
+            // Mono has no WMI, so no printer's status reads and none is usable: the caller falls back to the default printer.
+            Start();
+            Assert.Null(ui.printerEnumCur());
+        }
+
+        [Fact]
         public void ListKeepsTheNewestFifty()
         {
             Start();
