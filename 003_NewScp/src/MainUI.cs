@@ -389,7 +389,7 @@ namespace NewScp
 
         private void 手动配置ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            new Process { StartInfo = { FileName = ".\\cfgtool.exe", Arguments = Application.ExecutablePath + " hidden" } }.Start();
+            new Process { StartInfo = { FileName = ".\\cfgtool.exe", Arguments = "\"" + Application.ExecutablePath + "\" hidden" } }.Start();
         }
 
         private void 启动服务ToolStripMenuItem_Click(object sender, EventArgs e)
