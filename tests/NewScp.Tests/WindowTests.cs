@@ -306,6 +306,20 @@ namespace NewScp.Tests
         }
 
         [Fact]
+        public void LoggerWritesOnlyLevelsUpToItsOwn()
+        {
+            string file = System.IO.Path.GetTempFileName();
+            new Logger(file, Logger.logLevel.error, 10).log("error line", Logger.logLevel.error);
+            new Logger(file, Logger.logLevel.error, 10).log("pdu line", Logger.logLevel.pduData);
+            new Logger(file, Logger.logLevel.noLog, 10).log("unlogged line", Logger.logLevel.error);
+            string text = System.IO.File.ReadAllText(file);
+            System.IO.File.Delete(file);
+            Assert.Contains("error line", text);
+            Assert.DoesNotContain("pdu line", text);
+            Assert.DoesNotContain("unlogged line", text);
+        }
+
+        [Fact]
         public void ListKeepsTheNewestFifty()
         {
             Start();

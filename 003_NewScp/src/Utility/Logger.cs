@@ -156,9 +156,9 @@ namespace NewScp.Utility {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void log(string values, logLevel lev)
         {
-            // A message is written only when its level is at or above the configured level. These
-            // lines never carry a counter.
-            if (((int) lev) >= ((int) this.level))
+            // A message is written only when its level is at or below the configured level, so
+            // noLog writes nothing and pduData writes all. These lines never carry a counter.
+            if (((int) lev) <= ((int) this.level))
             {
                 this.log(values, false);
             }
