@@ -136,7 +136,7 @@ namespace NewScp
 
         }
 
-        private static ScpRuntime uniqueInstance;
+        private static volatile ScpRuntime uniqueInstance;
         private static readonly object locker = new object();
         /// <summary>
         /// 获取单例实例
@@ -145,20 +145,22 @@ namespace NewScp
         public static ScpRuntime GetInstance()
         {
             // Double-checked locking: the outer test avoids the lock after creation, and the inner
-            // test stops two threads from both building the instance.
+            // test stops two threads from both building the instance. The instance is published
+            // only once built, so the outer test never hands out a half-initialised one.
             if (uniqueInstance == null)
             {
                 lock (locker)
                 {
                     if (uniqueInstance == null)
                     {
-                        uniqueInstance = new ScpRuntime();
-                        uniqueInstance.currentVersion = "1.1.0";
+                        ScpRuntime instance = new ScpRuntime();
+                        instance.currentVersion = "1.1.0";
                         // The order matters. InitialLic reads cfg.licHardwareType, so the
                         // configuration must exist first.
-                        uniqueInstance.InitialConfig();
-                        uniqueInstance.InitialLic();
-                        uniqueInstance.InitialFilm();
+                        instance.InitialConfig();
+                        instance.InitialLic();
+                        instance.InitialFilm();
+                        uniqueInstance = instance;
                     }
                 }
             }
