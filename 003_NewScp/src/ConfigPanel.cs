@@ -318,13 +318,12 @@ namespace NewScp
                 Color.Black
             };       //色表
             Random r = new Random();
-            // The loop count must not exceed the list length. On an empty list Next(0, -1) throws.
+            // The loop count must not exceed the list length. On an empty list the indexing throws.
             for (int i = 0; i < 7; i++)         //設定編輯色表
             {
-                // The upper bound of Random.Next is exclusive, so the last entry left in the list
-                // is never picked while others remain. Black therefore always fills the bottom
-                // band, and only the other six colours are shuffled.
-                int cr = r.Next(0, dataSrt.Count - 1);       //隨機執行色
+                // The upper bound of Random.Next is exclusive, so the count itself is the bound and
+                // every colour left in the list can be picked.
+                int cr = r.Next(0, dataSrt.Count);       //隨機執行色
                 // height / 7 uses integer division, so a few rows at the bottom stay unfilled. For
                 // example, height 2200 gives bands of 314 rows and leaves 2 rows empty.
                 g.FillRectangle(new SolidBrush(dataSrt[cr]), 0, i * (height / 7), width, height / 7);       //產生色塊
