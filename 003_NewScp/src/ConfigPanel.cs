@@ -224,6 +224,7 @@ namespace NewScp
 
             //產生圖像
             Bitmap bmp = new Bitmap(1, 1);
+            Bitmap placeholder = bmp;
 
             switch (listBox1.SelectedIndex)
             {
@@ -260,6 +261,9 @@ namespace NewScp
                                     );
 
             e.Graphics.DrawImage(bmp, rf);
+            // The placeholder is the page bitmap when no pattern replaced it; disposing twice is harmless.
+            bmp.Dispose();
+            placeholder.Dispose();
         }
 
         /// <summary>
@@ -272,7 +276,7 @@ namespace NewScp
         public Bitmap drawGrayScale(int scaleNum, int width, int height)
         {
             Bitmap bmp = new Bitmap(width, height);     //建立空白bitmap
-            Graphics g = Graphics.FromImage(bmp);       //於bitmap上建立圖像建立者
+            using Graphics g = Graphics.FromImage(bmp); //於bitmap上建立圖像建立者
             int color = 0;                              //初始圖像顏色
 
             // The grid side is √scaleNum: 16 × 16 for 256 and 8 × 8 for 64. scaleNum must be a
@@ -282,7 +286,8 @@ namespace NewScp
                 for (int i = 0; i < Math.Sqrt(scaleNum); i++)
                 {
                     System.Drawing.Color sc = System.Drawing.Color.FromArgb(color, color, color);             //中間色設定
-                    g.FillRectangle(new SolidBrush(sc),               //資料畫到graph上
+                    using SolidBrush brush = new SolidBrush(sc);
+                    g.FillRectangle(brush,                            //資料畫到graph上
                                      i * (width / (float)Math.Sqrt(scaleNum)),
                                      j * (height / (float)Math.Sqrt(scaleNum)),
                                      width / (float)Math.Sqrt(scaleNum),
@@ -306,7 +311,7 @@ namespace NewScp
         {
 
             Bitmap bmp = new Bitmap(width, height);                               //創建要編輯大小的圖片
-            Graphics g = Graphics.FromImage(bmp);
+            using Graphics g = Graphics.FromImage(bmp);
             IList<Color> dataSrt = new List<Color>()
             {
                 Color.Red,
@@ -326,7 +331,8 @@ namespace NewScp
                 int cr = r.Next(0, dataSrt.Count);       //隨機執行色
                 // height / 7 uses integer division, so a few rows at the bottom stay unfilled. For
                 // example, height 2200 gives bands of 314 rows and leaves 2 rows empty.
-                g.FillRectangle(new SolidBrush(dataSrt[cr]), 0, i * (height / 7), width, height / 7);       //產生色塊
+                using SolidBrush brush = new SolidBrush(dataSrt[cr]);
+                g.FillRectangle(brush, 0, i * (height / 7), width, height / 7);       //產生色塊
                 dataSrt.RemoveAt(cr);       //刪除此種色
             }
             return bmp;
@@ -347,9 +353,9 @@ namespace NewScp
             // the corner marks inward.
             int size = 100, frame = 0;
             Bitmap bmp = new Bitmap(width, height);
-            Graphics g = Graphics.FromImage(bmp);
+            using Graphics g = Graphics.FromImage(bmp);
             Brush brush = Brushes.Silver;
-            Pen pen = new Pen(Brushes.Black, 20);
+            using Pen pen = new Pen(Brushes.Black, 20);
             g.Clear(Color.White);
 
             switch (1)
@@ -531,7 +537,7 @@ namespace NewScp
         {
 
             Bitmap bmp = new Bitmap(width, height);                               //創建要編輯大小的圖片
-            Graphics g = Graphics.FromImage(bmp);
+            using Graphics g = Graphics.FromImage(bmp);
             Color[] hsv = new Color[32];
 
             // Hues run 0, 11, …, 341, which is 32 values, matching the array size.
@@ -554,7 +560,8 @@ namespace NewScp
                     // Cell sizes use integer division, so a strip at the right and bottom can stay
                     // unfilled. For example, height 2200 / 32 gives 68-row cells and leaves 24
                     // rows empty.
-                    g.FillRectangle(new SolidBrush(dataColor), width / 20 * FreqNum, height / hsv.Length * i, width / 20, height / hsv.Length);       //產生色塊
+                    using SolidBrush brush = new SolidBrush(dataColor);
+                    g.FillRectangle(brush, width / 20 * FreqNum, height / hsv.Length * i, width / 20, height / hsv.Length);       //產生色塊
                 }
                 frame += 0.05f;
             }

@@ -67,8 +67,8 @@ namespace NewScp {
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnPaint(PaintEventArgs e)
         {
-            Pen pen = new Pen(this.BackColor, 0f);
-            SolidBrush brush = new SolidBrush(this.BackColor);
+            using Pen pen = new Pen(this.BackColor, 0f);
+            using SolidBrush brush = new SolidBrush(this.BackColor);
             e.Graphics.DrawRectangle(pen, 0, 0, this.Size.Width, this.Size.Height);
             e.Graphics.FillRectangle(brush, 0, 0, this.Size.Width, this.Size.Height);
             base.OnPaint(e);
