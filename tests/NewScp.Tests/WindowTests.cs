@@ -103,6 +103,12 @@ namespace NewScp.Tests
             {
                 bound.Bind(new System.Net.IPEndPoint(System.Net.IPAddress.Any, Port));
                 Click(ui, "start");
+                Assert.True(Get<ToolStripButton>(ui, "start").Enabled);
+                Assert.False(Get<ToolStripButton>(ui, "stop").Enabled);
+                // Tradition's listener starts on its own thread, and its failure stops the service too.
+                cfg.engine = Engine.Tradition;
+                using (CloseLicenceTip()) Click(ui, "start");
+                for (int i = 0; i < 100 && !Get<ToolStripButton>(ui, "start").Enabled; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
             }
             Assert.True(Get<ToolStripButton>(ui, "start").Enabled);
             Assert.False(Get<ToolStripButton>(ui, "stop").Enabled);

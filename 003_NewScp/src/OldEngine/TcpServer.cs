@@ -47,6 +47,8 @@ namespace NewScp.OldEngine
             {
                 ScpRuntime.GetInstance().UI.AddItemToListBox(string.Format(Properties.Resources.portconflict, port));
                 ScpRuntime.GetInstance().UI.AddItemToListBox(string.Format("异常：{0}", e.Message));
+                // The window shows the service as started: it is put back to stopped.
+                ScpRuntime.GetInstance().UI.BeginInvoke(new Action(ScpRuntime.GetInstance().UI.stop_ClickDelegate));
                 return;
             }
             while (true)
