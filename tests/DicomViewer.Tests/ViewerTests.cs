@@ -193,7 +193,7 @@ namespace DicomViewer.Tests
 
         public PrintScp()
         {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0); l.Start(); Port = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop();
+            Port = FreePort();
             Dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dvscp-" + Port)).FullName;
             foreach (string d in new[] { "spool", "database", "lut" }) Directory.CreateDirectory(Path.Combine(Dir, d));
             File.WriteAllText(Path.Combine(Dir, "print.cfg"), "[[GENERAL]]\n[PRINT]\nDirectory = spool\n[DATABASE]\nDirectory = database\n[LUT]\nDirectory = lut\n[[COMMUNICATION]]\n" +
@@ -208,6 +208,13 @@ namespace DicomViewer.Tests
         }
 
         public void Dispose() { scp.Kill(); scp.WaitForExit(); Directory.Delete(Dir, true); }
+
+        /// <summary>A port that nothing listens on now.</summary>
+        public static int FreePort()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0); l.Start(); int port = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop();
+            return port;
+        }
     }
 
     public class NetworkTests : IClassFixture<PrintScp>
@@ -230,7 +237,7 @@ namespace DicomViewer.Tests
         [Fact]
         public void V5_EchoToClosedPortFails()
         {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0); l.Start(); int port = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop();
+            int port = PrintScp.FreePort();
             DcmStatus got = null;
             CEchoClient client = new CEchoClient();
             client.OnCEchoResponse = (pcid, msgid, status) => got = status;
@@ -283,7 +290,7 @@ namespace DicomViewer.Tests
         [Fact]
         public void V5_PrintSetsTheImageBoxNamedInTheFilmBoxReply()
         {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0); l.Start(); int port = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop();
+            int port = PrintScp.FreePort();
             DcmServer<ImageBoxScp> server = new DcmServer<ImageBoxScp>();
             server.AddPort(port, DcmSocketType.TCP);
             server.Start();
