@@ -12,18 +12,18 @@ namespace DicomViewer
 {
     public class ImgProcessor
     {
-        public int windowWith;
+        public int windowWidth;
         public int windowCenter;
         private string fileName;
         private DicomImage dcmimg;
         private DcmDataset tags;
-        private bool isLitteEndian;
+        private bool isLittleEndian;
         private int dataLen;
         private int validLen;
         private int hibit;
         private bool signed;
-        private float rescaleSlop;
-        private float rescaleinter;
+        private float rescaleSlope;
+        private float rescaleIntercept;
         private int colors;
 
         int rows;
@@ -38,9 +38,9 @@ namespace DicomViewer
         public ImgProcessor(string fileName)
         {
             this.tags = null;
-            isLitteEndian = true;
-            rescaleSlop = 1;
-            rescaleinter = 0;
+            isLittleEndian = true;
+            rescaleSlope = 1;
+            rescaleIntercept = 0;
 
             FileInfo fi = new FileInfo(fileName);
             if (!fi.Exists)
@@ -72,7 +72,7 @@ namespace DicomViewer
         {
             if (dcmimg != null)
             {
-                if (this.windowCenter == 0 && this.windowWith == 0)
+                if (this.windowCenter == 0 && this.windowWidth == 0)
                 {
                     rows = tags.GetUS(DicomTags.Rows).GetValue();
                     cols = tags.GetUS(DicomTags.Columns).GetValue();
@@ -84,10 +84,10 @@ namespace DicomViewer
 
                     if (tags.Contains(DicomTags.RescaleIntercept) && tags.Contains(DicomTags.RescaleSlope))
                     {
-                        if (!float.TryParse(tags.GetDS(DicomTags.RescaleSlope).GetValue(), out rescaleSlop))
-                            rescaleSlop = 1;
-                        if (!float.TryParse(tags.GetDS(DicomTags.RescaleIntercept).GetValue(), out rescaleinter))
-                            rescaleinter = 0;
+                        if (!float.TryParse(tags.GetDS(DicomTags.RescaleSlope).GetValue(), out rescaleSlope))
+                            rescaleSlope = 1;
+                        if (!float.TryParse(tags.GetDS(DicomTags.RescaleIntercept).GetValue(), out rescaleIntercept))
+                            rescaleIntercept = 0;
                     }
 
                     // Window center and width are decimal strings ("40.5"), kept here to the nearest integer.
@@ -95,13 +95,13 @@ namespace DicomViewer
                     if (dcmimg.Dataset.Contains(DicomTags.WindowCenter) && float.TryParse(dcmimg.Dataset.GetDS(DicomTags.WindowCenter).GetValue(), NumberStyles.Float, CultureInfo.InvariantCulture, out dsValue))
                         windowCenter = (int)Math.Round(dsValue);
                     if (dcmimg.Dataset.Contains(DicomTags.WindowWidth) && float.TryParse(dcmimg.Dataset.GetDS(DicomTags.WindowWidth).GetValue(), NumberStyles.Float, CultureInfo.InvariantCulture, out dsValue))
-                        windowWith = (int)Math.Round(dsValue);
+                        windowWidth = (int)Math.Round(dsValue);
 
-                    gdiImg = convertTo8(tags.GetElement(DicomTags.PixelData).ByteBuffer.Reader, colors, isLitteEndian, signed, (short)(hibit), dataLen, rescaleSlop, rescaleinter, windowCenter, windowWith, cols, rows);
+                    gdiImg = convertTo8(tags.GetElement(DicomTags.PixelData).ByteBuffer.Reader, colors, isLittleEndian, signed, (short)(hibit), dataLen, rescaleSlope, rescaleIntercept, windowCenter, windowWidth, cols, rows);
                 }
                 else
                 {
-                    gdiImg = convertTo8(tags.GetElement(DicomTags.PixelData).ByteBuffer.Reader, colors, isLitteEndian, signed, (short)(hibit), dataLen, rescaleSlop, rescaleinter, windowCenter, windowWith, cols, rows);
+                    gdiImg = convertTo8(tags.GetElement(DicomTags.PixelData).ByteBuffer.Reader, colors, isLittleEndian, signed, (short)(hibit), dataLen, rescaleSlope, rescaleIntercept, windowCenter, windowWidth, cols, rows);
                 }
             }
             else if (this.fileName != null)

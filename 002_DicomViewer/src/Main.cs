@@ -58,7 +58,7 @@ namespace DicomViewer
         {
             if (img == null) return;
             int.TryParse(center.Text, out img.windowCenter);
-            int.TryParse(width.Text, out img.windowWith);
+            int.TryParse(width.Text, out img.windowWidth);
             img.getImg();
             ShowImage();
         }
@@ -67,7 +67,7 @@ namespace DicomViewer
         {
             picture.Image = img.gdiImg;
             center.Text = img.windowCenter.ToString();
-            width.Text = img.windowWith.ToString();
+            width.Text = img.windowWidth.ToString();
         }
 
         private void SaveImage(object sender, EventArgs e)

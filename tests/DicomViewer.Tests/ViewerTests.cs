@@ -100,8 +100,8 @@ namespace DicomViewer.Tests
         {
             ImgProcessor p = Open(MakeDcm("mono16"));
             Assert.Equal(2048, p.windowCenter);
-            Assert.Equal(4096, p.windowWith);
-            p.windowCenter = 1000; p.windowWith = 500;
+            Assert.Equal(4096, p.windowWidth);
+            p.windowCenter = 1000; p.windowWidth = 500;
             p.getImg();
             // x*16 below 750 is black, above 1250 white.
             Assert.True(Share(p.gdiImg, (c, x, y) => Math.Abs(c.R - Math.Max(0, Math.Min(255, (x * 16 - 750) * 255 / 500))) <= 1) > 0.9);
