@@ -125,67 +125,67 @@ namespace DicomViewer
         }
 
 
-        public unsafe Bitmap convertTo8(BinaryReader streamdata, int colors, bool littleEdition, bool signed, short nHighBit, int dataLen, float rescaleSlope, float rescaleIntercept, float windowCenter, float windowWidth, int width, int height)
+        public unsafe Bitmap convertTo8(BinaryReader streamdata, int colors, bool littleEndian, bool signed, short nHighBit, int dataLen, float rescaleSlope, float rescaleIntercept, float windowCenter, float windowWidth, int width, int height)
         {
-            Bitmap img8 = new Bitmap(width, height);
-            Graphics g = Graphics.FromImage(img8);
+            Bitmap bitmap = new Bitmap(width, height);
+            Graphics g = Graphics.FromImage(bitmap);
 
             g.Clear(Color.Green);
             g.Dispose();
-            System.Drawing.Imaging.BitmapData img8Date = img8.LockBits(new Rectangle(0, 0, img8.Width, img8.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+            System.Drawing.Imaging.BitmapData bitmapData = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
 
             long imgTotalLen = width * height;
             if (colors == 3)
             {
-                byte* imgPtr = (byte*)img8Date.Scan0;
+                byte* imgPtr = (byte*)bitmapData.Scan0;
                 int index = 0;
-                for (int n = 0; n < img8.Height; n++)
+                for (int n = 0; n < bitmap.Height; n++)
                 {
-                    for (int m = 0; m < img8.Width; m++)
+                    for (int m = 0; m < bitmap.Width; m++)
                     {
                         imgPtr[index + 2] = streamdata.ReadByte();
                         imgPtr[index + 1] = streamdata.ReadByte();
                         imgPtr[index] = streamdata.ReadByte();
                         index += 3;
                     }
-                    index += (img8Date.Stride - img8.Width * 3);
+                    index += (bitmapData.Stride - bitmap.Width * 3);
                 }
             }
             else if (colors == 1)
             {
-                byte* imgPtr = (byte*)img8Date.Scan0;
+                byte* imgPtr = (byte*)bitmapData.Scan0;
 
                 int min = ~(0xFFFF << (nHighBit + 1));
                 int max = 0;
                 int index = 0;
                 for (int i = 0; i < imgTotalLen; i++)
                 {
-                    short tmp = ((short)(0xFFFF << (nHighBit + 1)));
-                    short getbits;
+                    short upperBits = ((short)(0xFFFF << (nHighBit + 1)));
+                    short signBit;
                     byte[] byteBuff = null;
                     int d = 0;
                     byteBuff = streamdata.ReadBytes((dataLen / 8) * colors);
 
                     if (nHighBit <= 15 && nHighBit > 7)
                     {
-                        if (!littleEdition)
+                        if (!littleEndian)
                         {
                             Array.Reverse(byteBuff, 0, 2);
                         }
 
                         if (!signed)
                         {
-                            d = ~tmp & BitConverter.ToUInt16(byteBuff, 0);
+                            d = ~upperBits & BitConverter.ToUInt16(byteBuff, 0);
                         }
                         else
                         {
-                            getbits = (short)(0x1 << nHighBit);
+                            signBit = (short)(0x1 << nHighBit);
 
                             if (byteBuff != null && byteBuff.Length > 0)
                             {
-                                if ((BitConverter.ToInt16(byteBuff, 0) & getbits) != 0)
-                                    d = (short)(BitConverter.ToInt16(byteBuff, 0) | tmp);
-                                else d = (short)(~tmp & BitConverter.ToInt16(byteBuff, 0));
+                                if ((BitConverter.ToInt16(byteBuff, 0) & signBit) != 0)
+                                    d = (short)(BitConverter.ToInt16(byteBuff, 0) | upperBits);
+                                else d = (short)(~upperBits & BitConverter.ToInt16(byteBuff, 0));
                             }
 
                         }
@@ -194,16 +194,16 @@ namespace DicomViewer
                     {
                         if (!signed)
                         {
-                            tmp = ((short)(0xFFFF << (nHighBit + 1)));
-                            d = (short)(~tmp & byteBuff[0]);
+                            upperBits = ((short)(0xFFFF << (nHighBit + 1)));
+                            d = (short)(~upperBits & byteBuff[0]);
                         }
                         else
                         {
-                            tmp = ((short)(0xFFFF << (nHighBit + 1)));
-                            getbits = (short)(0x1 << nHighBit);
-                            if ((byteBuff[0] & getbits) != 0)
-                                d = (short)(byteBuff[0] | tmp);
-                            else d = (short)(~tmp & byteBuff[0]);
+                            upperBits = ((short)(0xFFFF << (nHighBit + 1)));
+                            signBit = (short)(0x1 << nHighBit);
+                            if ((byteBuff[0] & signBit) != 0)
+                                d = (short)(byteBuff[0] | upperBits);
+                            else d = (short)(~upperBits & byteBuff[0]);
                         }
                     }
                     if (rescaleSlope != 1 || rescaleIntercept != 0)
@@ -215,19 +215,19 @@ namespace DicomViewer
                     if (windowCenter != 0 || windowWidth != 0)
                     {
                         float windowmin = windowCenter - windowWidth / 2;
-                        float cs = (255 - 0) * 1.0f / windowWidth;
-                        float offset = (d - windowmin) * cs;
+                        float scale = (255 - 0) * 1.0f / windowWidth;
+                        float gray = (d - windowmin) * scale;
 
-                        if (offset < 0) offset = 0;
-                        else if (offset > 255) offset = 255;
+                        if (gray < 0) gray = 0;
+                        else if (gray > 255) gray = 255;
 
-                        imgPtr[index++] = (byte)offset;
-                        imgPtr[index++] = (byte)offset;
-                        imgPtr[index++] = (byte)offset;
+                        imgPtr[index++] = (byte)gray;
+                        imgPtr[index++] = (byte)gray;
+                        imgPtr[index++] = (byte)gray;
 
                         if ((i + 1) % width == 0)
                         {
-                            index += (img8Date.Stride - width * 3);
+                            index += (bitmapData.Stride - width * 3);
                         }
                     }
                     else
@@ -243,22 +243,22 @@ namespace DicomViewer
                             if (d > max) max = d;
                         }
 
-                        float cs;
-                        if (max != min) cs = (255 - n) * 1.0f / (max - min);
-                        else cs = 1;
+                        float scale;
+                        if (max != min) scale = (255 - n) * 1.0f / (max - min);
+                        else scale = 1;
 
-                        float offset = (d - min) * cs;
+                        float gray = (d - min) * scale;
 
-                        if (offset < 0) offset = 0;
-                        else if (offset > 255) offset = 255;
+                        if (gray < 0) gray = 0;
+                        else if (gray > 255) gray = 255;
 
-                        imgPtr[index++] = (byte)offset;
-                        imgPtr[index++] = (byte)offset;
-                        imgPtr[index++] = (byte)offset;
+                        imgPtr[index++] = (byte)gray;
+                        imgPtr[index++] = (byte)gray;
+                        imgPtr[index++] = (byte)gray;
 
                         if ((i + 1) % width == 0)
                         {
-                            index += (img8Date.Stride - width * 3);
+                            index += (bitmapData.Stride - width * 3);
                         }
                     }
                 }
@@ -266,17 +266,17 @@ namespace DicomViewer
                 // with the whole image's range as the window, which maps min to 0 and max to 255 alike.
                 if (windowCenter == 0 && windowWidth == 0 && max != min)
                 {
-                    img8.UnlockBits(img8Date);
-                    img8.Dispose();
+                    bitmap.UnlockBits(bitmapData);
+                    bitmap.Dispose();
                     streamdata.BaseStream.Seek(0, SeekOrigin.Begin);
-                    return convertTo8(streamdata, colors, littleEdition, signed, nHighBit, dataLen, rescaleSlope, rescaleIntercept, (min + max) / 2f, max - min, width, height);
+                    return convertTo8(streamdata, colors, littleEndian, signed, nHighBit, dataLen, rescaleSlope, rescaleIntercept, (min + max) / 2f, max - min, width, height);
                 }
             }
 
-            img8.UnlockBits(img8Date);
+            bitmap.UnlockBits(bitmapData);
 
             streamdata.BaseStream.Seek(0, SeekOrigin.Begin);
-            return img8;
+            return bitmap;
         }
 
         internal void saveAs(string filename)
