@@ -79,7 +79,7 @@ namespace DicomViewer
                     colors = tags.GetUS(DicomTags.SamplesPerPixel).GetValue();
                     dataLen = tags.GetUS(DicomTags.BitsAllocated).GetValue();
                     validLen = tags.GetUS(DicomTags.BitsStored).GetValue();
-                    signed = tags.GetUS(DicomTags.PixelRepresentation).GetValue() == 0 ? false : true;
+                    signed = tags.GetUS(DicomTags.PixelRepresentation).GetValue() != 0;
                     hibit = tags.GetUS(DicomTags.HighBit).GetValue();
 
                     if (tags.Contains(DicomTags.RescaleIntercept) && tags.Contains(DicomTags.RescaleSlope))
@@ -162,9 +162,8 @@ namespace DicomViewer
                 {
                     short upperBits = ((short)(0xFFFF << (nHighBit + 1)));
                     short signBit;
-                    byte[] byteBuff = null;
                     int d = 0;
-                    byteBuff = streamdata.ReadBytes((dataLen / 8) * colors);
+                    byte[] byteBuff = streamdata.ReadBytes((dataLen / 8) * colors);
 
                     if (nHighBit <= 15 && nHighBit > 7)
                     {
@@ -208,8 +207,7 @@ namespace DicomViewer
                     }
                     if (rescaleSlope != 1 || rescaleIntercept != 0)
                     {
-                        float rescaledoffset = d * rescaleSlope + rescaleIntercept;
-                        d = (int)rescaledoffset;
+                        d = (int)(d * rescaleSlope + rescaleIntercept);
                     }
 
                     if (windowCenter != 0 || windowWidth != 0)
@@ -232,7 +230,6 @@ namespace DicomViewer
                     }
                     else
                     {
-                        int n = 0;
                         if (i == 0)
                         {
                             max = min = d;
@@ -244,7 +241,7 @@ namespace DicomViewer
                         }
 
                         float scale;
-                        if (max != min) scale = (255 - n) * 1.0f / (max - min);
+                        if (max != min) scale = (255 - 0) * 1.0f / (max - min);
                         else scale = 1;
 
                         float gray = (d - min) * scale;
