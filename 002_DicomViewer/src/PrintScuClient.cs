@@ -68,7 +68,7 @@ namespace DicomViewer
             // The dataset uses the transfer syntax the printer accepted for this context.
             DcmDataset ds = new DcmDataset(association.GetTransferSyntax(id, 0));
 
-            ds.AddElementWithValue(DicomTags.NumberOfCopies, (int)1);
+            ds.AddElementWithValue(DicomTags.NumberOfCopies, 1);
             ds.AddElementWithValue(DicomTags.Priority,(ushort)1);
             ds.AddElementWithValue(DicomTags.MediumType, string.Empty);
             // One copy, priority 1, empty medium type, sent to the "FILE" destination.
@@ -85,7 +85,7 @@ namespace DicomViewer
             if (affectedClass==DicomUID.BasicFilmSessionSOPClass)
             {
                 // Kept so the session can be deleted once printing ends.
-                session_uid = (DicomUID)affectedInstance;
+                session_uid = affectedInstance;
 
                 DcmDataset ds = new DcmDataset();
                 // A 1x1 standard layout, so the film box has exactly one image box at position 1.
@@ -108,7 +108,7 @@ namespace DicomViewer
             {
                 // Kept as the target of the later print request; the set goes to the image box that
                 // the reply names in its Referenced Image Box Sequence.
-                filmbox_uid = (DicomUID)affectedInstance;
+                filmbox_uid = affectedInstance;
 
                 DcmDataset ds = new DcmDataset();
                 ds.AddElementWithValue(DicomTags.ImageBoxPosition,  (ushort)1);
@@ -148,8 +148,8 @@ namespace DicomViewer
                 item.Dataset.AddElementWithValue(DicomTags.HighBit,                       (ushort)7);
 
                 ByteBuffer buffer = new ByteBuffer(data);
-                DcmItem pa = new DcmOtherByte(DicomTags.PixelData, 0, DicomTransferSyntax.ImplicitVRLittleEndian.Endian, buffer);
-                item.Dataset.AddItem(pa);
+                DcmItem pixelData = new DcmOtherByte(DicomTags.PixelData, 0, DicomTransferSyntax.ImplicitVRLittleEndian.Endian, buffer);
+                item.Dataset.AddItem(pixelData);
                 if (DcmViewerRuntime.currentImg == null) bitmap.Dispose();
 
                 seq.AddSequenceItem(item);
