@@ -278,8 +278,8 @@ namespace DicomViewer
 
         internal void saveAs(string filename)
         {
-            String suffx = filename.Substring(filename.LastIndexOf('.'));
-            switch (suffx.ToLower())
+            String suffix = filename.Substring(filename.LastIndexOf('.'));
+            switch (suffix.ToLower())
             {
                 case ".jpg":
                     this.gdiImg.Save(filename, System.Drawing.Imaging.ImageFormat.Jpeg);
