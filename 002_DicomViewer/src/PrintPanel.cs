@@ -132,8 +132,6 @@ namespace DicomViewer
 
         private void button1_Click(object sender, EventArgs e)
         {
-            PrintScuClient printscuclient = new PrintScuClient();
-            printscuclient.Aet_remote = aetbx.Text;
             IPAddress iPAddress = null;
             
             if (!IPAddress.TryParse(iptbx.Text, out iPAddress))            
