@@ -994,20 +994,18 @@ namespace Utils
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static RectangleF GetFillSize(RectangleF printSize, RectangleF srcImg)
+        public static RectangleF GetFillSize(RectangleF printSize, RectangleF srcImg) //srcImg：图象尺寸
         {
-            RectangleF source = srcImg; //图象尺寸
-
             RectangleF dest;
             
-             System.Single wResult = printSize.Width * source.Height / source.Width;
-             System.Single hResult = printSize.Height * source.Width / source.Height;
+            float wResult = printSize.Width * srcImg.Height / srcImg.Width;
+            float hResult = printSize.Height * srcImg.Width / srcImg.Height;
             //以宽度为主
 
             if (hResult > printSize.Width)
-                dest = new RectangleF(printSize.Width * (0) + 0, printSize.Height * (0) + (printSize.Height - wResult) / 2, printSize.Width, wResult);
+                dest = new RectangleF(0, (printSize.Height - wResult) / 2, printSize.Width, wResult);
             else //以高度为主
-                dest = new RectangleF(printSize.Width * (0) + (printSize.Width - hResult) / 2, printSize.Height * (0) + 0, hResult, printSize.Height);
+                dest = new RectangleF((printSize.Width - hResult) / 2, 0, hResult, printSize.Height);
 
             return dest;
 
