@@ -6,21 +6,18 @@ internal partial class Module1
     /// The result is the same as that of _hypot.
     /// </summary>
     internal static double hypot(double x, double y) {
-        var hypot = _hypot(x, y);
-        return hypot;
+        return _hypot(x, y);
     }
     [System.Runtime.CompilerServices.SpecialName]
     internal static unsafe std.exception_ptr* AssignExceptionPtr(std.exception_ptr* @this, std.exception_ptr* _Rhs) {
-        __ExceptionPtrCopy((void*)@this, (void*)_Rhs);
+        __ExceptionPtrCopy(@this, _Rhs);
         return @this;
     }
     /// <summary>
     /// Placement form: no memory is allocated, and _Where is returned as is.
     /// </summary>
     internal static unsafe void* @new(uint size, void* _Where) {
-        void* result;
-        result = _Where;
-        return result;
+        return _Where;
     }
     internal static unsafe void delete(void* pointer, void* place) {
     }
@@ -28,13 +25,13 @@ internal partial class Module1
     /// An empty string gives 0 without calling strlen.
     /// </summary>
     internal static unsafe uint CharTraitsLength(sbyte* _First) {
-        int length;
+        uint length;
         if (*_First != 0) {
-            length = (int) strlen(_First);
+            length = strlen(_First);
         } else {
             length = 0;
         }
-        return (uint) length;
+        return length;
     }
     /// <summary>
     /// A count of 0 returns the destination without calling memcpy. The ranges must not overlap;
@@ -43,7 +40,7 @@ internal partial class Module1
     internal static unsafe sbyte* CharTraitsCopy(sbyte* _First1, sbyte* _First2, uint _Count) {
         sbyte* result;
         if (0 != _Count) {
-            result = (sbyte*)memcpy((void*)_First1, (void*)_First2, _Count);
+            result = (sbyte*)memcpy(_First1, _First2, _Count);
         } else {
             result = _First1;
         }
@@ -55,7 +52,7 @@ internal partial class Module1
     internal static unsafe sbyte* CharTraitsMove(sbyte* _First1, sbyte* _First2, uint _Count) {
         sbyte* result;
         if (0 != _Count) {
-            result = (sbyte*)memmove((void*)_First1, (void*)_First2, _Count);
+            result = (sbyte*)memmove(_First1, _First2, _Count);
         } else {
             result = _First1;
         }
@@ -85,9 +82,7 @@ internal partial class Module1
         *(int*)@this = 0;
     }
     internal static unsafe std._Iterator_base12** GetNextIterator(std._Iterator_base12* @this) {
-        std._Iterator_base12** next;
-        next = (std._Iterator_base12**)((byte*)@this + 4);
-        return next;
+        return (std._Iterator_base12**)((byte*)@this + 4);
     }
     [System.Runtime.CompilerServices.SpecialName]
     internal static unsafe std.co* CopyCo(std.co* @this, std.co* other) {
@@ -100,21 +95,15 @@ internal partial class Module1
     /// Categories are compared by address, so two distinct objects never count as equal.
     /// </summary>
     internal static unsafe bool CategoryEquals(std.error_category* @this, std.error_category* _Right) {
-        bool equal;
-        equal = @this == _Right;
-        return equal;
+        return @this == _Right;
     }
     internal static unsafe int ErrorCodeValue(std.error_code* @this) {
-        int value;
-        value = *(int*)@this;
-        return value;
+        return *(int*)@this;
     }
     internal static unsafe std.error_category* ErrorCodeCategory(std.error_code* @this) {
-        std.error_category* category;
         // The category pointer sits at offset 4, after the int value at offset 0.
         // ErrorConditionCategory uses the same layout.
-        category = ((std.error_category**)((byte*)@this + 4))[0];
-        return category;
+        return ((std.error_category**)((byte*)@this + 4))[0];
     }
     internal static unsafe std.error_condition* InitErrorCondition(std.error_condition* @this, int _Val, std.error_category* _Cat) {
         *(int*)@this = _Val;
@@ -122,14 +111,10 @@ internal partial class Module1
         return @this;
     }
     internal static unsafe int ErrorConditionValue(std.error_condition* @this) {
-        int value;
-        value = *(int*)@this;
-        return value;
+        return *(int*)@this;
     }
     internal static unsafe std.error_category* ErrorConditionCategory(std.error_condition* @this) {
-        std.error_category* category;
-        category = ((std.error_category**)((byte*)@this + 4))[0];
-        return category;
+        return ((std.error_category**)((byte*)@this + 4))[0];
     }
     /// <summary>
     /// Conditions are equal only when both the category pointers and the values match. The category
@@ -216,8 +201,8 @@ internal partial class Module1
     /// written as 18 followed by 52.
     /// </summary>
     internal static unsafe void WriteWord(JLSOutputStream* @this, ushort val) {
-        Module1.atc(@this, (byte)((int) val / 256));
-        Module1.atc(@this, (byte)((int) val % 256));
+        Module1.atc(@this, (byte)(val / 256));
+        Module1.atc(@this, (byte)(val % 256));
     }
     /// <summary>
     /// Only the offset at 12 advances, so the number of remaining bytes reported by GetLength
@@ -266,7 +251,7 @@ internal partial class Module1
     internal static unsafe void SerializeMarkerSegment(JpegMarkerSegment* @this, JLSOutputStream* pstream) {
         Module1.atc(pstream, 255);
         Module1.atc(pstream, *((byte*)@this + 4));
-        Module1.WriteWord(pstream, (ushort) ((int) Module1.ByteVectorSize((std.de*)((byte*)@this + 8)) + 2));
+        Module1.WriteWord(pstream, (ushort)(Module1.ByteVectorSize((std.de*)((byte*)@this + 8)) + 2));
         Module1.WriteBytes(pstream, (std.de*)((byte*)@this + 8));
     }
     /// <summary>
@@ -289,9 +274,7 @@ internal partial class Module1
         return result;
     }
     internal static unsafe int ReadComment(JLSInputStream* @this) {
-        int result;
-        result = 0;
-        return result;
+        return 0;
     }
     internal static unsafe void DestroyVectorIterator(std.dh* @this) {
         Module1.DestroyVectorConstIterator((std.di*)@this);
@@ -312,32 +295,26 @@ internal partial class Module1
     /// respectively. Reordering these reads would swap the image dimensions.
     /// </summary>
     internal static unsafe int ReadStartOfFrame(JLSInputStream* @this) {
-        int result;
         *(int*)((byte*)@this + 28) = Module1.aui(@this);
         int height = Module1.ReadWord(@this);
         int width = Module1.ReadWord(@this);
         *(int*)((byte*)@this + 20) = width;
         *(int*)((byte*)@this + 24) = height;
         *(int*)((byte*)@this + 36) = Module1.aui(@this);
-        result = 6;
-        return result;
+        return 6;
     }
     /// <summary>
     /// Reads two bytes as a big-endian value. Example: 1 then 44 gives 300.
     /// </summary>
     internal static unsafe int ReadWord(JLSInputStream* @this) {
-        int result;
-        int count = Module1.aui(@this) * 256;
-        result = (int) count + Module1.aui(@this);
-        return result;
+        int highPart = Module1.aui(@this) * 256;
+        return highPart + Module1.aui(@this);
     }
     internal static unsafe void DestroyImageDataSegment(JpegImageDataSegment* @this) {
         Module1.ath((JpegSegment*)@this);
     }
     internal static unsafe int ReadColorSpace(JLSInputStream* @this) {
-        int result;
-        result = 0;
-        return result;
+        return 0;
     }
     /// <summary>
     /// When the pointer at offset 4 is null, nothing moves. Otherwise the position advances and the
@@ -356,9 +333,7 @@ internal partial class Module1
         return (uint)((*(int*)((byte*)@this + 8) - *(int*)((byte*)@this + 4)) >> 2);
     }
     internal static unsafe bool SegmentsEmpty(std.ek* @this) {
-        bool empty;
-        empty = *(int*)((byte*)@this + 4) == *(int*)((byte*)@this + 8);
-        return empty;
+        return *(int*)((byte*)@this + 4) == *(int*)((byte*)@this + 8);
     }
     internal static unsafe uint ByteVectorSize(std.de* @this) {
         return (uint)(*(int*)((byte*)@this + 8) - *(int*)((byte*)@this + 4));
@@ -373,9 +348,7 @@ internal partial class Module1
         return @this;
     }
     internal static unsafe DecoderStrategy* GetDecoder(std.el* @this) {
-        DecoderStrategy* decoder;
-        decoder = ((DecoderStrategy**)@this)[0];
-        return decoder;
+        return ((DecoderStrategy**)@this)[0];
     }
     internal static unsafe std.cp* AssignSubstring(std.cp* @this, std.cp* _Right, uint _Roff, uint _Count) {
         if (Module1.StringSize(_Right) < _Roff) {
@@ -400,9 +373,7 @@ internal partial class Module1
         return @this;
     }
     internal static unsafe uint StringSize(std.cp* @this) {
-        uint size;
-        size = *(uint*)((byte*)@this + 20);
-        return size;
+        return *(uint*)((byte*)@this + 20);
     }
     internal static unsafe std.en* InitCharAllocator(std.en* @this) {
         return @this;
@@ -518,9 +489,7 @@ internal partial class Module1
         return @this;
     }
     internal static unsafe EncoderStrategy* GetEncoder(std.em* @this) {
-        EncoderStrategy* encoder;
-        encoder = ((EncoderStrategy**)@this)[0];
-        return encoder;
+        return ((EncoderStrategy**)@this)[0];
     }
     internal static unsafe void DestroyStringValue(std.eu* @this) {
         Module1.ctz((std._Container_base12*)@this);
@@ -577,7 +546,7 @@ internal partial class Module1
         if (*(uint*)((byte*)@this + 24) < _Newsize) {
             Module1.azd(@this, _Newsize, Module1.StringSize(@this));
         } else if (_Trim && _Newsize < 16) {
-            Module1.avu(@this, true, (uint)((_Newsize < Module1.StringSize(@this)) ? _Newsize : Module1.StringSize(@this)));
+            Module1.avu(@this, true, (_Newsize < Module1.StringSize(@this)) ? _Newsize : Module1.StringSize(@this));
         } else if (_Newsize == 0) {
             Module1.axk(@this, 0);
         }
@@ -674,9 +643,7 @@ internal partial class Module1
         return @this;
     }
     internal static unsafe byte* WrappedByteAllocatorAllocate(std.fd* @this, uint _Count) {
-        byte* pointer;
-        pointer = Module1.ByteAllocatorAllocate((std.fb*)@this, _Count);
-        return pointer;
+        return Module1.ByteAllocatorAllocate((std.fb*)@this, _Count);
     }
     internal static unsafe void WrappedByteAllocatorDeallocate(std.fd* @this, byte* _Ptr, uint _Count) {
         Module1.ByteAllocatorDeallocate((std.fb*)@this, _Ptr, _Count);
@@ -716,17 +683,13 @@ internal partial class Module1
         return @this;
     }
     internal static unsafe void CharAllocatorDeallocate(std.en* @this, sbyte* _Ptr, uint count) {
-        Module1.delete((void*)_Ptr);
+        Module1.delete(_Ptr);
     }
     internal static unsafe sbyte* WrappedCharAllocatorAllocate(std.eq* @this, uint _Count) {
-        sbyte* pointer;
-        pointer = Module1.CharAllocatorAllocate((std.en*)@this, _Count);
-        return pointer;
+        return Module1.CharAllocatorAllocate((std.en*)@this, _Count);
     }
     internal static unsafe uint WrappedCharAllocatorMaxSize(std.eq* @this) {
-        uint maxSize;
-        maxSize = Module1.CharAllocatorTraitsMaxSize((std.en*)@this);
-        return maxSize;
+        return Module1.CharAllocatorTraitsMaxSize((std.en*)@this);
     }
     /// <summary>
     /// Total slots run from the start at offset 4 to the end of capacity at offset 12, divided by
@@ -736,17 +699,13 @@ internal partial class Module1
         return (uint)((*(int*)((byte*)@this + 12) - *(int*)((byte*)@this + 4)) >> 2);
     }
     internal static unsafe void SegmentAllocatorDeallocate(std.ev* @this, JpegSegment** _Ptr, uint count) {
-        Module1.delete((void*)_Ptr);
+        Module1.delete(_Ptr);
     }
     internal static unsafe JpegSegment** WrappedSegmentAllocatorAllocate(std.ex* @this, uint _Count) {
-        JpegSegment** pointer;
-        pointer = Module1.SegmentAllocatorAllocate((std.ev*)@this, _Count);
-        return pointer;
+        return Module1.SegmentAllocatorAllocate((std.ev*)@this, _Count);
     }
     internal static unsafe uint WrappedSegmentAllocatorMaxSize(std.ex* @this) {
-        uint maxSize;
-        maxSize = Module1.SegmentAllocatorTraitsMaxSize((std.ev*)@this);
-        return maxSize;
+        return Module1.SegmentAllocatorTraitsMaxSize((std.ev*)@this);
     }
     internal static unsafe uint ByteCapacity(std.de* @this) {
         return (uint)(*(int*)((byte*)@this + 12) - *(int*)((byte*)@this + 4));
@@ -760,17 +719,13 @@ internal partial class Module1
         return @this;
     }
     internal static unsafe void ByteAllocatorDeallocate(std.fb* @this, byte* _Ptr, uint count) {
-        Module1.delete((void*)_Ptr);
+        Module1.delete(_Ptr);
     }
     internal static unsafe byte* ByteAllocatorAllocate(std.fb* @this, uint _Count) {
-        byte* pointer;
-        pointer = Module1.AllocateByteArray(_Count, (byte*)null);
-        return pointer;
+        return Module1.AllocateByteArray(_Count, null);
     }
     internal static unsafe uint WrappedByteAllocatorMaxSize(std.fd* @this) {
-        uint maxSize;
-        maxSize = Module1.ByteAllocatorTraitsMaxSize((std.fb*)@this);
-        return maxSize;
+        return Module1.ByteAllocatorTraitsMaxSize((std.fb*)@this);
     }
     internal static unsafe uint CharCapacity(std.dg* @this) {
         return (uint)(*(int*)((byte*)@this + 12) - *(int*)((byte*)@this + 4));
@@ -783,49 +738,35 @@ internal partial class Module1
         return @this;
     }
     internal static unsafe void ProxyAllocatorDeallocate(std.fv* @this, std._Container_proxy* _Ptr, uint count) {
-        Module1.delete((void*)_Ptr);
+        Module1.delete(_Ptr);
     }
     internal static unsafe std._Container_proxy* ProxyAllocatorAllocate(std.fv* @this, uint _Count) {
-        std._Container_proxy* pointer;
-        pointer = Module1.AllocateProxyArray(_Count, (std._Container_proxy*)null);
-        return pointer;
+        return Module1.AllocateProxyArray(_Count, null);
     }
     internal static unsafe std.fw* InitWrappedProxyAllocator(std.fw* @this) {
         Module1.InitProxyAllocator((std.fv*)@this);
         return @this;
     }
     internal static unsafe std._Container_proxy* WrappedProxyAllocatorAllocate(std.fw* @this, uint _Count) {
-        std._Container_proxy* pointer;
-        pointer = Module1.ProxyAllocatorAllocate((std.fv*)@this, _Count);
-        return pointer;
+        return Module1.ProxyAllocatorAllocate((std.fv*)@this, _Count);
     }
     internal static unsafe void WrappedProxyAllocatorDeallocate(std.fw* @this, std._Container_proxy* _Ptr, uint _Count) {
         Module1.ProxyAllocatorDeallocate((std.fv*)@this, _Ptr, _Count);
     }
     internal static unsafe sbyte* CharAllocatorAllocate(std.en* @this, uint _Count) {
-        sbyte* pointer;
-        pointer = Module1.AllocateCharArray(_Count, (sbyte*)null);
-        return pointer;
+        return Module1.AllocateCharArray(_Count, null);
     }
     internal static unsafe uint CharAllocatorTraitsMaxSize(std.en* _Al) {
-        uint maxSize;
-        maxSize = Module1.CharAllocatorMaxSize(_Al);
-        return maxSize;
+        return Module1.CharAllocatorMaxSize(_Al);
     }
     internal static unsafe JpegSegment** SegmentAllocatorAllocate(std.ev* @this, uint _Count) {
-        JpegSegment** pointer;
-        pointer = Module1.AllocateSegmentArray(_Count, null);
-        return pointer;
+        return Module1.AllocateSegmentArray(_Count, null);
     }
     internal static unsafe uint SegmentAllocatorTraitsMaxSize(std.ev* _Al) {
-        uint maxSize;
-        maxSize = Module1.SegmentAllocatorMaxSize(_Al);
-        return maxSize;
+        return Module1.SegmentAllocatorMaxSize(_Al);
     }
     internal static unsafe uint ByteAllocatorTraitsMaxSize(std.fb* _Al) {
-        uint maxSize;
-        maxSize = Module1.ByteAllocatorMaxSize(_Al);
-        return maxSize;
+        return Module1.ByteAllocatorMaxSize(_Al);
     }
     /// <summary>
     /// Char and byte allocators allow the full uint range, because their elements are 1 byte each.
@@ -847,25 +788,25 @@ internal partial class Module1
         Module1.bby(_Left, _Right);
     }
     internal static unsafe JpegSegment** UnfancySegmentPointer(JpegSegment** _Val) {
-        return (JpegSegment**)_Val;
+        return _Val;
     }
     internal static unsafe JpegSegment** ForwardSegmentPointer(JpegSegment** _Arg) {
-        return (JpegSegment**)_Arg;
+        return _Arg;
     }
     internal static unsafe void ConstructSegment(std.ex* @this, JpegSegment** _Ptr, JpegSegment** _First) {
         Module1.bcl((std.ev*)@this, _Ptr, Module1.ForwardSegmentPointer(_First));
     }
     internal static unsafe byte* UnfancyBytePointer(byte* _Val) {
-        return (byte*)_Val;
+        return _Val;
     }
     internal static unsafe byte* ForwardBytePointer(byte* _Arg) {
-        return (byte*)_Arg;
+        return _Arg;
     }
     internal static unsafe void ConstructByteForward(std.fd* @this, byte* _Ptr, byte* _First) {
         Module1.bcn((std.fb*)@this, _Ptr, Module1.ForwardBytePointer(_First));
     }
     internal static unsafe byte* AddressOfByte(byte* _Val) {
-        return (byte*)_Val;
+        return _Val;
     }
     internal static unsafe void ConstructByteCopy(std.fd* @this, byte* _Ptr, byte* _First) {
         Module1.bcr((std.fb*)@this, _Ptr, Module1.bcq(_First));
@@ -874,10 +815,10 @@ internal partial class Module1
         Module1.bct((std.fb*)@this, _Ptr, Module1.bcs(_First));
     }
     internal static unsafe sbyte* UnfancyCharPointer(sbyte* _Val) {
-        return (sbyte*)_Val;
+        return _Val;
     }
     internal static unsafe sbyte* ForwardCharPointer(sbyte* _Arg) {
-        return (sbyte*)_Arg;
+        return _Arg;
     }
     internal static unsafe void ConstructChar(std.eq* @this, sbyte* _Ptr, sbyte* _First) {
         Module1.bcu((std.en*)@this, _Ptr, Module1.ForwardCharPointer(_First));
@@ -911,8 +852,7 @@ internal partial class Module1
     /// to cul.
     /// </summary>
     internal static unsafe byte* AllocateByteArray(uint _Count, byte* hint) {
-        void* _Where;
-        _Where = null;
+        void* _Where = null;
         if (0 != _Count) {
             if (4294967295U >= _Count) {
                 _Where = Module1.@new(_Count);
@@ -924,8 +864,7 @@ internal partial class Module1
         return (byte*)_Where;
     }
     internal static unsafe std._Container_proxy* AllocateProxyArray(uint _Count, std._Container_proxy* hint) {
-        void* _Where;
-        _Where = null;
+        void* _Where = null;
         if (0 != _Count) {
             // 536870911 is the largest count whose size in bytes, count * 8, still fits in 32
             // bits.
@@ -939,8 +878,7 @@ internal partial class Module1
         return (std._Container_proxy*)_Where;
     }
     internal static unsafe sbyte* AllocateCharArray(uint _Count, sbyte* hint) {
-        void* _Where;
-        _Where = null;
+        void* _Where = null;
         if (0 != _Count) {
             if (4294967295U >= _Count) {
                 _Where = Module1.@new(_Count);
@@ -952,8 +890,7 @@ internal partial class Module1
         return (sbyte*)_Where;
     }
     internal static unsafe JpegSegment** AllocateSegmentArray(uint _Count, JpegSegment** hint) {
-        void* _Where;
-        _Where = null;
+        void* _Where = null;
         if (0 != _Count) {
             // 1073741823 is the largest count whose size in bytes, count * 4, still fits in 32
             // bits. It matches SegmentAllocatorMaxSize.
