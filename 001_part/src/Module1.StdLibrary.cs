@@ -356,18 +356,18 @@ internal partial class Module1
         }
 
         // _Roff is at most the size at this point, so this subtraction cannot wrap. It is the
-        // number of characters available from _Roff, capped below by _Count.
-        uint num = Module1.StringSize(_Right) - _Roff;
-        if (_Count < num) {
-            num = _Count;
+        // number of characters available from _Roff, capped at _Count.
+        uint length = Module1.StringSize(_Right) - _Roff;
+        if (_Count < length) {
+            length = _Count;
         }
 
         if (@this == _Right) {
-            Module1.EraseFrom(@this, _Roff + num);
+            Module1.EraseFrom(@this, _Roff + length);
             Module1.EraseRange(@this, 0, _Roff);
-        } else if (Module1.GrowString(@this, num, false)) {
-            Module1.CharTraitsCopy(Module1.MutableStringData((std.eu*)@this), Module1.StringData((std.eu*)_Right) + (int)_Roff, num);
-            Module1.axk(@this, num);
+        } else if (Module1.GrowString(@this, length, false)) {
+            Module1.CharTraitsCopy(Module1.MutableStringData((std.eu*)@this), Module1.StringData((std.eu*)_Right) + (int)_Roff, length);
+            Module1.axk(@this, length);
         }
 
         return @this;
@@ -524,11 +524,11 @@ internal partial class Module1
             Module1.axk(@this, _Off);
         } else if (0 < _Count) {
             sbyte* _First1 = Module1.MutableStringData((std.eu*)@this) + (int)_Off;
-            // num is the new size. Example: size 10, _Off 2, _Count 3 moves 5 characters and
-            // leaves a size of 7.
-            uint num = Module1.StringSize(@this) - _Count;
-            Module1.CharTraitsMove(_First1, _First1 + (int)_Count, num - _Off);
-            Module1.axk(@this, num);
+            // The new size drops by _Count. Example: size 10, _Off 2, _Count 3 moves 5 characters
+            // and leaves a size of 7.
+            uint newSize = Module1.StringSize(@this) - _Count;
+            Module1.CharTraitsMove(_First1, _First1 + (int)_Count, newSize - _Off);
+            Module1.axk(@this, newSize);
         }
         return @this;
     }
@@ -592,21 +592,21 @@ internal partial class Module1
     }
     /// <summary>
     /// Capacity grows by half again, for example 10 becomes 15. If that growth would pass the limit
-    /// from axw, num drops to 0 so that _Count wins. The result is never below _Count.
+    /// from axw, capacity drops to 0 so that _Count wins. The result is never below _Count.
     /// </summary>
     internal static unsafe uint GrowSegmentCapacity(std.ek* @this, uint _Count) {
-        uint num = Module1.SegmentCapacity(@this);
-        // The check is written as a subtraction from the limit so that num + num / 2 is never
-        // computed in a way that could overflow uint.
-        if (Module1.axw(@this) - num / 2 < num) {
-            num = 0;
+        uint capacity = Module1.SegmentCapacity(@this);
+        // The check is written as a subtraction from the limit so that capacity + capacity / 2 is
+        // never computed in a way that could overflow uint.
+        if (Module1.axw(@this) - capacity / 2 < capacity) {
+            capacity = 0;
         } else {
-            num = num + num / 2;
+            capacity = capacity + capacity / 2;
         }
-        if (num < _Count) {
-            num = _Count;
+        if (capacity < _Count) {
+            capacity = _Count;
         }
-        return num;
+        return capacity;
     }
     internal static unsafe std.ex* InitWrappedSegmentAllocator(std.ex* @this) {
         Module1.InitSegmentAllocator((std.ev*)@this);
@@ -623,16 +623,16 @@ internal partial class Module1
     /// ayh. Example: capacity 8 and _Count 9 give 12.
     /// </summary>
     internal static unsafe uint GrowByteCapacity(std.de* @this, uint _Count) {
-        uint num = Module1.ByteCapacity(@this);
-        if (Module1.ayh(@this) - num / 2 < num) {
-            num = 0;
+        uint capacity = Module1.ByteCapacity(@this);
+        if (Module1.ayh(@this) - capacity / 2 < capacity) {
+            capacity = 0;
         } else {
-            num = num + num / 2;
+            capacity = capacity + capacity / 2;
         }
-        if (num < _Count) {
-            num = _Count;
+        if (capacity < _Count) {
+            capacity = _Count;
         }
-        return num;
+        return capacity;
     }
     internal static unsafe std.fd* InitWrappedByteAllocator(std.fd* @this) {
         Module1.InitByteAllocator((std.fb*)@this);
@@ -659,16 +659,16 @@ internal partial class Module1
     /// Uses the same 1.5x growth rule, checked against the char limit from ayu.
     /// </summary>
     internal static unsafe uint GrowCharCapacity(std.dg* @this, uint _Count) {
-        uint num = Module1.CharCapacity(@this);
-        if (Module1.ayu(@this) - num / 2 < num) {
-            num = 0;
+        uint capacity = Module1.CharCapacity(@this);
+        if (Module1.ayu(@this) - capacity / 2 < capacity) {
+            capacity = 0;
         } else {
-            num = num + num / 2;
+            capacity = capacity + capacity / 2;
         }
-        if (num < _Count) {
-            num = _Count;
+        if (capacity < _Count) {
+            capacity = _Count;
         }
-        return num;
+        return capacity;
     }
     internal static unsafe std.dj* InitVectorIteratorBase(std.dj* @this) {
         Module1.InitIteratorBase((std._Iterator_base12*)@this);
@@ -772,7 +772,7 @@ internal partial class Module1
     /// Char and byte allocators allow the full uint range, because their elements are 1 byte each.
     /// </summary>
     internal static unsafe uint CharAllocatorMaxSize(std.en* @this) {
-        return 4294967295;
+        return uint.MaxValue;
     }
     /// <summary>
     /// Matches the segment count limit in AllocateSegmentArray, where 4-byte elements keep the size
@@ -782,7 +782,7 @@ internal partial class Module1
         return 1073741823;
     }
     internal static unsafe uint ByteAllocatorMaxSize(std.fb* @this) {
-        return 4294967295;
+        return uint.MaxValue;
     }
     internal static unsafe void SwapByteVectors(std.de* _Left, std.de* _Right) {
         Module1.bby(_Left, _Right);
@@ -854,7 +854,7 @@ internal partial class Module1
     internal static unsafe byte* AllocateByteArray(uint _Count, byte* hint) {
         void* _Where = null;
         if (0 != _Count) {
-            if (4294967295U >= _Count) {
+            if (uint.MaxValue >= _Count) {
                 _Where = Module1.@new(_Count);
             }
             if (null == _Where) {
@@ -880,7 +880,7 @@ internal partial class Module1
     internal static unsafe sbyte* AllocateCharArray(uint _Count, sbyte* hint) {
         void* _Where = null;
         if (0 != _Count) {
-            if (4294967295U >= _Count) {
+            if (uint.MaxValue >= _Count) {
                 _Where = Module1.@new(_Count);
             }
             if (null == _Where) {
