@@ -1,13 +1,5 @@
-using System;
-using REFIdx = System.UInt16;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using std;
-
-using INT32 = System.Int32;
-using BYTE = System.Byte;
-using DWORD = System.UInt32;
-
 
 partial class Module1
 {
@@ -157,7 +149,7 @@ partial class Module1
 
     internal static unsafe void PlacementConstructByte(std.fb* allocator, byte* _Ptr, byte* _Val)
     {
-        byte* target = (byte*) @new(1u, (void*) _Ptr);
+        byte* target = (byte*) @new(1u, _Ptr);
         if (target != null)
         {
             *target = *_Val;
@@ -358,7 +350,7 @@ partial class Module1
     /// </summary>
     internal static unsafe byte* FillBytes(byte* _Dest, uint _Count, byte _Val)
     {
-        memset((void*) _Dest, _Val, _Count);
+        memset(_Dest, _Val, _Count);
         return _Dest + (int) _Count;
     }
 
@@ -477,7 +469,7 @@ partial class Module1
     internal static unsafe void DefaultFillBytesCore(byte* _First, uint _Count, std.fd* allocator, byte* valueTag,
         std._Scalar_ptr_iterator_tag tag)
     {
-        FillBytes(_First, _Count, (byte) 0);
+        FillBytes(_First, _Count, 0);
     }
 
     internal static int abs(int _X)
@@ -492,13 +484,13 @@ partial class Module1
 
     internal static unsafe sbyte* FillBytes(sbyte* _Dest, uint _Count, sbyte _Val)
     {
-        memset((void*) _Dest, _Val, _Count);
+        memset(_Dest, _Val, _Count);
         return _Dest + (int) _Count;
     }
 
     internal static unsafe sbyte* FillSignedBytes(sbyte* _Dest, uint _Count, sbyte _Val)
     {
-        memset((void*) _Dest, _Val, _Count);
+        memset(_Dest, _Val, _Count);
         return _Dest + (int) _Count;
     }
 
@@ -1225,7 +1217,7 @@ partial class Module1
 
     internal static unsafe void Deallocate(std.lk* self, sbyte* _Ptr, uint count)
     {
-        delete((void*) _Ptr);
+        delete(_Ptr);
     }
 
     internal static unsafe sbyte* Allocate(std.lk* self, uint _Count)
