@@ -1007,10 +1007,10 @@ partial class Module1
     /// <summary>
     /// Determine the quantization thresholds for gradients
     /// </summary>
-    /// <param name="preset">Preset defintion, might differ from default</param>
+    /// <param name="preset">Preset definition, might differ from default</param>
     /// <param name="NEAR">NEAR parameter for near lossless</param>
-    /// <param name="Di">Gradient value to quantiza</param>
-    internal static unsafe sbyte QuantizeGratientOrg(JlsCustomParameters* preset, int NEAR, int Di)
+    /// <param name="Di">Gradient value to quantize</param>
+    internal static unsafe sbyte QuantizeGradientOrg(JlsCustomParameters* preset, int NEAR, int Di)
     {
         // Offsets 4, 8 and 12 of the preset hold T1, T2 and T3. With T1=3, T2=7, T3=21 and NEAR=0,
         // -3 maps to -2, 2 to 1, and 21 to 4.
