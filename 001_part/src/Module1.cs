@@ -121,7 +121,7 @@ unsafe internal partial class Module1
   [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern void* @new(uint p0);
+  internal static extern void* @new(uint size);
   
   [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -148,7 +148,7 @@ unsafe internal partial class Module1
   [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern double _hypot(double p0, double p1);
+  internal static extern double _hypot(double x, double y);
   
   [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -158,7 +158,7 @@ unsafe internal partial class Module1
   [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern void delete(void* p0);
+  internal static extern void delete(void* pointer);
   
   [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -189,7 +189,7 @@ unsafe internal partial class Module1
   [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern uint strlen(sbyte* p0);
+  internal static extern uint strlen(sbyte* str);
   
   [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -211,7 +211,7 @@ unsafe internal partial class Module1
   [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern void* memmove(void* p0, void* p1, uint p2);
+  internal static extern void* memmove(void* dest, void* src, uint count);
   
   /// <summary>
   /// Every copy must later be released with ExceptionPtrDestroy.
@@ -219,7 +219,7 @@ unsafe internal partial class Module1
   [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern void __ExceptionPtrCopy(void* p0, void* p1);
+  internal static extern void __ExceptionPtrCopy(void* dest, void* src);
   
   [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -284,7 +284,7 @@ unsafe internal partial class Module1
   [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern void* memcpy(void* p0, void* p1, uint p2);
+  internal static extern void* memcpy(void* dest, void* src, uint count);
   
   [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -292,12 +292,12 @@ unsafe internal partial class Module1
   internal static extern std.locale.id* LocaleIdConstruct(std.locale.id* p0, uint p1);
   
   /// <summary>
-  /// Only the low byte of p1 is written. For example, 0x1FF fills with 0xFF.
+  /// Only the low byte of value is written. For example, 0x1FF fills with 0xFF.
   /// </summary>
   [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern void* memset(void* p0, int p1, uint p2);
+  internal static extern void* memset(void* dest, int value, uint count);
   
   [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -335,7 +335,7 @@ unsafe internal partial class Module1
   [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
-  internal static extern int labs(int p0);
+  internal static extern int labs(int value);
   
   [DllImport("MSVCRT.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
