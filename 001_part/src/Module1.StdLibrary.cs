@@ -1,5 +1,3 @@
-using NLog;
-
 internal partial class Module1
 {
     /// <summary>
