@@ -191,7 +191,7 @@ internal partial class Module1
     }
     internal static unsafe void WriteBytes(JLSOutputStream* @this, std.de* rgbyte) {
         for (uint byteIndex = 0; byteIndex < Module1.ByteVectorSize(rgbyte); ++byteIndex) {
-            Module1.atc(@this, (*Module1.ave(rgbyte, byteIndex)));
+            Module1.atc(@this, *Module1.ave(rgbyte, byteIndex));
         }
     }
     /// <summary>

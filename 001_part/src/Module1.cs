@@ -57,7 +57,7 @@ unsafe internal partial class Module1
   /// </summary>
   [DllImport("KERNEL32.dll", EntryPoint = "DecodePointer")]
   [SecurityCritical]
-  [ReliabilityContract((Consistency.WillNotCorruptState), (Cer.Success))]
+  [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
   [SuppressUnmanagedCodeSecurity]
   public static extern void* DecodePointer(void* Ptr);
   
@@ -66,7 +66,7 @@ unsafe internal partial class Module1
   /// </summary>
   [DllImport("KERNEL32.dll", EntryPoint = "EncodePointer")]
   [SuppressUnmanagedCodeSecurity]
-  [ReliabilityContract((Consistency.WillNotCorruptState), (Cer.Success))]
+  [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
   [SecurityCritical]
   public static extern void* EncodePointer(void* Ptr);
   
