@@ -15,7 +15,7 @@ using static NewScp.Tests.PrintPeer;
 namespace NewScp.Tests
 {
     /// <summary>
-    /// The window jobs (S1, S2, S7 to S12) through MainUI and its dialogs, as a user drives them;
+    /// MainUI and its dialogs as a user drives them;
     /// modal dialogs are answered by a timer running in their own message loop.
     /// </summary>
     public class WindowTests : IDisposable
@@ -76,7 +76,7 @@ namespace NewScp.Tests
         }
 
         [Fact]
-        public void S1_StartListensAndListsVersionLicenceAndPort()
+        public void StartListensAndListsVersionLicenceAndPort()
         {
             Start();
             Assert.Contains(string.Format(R("umversion"), "1.1.0"), Lines());
@@ -87,7 +87,7 @@ namespace NewScp.Tests
         }
 
         [Fact]
-        public void S1_PortInUseGivesTheConflictAndStaysStopped()
+        public void PortInUseGivesTheConflictAndStaysStopped()
         {
             TcpListener other = new TcpListener(System.Net.IPAddress.Any, Port);
             other.Start();
@@ -115,7 +115,7 @@ namespace NewScp.Tests
         }
 
         [Fact]
-        public void S2_StopAndStartFromToolbarAndTrayCloseHides()
+        public void StopAndStartFromToolbarAndTrayCloseHides()
         {
             Start();
             Click(ui, "stop");
@@ -138,7 +138,7 @@ namespace NewScp.Tests
         }
 
         [Fact]
-        public void S7_SettingsOnlyWhenStoppedSavedAndRestartedOnTheNewEngine()
+        public void SettingsOnlyWhenStoppedSavedAndRestartedOnTheNewEngine()
         {
             Start();
             string shown = null, port = null, engineShown = null;
@@ -168,7 +168,7 @@ namespace NewScp.Tests
         }
 
         [Fact]
-        public void S7_EnglishAsksStoresTheLanguageAndEndsTheLoop()
+        public void EnglishAsksStoresTheLanguageAndEndsTheLoop()
         {
             System.Threading.Thread t = new System.Threading.Thread(() =>
             {
@@ -183,7 +183,7 @@ namespace NewScp.Tests
         }
 
         [Fact]
-        public void S8_CurvePointsSavedAndLutRebuilt()
+        public void CurvePointsSavedAndLutRebuilt()
         {
             Start();
             Click(ui, "stop");
@@ -204,7 +204,7 @@ namespace NewScp.Tests
         }
 
         [Fact]
-        public void S9_VersionShowsTheVersion()
+        public void VersionShowsTheVersion()
         {
             Start();
             string shown = null;
@@ -214,7 +214,7 @@ namespace NewScp.Tests
         }
 
         [Fact]
-        public void S10_LicenceShowsStateAndRefusesAWrongCode()
+        public void LicenceShowsStateAndRefusesAWrongCode()
         {
             Start();
             Click(ui, "stop");
@@ -237,7 +237,7 @@ namespace NewScp.Tests
         }
 
         [Fact]
-        public void S11_LockConfirmOverlayAndUnlockWithThePassword()
+        public void LockConfirmOverlayAndUnlockWithThePassword()
         {
             cfg.uilockpwd = "pw";
             Start();
@@ -277,7 +277,7 @@ namespace NewScp.Tests
         }
 
         [Fact]
-        public void S12_CopySelectedLinesAndClear()
+        public void CopySelectedLinesAndClear()
         {
             Start();
             ListBox messages = Get<ListBox>(ui, "messages");
