@@ -213,7 +213,7 @@ namespace NewScp.Utility
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void filmJobList(string job_type, string relateId, Paper film, Image addsImg, bool colorReverse,bool colorSource)
         {
-            lock (NewRpl.Schedule)
+            lock (FilmJobs.SyncRoot)
             {
                 switch (job_type)
                 {
