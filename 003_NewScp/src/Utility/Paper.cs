@@ -11,10 +11,10 @@ namespace NewScp.Utility
     {
         public int row;
         public int col;
-        public float width_DataImg_Scale;
-        public float height_DataImg_Scale;
+        public float filmWidth;
+        public float filmHeight;
         private IList<Image> images;
-        public bool orzIsLandscape;
+        public bool isLandscape;
         public string FilmSizeId { get; set; }
         public string CallingAet { get; set; }
         public string docName = "";
@@ -24,33 +24,33 @@ namespace NewScp.Utility
         private static int Dpi = 300;
         private bool hascopyright;
         private PrintType printtype;
-        private Bitmap canvans;
+        private Bitmap canvas;
         public LayoutType layoutType = LayoutType.Center;
         public PrintDocument printDoc;
         private bool nolicence = true;
         private string licStr = "在线打印所见皆为水印";
 
-        public Paper(int _row, int _col, float widthScale, float heightScale, bool _orzIsLandscape)
+        public Paper(int _row, int _col, float widthScale, float heightScale, bool _isLandscape)
         {
             int res = ScpRuntime.GetInstance().pli.funCheck(2);
             // For landscape film the scale pair is swapped here, and RenderPrintPhysic later
             // rotates the drawing by 90 degrees to undo it.
-            if (_orzIsLandscape)
+            if (_isLandscape)
             {
-                this.width_DataImg_Scale = heightScale;
-                this.height_DataImg_Scale = widthScale;
+                this.filmWidth = heightScale;
+                this.filmHeight = widthScale;
             }
             else
             {
-                this.width_DataImg_Scale = widthScale;
-                this.height_DataImg_Scale = heightScale;
+                this.filmWidth = widthScale;
+                this.filmHeight = heightScale;
             }
             this.row = _row;
             this.col = _col;
             // Capacity only; the list starts with zero items and addImg fills it in row-major
             // order up to row*col.
             images = new List<Image>(row * col);
-            orzIsLandscape = _orzIsLandscape;
+            isLandscape = _isLandscape;
             printDoc = new PrintDocument();
             // Zero margins with origin at the physical page corner, so the rendered page is drawn
             // from (0,0) across the printable area.
@@ -63,7 +63,7 @@ namespace NewScp.Utility
         {
             // Row and column are 1-based: row 2, column 3 on a 4-column grid maps to index
             // 4*2-4+3-1 = 6. The list is created empty with only a capacity, so this indexer only
-            // works on slots addAdd has already filled.
+            // works on slots addImg has already filled.
             this.images[_rowNum * col - col + _colNum -1] = img;
         }
         public void setBackgroundToWhite()
@@ -213,14 +213,14 @@ namespace NewScp.Utility
             ScpRuntime.GetInstance().UI.AddItemToListBox(string.Format(Properties.Resources.umprtok, this.printDoc.PrinterSettings.PrinterName));
         }
 
-        public unsafe Image RenderPrintPhysic(float _width, float _height, bool hasCopyright, PrintType useGammaLut)
+        public unsafe Image RenderPrintPhysic(float _width, float _height, bool hasCopyright, PrintType type)
         {
             float width = 0;
             float height = 0;
             if (_width == 0 || _height == 0)
             {
-                width = Math.Min(width_DataImg_Scale,height_DataImg_Scale) * Dpi;
-                height = Math.Max(width_DataImg_Scale, height_DataImg_Scale) * Dpi;
+                width = Math.Min(filmWidth,filmHeight) * Dpi;
+                height = Math.Max(filmWidth, filmHeight) * Dpi;
             }
             else
             {
@@ -230,9 +230,9 @@ namespace NewScp.Utility
                 height =  _height / 100 * Dpi;
             }
             GraphicsUnit unit = GraphicsUnit.Pixel;
-            canvans = new Bitmap((int)width, (int)height);
+            canvas = new Bitmap((int)width, (int)height);
             RectangleF desRect = new RectangleF(0, 0, width, height);
-            Graphics g = Graphics.FromImage(canvans);
+            Graphics g = Graphics.FromImage(canvas);
             // Auto becomes Black permanently, like densityb in the print handler.
             if (densitye == Densitye.Auto)
             {
@@ -271,47 +271,47 @@ namespace NewScp.Utility
             }
 
             RectangleF imgsize = RectangleF.Empty;
-            float width_Img_ = 0f;
-            float height_Img_ = 0f;
+            float gridLongSide = 0f;
+            float gridShortSide = 0f;
             //如果是横片
-            if (this.orzIsLandscape)
+            if (this.isLandscape)
             {
                 // For landscape the fit is done against the swapped canvas and the graphics
                 // rotated 90 degrees, so x runs down the page and y runs right to left; each cell
                 // is later shifted by -width to bring it back onto the canvas.
-                imgsize = Utils.Util.GetFillSize(new RectangleF(0, 0, height, width), new RectangleF(0, 0, width_DataImg_Scale, height_DataImg_Scale));
+                imgsize = Utils.Util.GetFillSize(new RectangleF(0, 0, height, width), new RectangleF(0, 0, filmWidth, filmHeight));
                 g.TranslateTransform(0, 0);
                 g.RotateTransform(90);
             }
-            else if (!this.orzIsLandscape)
+            else if (!this.isLandscape)
             {
-                imgsize = Utils.Util.GetFillSize(desRect, new RectangleF(0, 0, width_DataImg_Scale, height_DataImg_Scale));
+                imgsize = Utils.Util.GetFillSize(desRect, new RectangleF(0, 0, filmWidth, filmHeight));
             }
-            // width_Img_ is the long side of the fitted grid area and is compared against page
+            // gridLongSide is the long side of the fitted grid area and is compared against page
             // height to place it.
-            width_Img_ = Math.Max(imgsize.Height, imgsize.Width);
-            height_Img_ = Math.Min(imgsize.Height, imgsize.Width);
+            gridLongSide = Math.Max(imgsize.Height, imgsize.Width);
+            gridShortSide = Math.Min(imgsize.Height, imgsize.Width);
 
             float trans_offset = 0;
             if (layoutType == LayoutType.Up)//显示在上面
             {
                 // Up places the grid just below the header unless header plus grid would overflow,
                 // then it is pushed to touch the bottom.
-                if (rHeader.Height + width_Img_ < height) //大部分情况下，比较小的时候
+                if (rHeader.Height + gridLongSide < height) //大部分情况下，比较小的时候
                 {
                     trans_offset = rHeader.Height;
                 }
                 //如果说比较特殊，比如页脚，删除的时候
                 else
                 {
-                    trans_offset = height - width_Img_;
+                    trans_offset = height - gridLongSide;
                 }
             }
             else if (layoutType == LayoutType.Down)
             {
-                if (rFooter.Height + width_Img_ < height)
+                if (rFooter.Height + gridLongSide < height)
                 {
-                    trans_offset = height - rFooter.Height - width_Img_;
+                    trans_offset = height - rFooter.Height - gridLongSide;
                 }
                 else
                 {
@@ -320,7 +320,7 @@ namespace NewScp.Utility
             }
             if (layoutType != LayoutType.Center)
             {
-                if (orzIsLandscape)
+                if (isLandscape)
                 {
                     imgsize.X = trans_offset;
                 }
@@ -356,18 +356,18 @@ namespace NewScp.Utility
                 RectangleF rect = images[i].GetBounds(ref unit);
                 // Each image keeps its aspect ratio inside its cell and is centred along the spare
                 // axis.
-                float desRect_width = imgsize.Width / col * rect.Height / rect.Width;
-                float desRect_height = imgsize.Height / row * rect.Width / rect.Height;
-                RectangleF desRect2;
-                if (desRect_height > imgsize.Width / col)
-                    desRect2 = new RectangleF(imgsize.Width / col * (cc) + 0, imgsize.Height / row * (rr) + (imgsize.Height / row - desRect_width) / 2, imgsize.Width / col, desRect_width);
+                float heightAtCellWidth = imgsize.Width / col * rect.Height / rect.Width;
+                float widthAtCellHeight = imgsize.Height / row * rect.Width / rect.Height;
+                RectangleF imageRect;
+                if (widthAtCellHeight > imgsize.Width / col)
+                    imageRect = new RectangleF(imgsize.Width / col * (cc) + 0, imgsize.Height / row * (rr) + (imgsize.Height / row - heightAtCellWidth) / 2, imgsize.Width / col, heightAtCellWidth);
                 else
-                    desRect2 = new RectangleF(imgsize.Width / col * (cc) + (imgsize.Width / col - desRect_height) / 2, imgsize.Height / row * (rr) + 0, desRect_height, imgsize.Height / row);
-                desRect2.Offset(imgsize.X, imgsize.Y);
+                    imageRect = new RectangleF(imgsize.Width / col * (cc) + (imgsize.Width / col - widthAtCellHeight) / 2, imgsize.Height / row * (rr) + 0, widthAtCellHeight, imgsize.Height / row);
+                imageRect.Offset(imgsize.X, imgsize.Y);
                 var rImg = (Bitmap)images[i];
-                if (this.orzIsLandscape)
-                    desRect2.Offset(0, -width);
-                g.DrawImage(rImg, desRect2,rImg.GetBounds( ref unit), unit);
+                if (this.isLandscape)
+                    imageRect.Offset(0, -width);
+                g.DrawImage(rImg, imageRect,rImg.GetBounds( ref unit), unit);
             }
            
             // Clears the landscape rotation so watermark and label are drawn in page coordinates.
@@ -407,7 +407,7 @@ namespace NewScp.Utility
             // mirrored too.
             if (ScpRuntime.GetInstance().GetMyCfg().reverseImg)
             {
-                canvans.RotateFlip(RotateFlipType.RotateNoneFlipX);
+                canvas.RotateFlip(RotateFlipType.RotateNoneFlipX);
             }
             //灰度处理
             int colorRes = ScpRuntime.GetInstance().pli.funCheck(1);
@@ -425,16 +425,16 @@ namespace NewScp.Utility
             }
             // Locking as 24bpp gives 3 bytes per pixel in B, G, R order regardless of the canvas's
             // own format.
-            System.Drawing.Imaging.BitmapData sourceBitmapData = canvans.LockBits(new Rectangle(0, 0, canvans.Width, canvans.Height),
+            System.Drawing.Imaging.BitmapData sourceBitmapData = canvas.LockBits(new Rectangle(0, 0, canvas.Width, canvas.Height),
               System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
             byte* sourcePixelPtr = (byte*)sourceBitmapData.Scan0.ToPointer();
             int pixelOffset = 0;
-            for (int j = 0; j < canvans.Height; j++)
+            for (int j = 0; j < canvas.Height; j++)
             {
                 // Each row is padded to a 4-byte boundary: a 101 pixel row takes 303 bytes,
                 // rounded up to 304.
-                pixelOffset = ((canvans.Width * 24 + 31) / 32 * 4) * j;
-                for (int i = 0; i < canvans.Width; i++)
+                pixelOffset = ((canvas.Width * 24 + 31) / 32 * 4) * j;
+                for (int i = 0; i < canvas.Width; i++)
                 {
                     if (!(colorRes > 0))
                     {
@@ -446,7 +446,7 @@ namespace NewScp.Utility
                     }
                     // The gamma table applies only to paper output; file output keeps the raw
                     // values.
-                    if (useGammaLut == PrintType.Paper)
+                    if (type == PrintType.Paper)
                     {
                         sourcePixelPtr[pixelOffset] = (Byte)(gammaLut[sourcePixelPtr[pixelOffset]]);
                         sourcePixelPtr[pixelOffset + 1] = (Byte)(gammaLut[sourcePixelPtr[pixelOffset + 1]]);
@@ -455,8 +455,8 @@ namespace NewScp.Utility
                     pixelOffset += 3;
                 }
             }
-            canvans.UnlockBits(sourceBitmapData);
-            return canvans;
+            canvas.UnlockBits(sourceBitmapData);
+            return canvas;
         }
 
     }
