@@ -120,11 +120,9 @@ namespace NewScp.Utility
                     return;
                 }
                 //获取Image
-                Image rsBitmap = null;
                 // FilePrintSize is read as a width/height pair in hundredths of an inch, the same
                 // units RenderPrintPhysic expects.
-                rsBitmap = this.RenderPrintPhysic(FilePrintSize.Min, FilePrintSize.Max, hascopyright, PrintType.File);
-                DateTime nowTime = DateTime.Now;
+                Image rsBitmap = this.RenderPrintPhysic(FilePrintSize.Min, FilePrintSize.Max, hascopyright, PrintType.File);
 
                 string picPath = ScpRuntime.GetInstance().GetMyCfg().ImgPath;
                 if (!Directory.Exists(picPath))
@@ -364,7 +362,7 @@ namespace NewScp.Utility
                 else
                     imageRect = new RectangleF(imgsize.Width / col * (cc) + (imgsize.Width / col - widthAtCellHeight) / 2, imgsize.Height / row * (rr) + 0, widthAtCellHeight, imgsize.Height / row);
                 imageRect.Offset(imgsize.X, imgsize.Y);
-                var rImg = (Bitmap)images[i];
+                var rImg = images[i];
                 if (this.isLandscape)
                     imageRect.Offset(0, -width);
                 g.DrawImage(rImg, imageRect,rImg.GetBounds( ref unit), unit);
