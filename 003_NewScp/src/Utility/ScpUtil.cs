@@ -45,7 +45,7 @@ namespace NewScp.Utility
             {
                 byte* m_pBits = (byte*)(void*)bmpData.Scan0;
                 int bufpos = 0;
-                int rgbflag = 0;
+                int planeIndex = 0;
                 switch (planar)
                 {
                     //  RGB RGB RGB
@@ -79,15 +79,15 @@ namespace NewScp.Utility
                                 bufpos = (width * 24 + 31) / 32 * 4 * y;
                                 for (int x = 0; x < bmpDestination.Width; x++)
                                 {
-                                    m_pBits[bufpos] = b[rgbflag];//B
-                                    m_pBits[bufpos + 1] = g[rgbflag];//G
-                                    m_pBits[bufpos + 2] = r[rgbflag];//R
+                                    m_pBits[bufpos] = b[planeIndex];//B
+                                    m_pBits[bufpos + 1] = g[planeIndex];//G
+                                    m_pBits[bufpos + 2] = r[planeIndex];//R
                                     if (m_pBits[bufpos + 2] != m_pBits[bufpos + 1] || m_pBits[bufpos + 1] != m_pBits[bufpos + 0])
                                     {
                                         colorSource = true;
                                     }
                                     bufpos += 3;
-                                    rgbflag += 1;
+                                    planeIndex += 1;
                                 }
                             }
                             break;
@@ -102,10 +102,10 @@ namespace NewScp.Utility
                 int bufpos =0;
                 for (int i = 0; i < imgLen; i++)
                 {
-                    Int16 temp16 = (short)(0xffff << (nHighBit + 1)); //0b1111111110000000
-                    Int16 temp16_1;
+                    Int16 highBitsMask16 = (short)(0xffff << (nHighBit + 1)); //0b1111111110000000
+                    Int16 signBit16;
                     byte[] pixDatas =null;
-                    int pixOneByteData = 0;
+                    int pixValue = 0;
                     pixDatas = streamdata.ReadBytes(dataLen / 8 * colors);
                     if (nHighBit <= 15 && nHighBit > 7) //10、11、12、13、14、15
                     {
@@ -115,43 +115,43 @@ namespace NewScp.Utility
                         if (!signed)//无符号数  最高位为1补0，否则为0
                         {
                             //补0
-                            pixOneByteData = ~temp16 & BitConverter.ToUInt16(pixDatas, 0);
+                            pixValue = ~highBitsMask16 & BitConverter.ToUInt16(pixDatas, 0);
                         }
                         else //有符号数，符号位（第nHightBit位）若为1流进高位补1，否则后面的位数补0
                         {
-                            temp16_1 = (Int16)(1 << nHighBit);
-                            if ((BitConverter.ToInt16(pixDatas, 0) & temp16_1) != 0) //从0开始计位数。像素值小于16383时nHightBit为13，此时第13个位为符号位
-                                pixOneByteData = (Int16)(BitConverter.ToInt16(pixDatas, 0) | temp16);
+                            signBit16 = (Int16)(1 << nHighBit);
+                            if ((BitConverter.ToInt16(pixDatas, 0) & signBit16) != 0) //从0开始计位数。像素值小于16383时nHightBit为13，此时第13个位为符号位
+                                pixValue = (Int16)(BitConverter.ToInt16(pixDatas, 0) | highBitsMask16);
                             else
-                                pixOneByteData = (Int16)(~temp16 & BitConverter.ToInt16(pixDatas, 0));
+                                pixValue = (Int16)(~highBitsMask16 & BitConverter.ToInt16(pixDatas, 0));
                         }
                     }
                     else if (nHighBit <= 7)
                     {
-                        byte temp8, temp8_1;
+                        byte highBitsMask8, signBit8;
                         //一个字节
                         if (!signed)//是无符号数，最高位补0，否则为0
                         {
-                            temp8 = 0xff;
-                            temp8 = (byte)((temp8 << (nHighBit + 1)));
-                            pixOneByteData = (byte)(~temp8 & pixDatas[0]);
+                            highBitsMask8 = 0xff;
+                            highBitsMask8 = (byte)((highBitsMask8 << (nHighBit + 1)));
+                            pixValue = (byte)(~highBitsMask8 & pixDatas[0]);
                         }
                         else//有符号数，符号位（第nHightBit位）若为1流进高位补1，否则后面的位数补0
                         {
-                            temp8 = 0xff;
-                            temp8 = (byte)((temp8 << (nHighBit + 1)));
-                            temp8_1 = (byte)(1 << nHighBit);
-                            if ((pixDatas[0] & temp8_1) != 0)
-                                pixOneByteData = (Int16)(pixDatas[0] | temp16);
+                            highBitsMask8 = 0xff;
+                            highBitsMask8 = (byte)((highBitsMask8 << (nHighBit + 1)));
+                            signBit8 = (byte)(1 << nHighBit);
+                            if ((pixDatas[0] & signBit8) != 0)
+                                pixValue = (Int16)(pixDatas[0] | highBitsMask16);
                             else
-                                pixOneByteData = (byte)(~temp8 & pixDatas[0]);
+                                pixValue = (byte)(~highBitsMask8 & pixDatas[0]);
                         }
                     }
 
                     if (rescaleSlope != 1 || rescaleIntercept != 0)
                     {
-                        float slopeTemp = pixOneByteData * rescaleSlope + rescaleIntercept;
-                        pixOneByteData = (Int16)slopeTemp;
+                        float rescaled = pixValue * rescaleSlope + rescaleIntercept;
+                        pixValue = (Int16)rescaled;
                     }
                     if (windowWidth == 0 && windowCenter == 0)
                     {
@@ -163,7 +163,7 @@ namespace NewScp.Utility
                     {
                         float min = windowCenter - windowWidth / 2;
                         float k = 255 / windowWidth;
-                        float res = (pixOneByteData - min) * k;
+                        float res = (pixValue - min) * k;
                         if (res < 0)
                             res = 0;
                         else if (res > 255)
@@ -176,14 +176,14 @@ namespace NewScp.Utility
                     {  //没有接收的王冠，首先求得所有图像的最大最小值
                         if (i == 0)
                         {
-                            maxPixvalue = minPixvalue = pixOneByteData;
+                            maxPixvalue = minPixvalue = pixValue;
                         }
                         else
                         {
-                            if (pixOneByteData < minPixvalue)
-                                minPixvalue = pixOneByteData;
-                            if (pixOneByteData > maxPixvalue)
-                                maxPixvalue = pixOneByteData;
+                            if (pixValue < minPixvalue)
+                                minPixvalue = pixValue;
+                            if (pixValue > maxPixvalue)
+                                maxPixvalue = pixValue;
                         }
                         // 若图像的最大最小值相等，则此时出现异常
                         float k;
@@ -191,7 +191,7 @@ namespace NewScp.Utility
                             k = (float)255 / (float)(maxPixvalue - minPixvalue);
                         else
                             k = 1;
-                        float res = (pixOneByteData - minPixvalue) * k;
+                        float res = (pixValue - minPixvalue) * k;
                         if (res < 0)
                             res = 0;
                         else if (res > 255)
@@ -447,8 +447,8 @@ namespace NewScp.Utility
             {
                 //检测文件名，判断是否为打印任务还需要打印机名称
                 var sps = fis[i].Name.Split(',');
-                string currrentprinter = sps[0];
-                pd.PrinterSettings.PrinterName = currrentprinter;
+                string currentPrinter = sps[0];
+                pd.PrinterSettings.PrinterName = currentPrinter;
                 if (!pd.PrinterSettings.IsValid) pd.PrinterSettings.PrinterName = dftPrint;
                 ReprintInfo rpi = new ReprintInfo();
                 rpi.SourceFileName = fis[i].Name;
