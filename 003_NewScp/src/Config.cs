@@ -292,20 +292,20 @@ namespace NewScp
             }
         }
 
-        int[] _GetGammaLut;
+        int[] gammaLut;
         [MethodImpl(MethodImplOptions.NoInlining)]
         public int[] GetGammaLut()
         {
             // The table is built once and cached; every caller gets the same array instance, so
             // writing into the returned array changes the table for all later callers.
-            if (_GetGammaLut != null && _GetGammaLut.Length > 0)
+            if (gammaLut != null && gammaLut.Length > 0)
             {
-                return _GetGammaLut;
+                return gammaLut;
             }
-            _GetGammaLut = new int[0x100];
-            for (int i = 0; i < _GetGammaLut.Length; i++)
+            gammaLut = new int[0x100];
+            for (int i = 0; i < gammaLut.Length; i++)
             {
-                _GetGammaLut[i] = i;
+                gammaLut[i] = i;
             }
             // A missing or empty CurveControlPoints entry yields null here, so the identity table
             // is returned unchanged; the cache is then filled, so later saved points only take
@@ -313,10 +313,10 @@ namespace NewScp
             SortedList<int, int> controlPoints = this.CurveControlPoints;
             if (controlPoints == null)
             {
-                return _GetGammaLut;
+                return gammaLut;
             }
             this.GenerateLutByPoints(controlPoints);
-            return _GetGammaLut;
+            return gammaLut;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -329,8 +329,8 @@ namespace NewScp
             IList<int> keys = controlPoints.Keys;
             IList<int> values = controlPoints.Values;
             PointF[] points = new PointF[0x100];
-            if (_GetGammaLut == null)
-                _GetGammaLut = new int[0x100];
+            if (gammaLut == null)
+                gammaLut = new int[0x100];
             // Keys come from a SortedList, so points reach the interpolator in ascending key order
             // with no duplicate keys.
             for (int i = 0; i < count; i++)
@@ -342,7 +342,7 @@ namespace NewScp
                 // The curve output is inverted before clamping, so a control point mapping x to y
                 // gives 255 - y in the table; for example a saved point 0,255 yields entry 0 = 0,
                 // and a point 128,100 yields entry 128 = 155.
-                _GetGammaLut[j] = (int)Math.Round(Clamp(255.0 - interpolator.Interpolate(j), 0.0, 255.0));
+                gammaLut[j] = (int)Math.Round(Clamp(255.0 - interpolator.Interpolate(j), 0.0, 255.0));
             }
         }
 
@@ -360,19 +360,19 @@ namespace NewScp
                 string[] strArray = str.Split(new char[] { '|' });
                 for (int i = 0; i < strArray.Length; i++)
                 {
-                    int num2 = 0;
-                    int num3 = 0;
+                    int x = 0;
+                    int y = 0;
                     // Each pair must contain a comma; a segment without one makes the index [1]
                     // below throw IndexOutOfRangeException and the whole getter fails.
-                    if (!int.TryParse(strArray[i].Split(new char[] { ',' })[0], out num2))
-                        num2 = 0;
-                    if (!int.TryParse(strArray[i].Split(new char[] { ',' })[1], out num3))
-                        num3 = 0;
+                    if (!int.TryParse(strArray[i].Split(new char[] { ',' })[0], out x))
+                        x = 0;
+                    if (!int.TryParse(strArray[i].Split(new char[] { ',' })[1], out y))
+                        y = 0;
                     // Only the first value for a repeated key is kept; later duplicates are
                     // dropped silently.
-                    if (!items.ContainsKey(num2))
+                    if (!items.ContainsKey(x))
                     {
-                        items.Add(num2, num3);
+                        items.Add(x, y);
                     }
 
                 }
@@ -385,15 +385,15 @@ namespace NewScp
                 // "0,0|128,100|255,255", which is exactly what the getter splits back apart.
                 StringBuilder builder = new StringBuilder();
                 IEnumerator<KeyValuePair<int, int>> enumerator = value.GetEnumerator();
-                int num = 0;
+                int pairs = 0;
                 while (enumerator.MoveNext())
                 {
-                    if (num > 0)
+                    if (pairs > 0)
                     {
                         builder.Append("|");
                     }
                     builder.Append(enumerator.Current.Key + "," + enumerator.Current.Value);
-                    num++;
+                    pairs++;
                 }
                 base.@set("CurveControlPoints", builder.ToString());
                 // Regenerating here keeps the cached table consistent with the points just saved;
