@@ -312,7 +312,7 @@ namespace NewScp
 
             Bitmap bmp = new Bitmap(width, height);                               //創建要編輯大小的圖片
             using Graphics g = Graphics.FromImage(bmp);
-            IList<Color> dataSrt = new List<Color>()
+            IList<Color> colors = new List<Color>()
             {
                 Color.Red,
                 Color.Green,
@@ -328,12 +328,12 @@ namespace NewScp
             {
                 // The upper bound of Random.Next is exclusive, so the count itself is the bound and
                 // every colour left in the list can be picked.
-                int cr = r.Next(0, dataSrt.Count);       //隨機執行色
+                int cr = r.Next(0, colors.Count);       //隨機執行色
                 // height / 7 uses integer division, so a few rows at the bottom stay unfilled. For
                 // example, height 2200 gives bands of 314 rows and leaves 2 rows empty.
-                using SolidBrush brush = new SolidBrush(dataSrt[cr]);
+                using SolidBrush brush = new SolidBrush(colors[cr]);
                 g.FillRectangle(brush, 0, i * (height / 7), width, height / 7);       //產生色塊
-                dataSrt.RemoveAt(cr);       //刪除此種色
+                colors.RemoveAt(cr);       //刪除此種色
             }
             return bmp;
 
@@ -480,35 +480,35 @@ namespace NewScp
             int hi = theta / 60;
             int hf = theta % 60;
             bool add = true;
-            int steep1 = 1;
+            int step = 1;
             int sec = 0;
-            int[] hsv = new int[3];
-            hsv[0] = 255;
-            int ad = 0;
+            int[] rgb = new int[3];
+            rgb[0] = 255;
+            int channel = 0;
             while (sec < hi)
             {
                 if (add)
                 {
-                    ad = (steep1) % 3;
-                    hsv[ad] += 255;
+                    channel = (step) % 3;
+                    rgb[channel] += 255;
                 }
                 else if (!add)
                 {
-                    ad = (steep1 - 1) % 3;
-                    hsv[ad] -= 255;
+                    channel = (step - 1) % 3;
+                    rgb[channel] -= 255;
 
                 }
 
-                if (hsv[ad] <= 0)
+                if (rgb[channel] <= 0)
                 {
-                    hsv[ad] = 0;
-                    steep1++;
+                    rgb[channel] = 0;
+                    step++;
                     add = !add;
                 }
 
-                else if (hsv[ad] >= 255)
+                else if (rgb[channel] >= 255)
                 {
-                    hsv[ad] = 255;
+                    rgb[channel] = 255;
                     add = !add;
                 }
 
@@ -518,11 +518,11 @@ namespace NewScp
             // 0–255. For example, theta 90 gives (255,255,0) after the loop, then R is lowered by
             // 127, giving (128,255,0).
             if (add)
-                hsv[(steep1) % 3] += (int)(((1) * 255 * 6) * (hf / 360.0)) > 255 ? 255 : (int)(((1) * 255 * 6) * (hf / 360.0));
+                rgb[(step) % 3] += (int)(((1) * 255 * 6) * (hf / 360.0)) > 255 ? 255 : (int)(((1) * 255 * 6) * (hf / 360.0));
             else if (!add)
-                hsv[(steep1 - 1) % 3] -= (int)(((1) * 255 * 6) * (hf / 360.0)) < 0 ? 0 : (int)(((1) * 255 * 6) * (hf / 360.0));
+                rgb[(step - 1) % 3] -= (int)(((1) * 255 * 6) * (hf / 360.0)) < 0 ? 0 : (int)(((1) * 255 * 6) * (hf / 360.0));
 
-            return Color.FromArgb(hsv[0], hsv[1], hsv[2]);
+            return Color.FromArgb(rgb[0], rgb[1], rgb[2]);
 
 
         }
@@ -538,32 +538,32 @@ namespace NewScp
 
             Bitmap bmp = new Bitmap(width, height);                               //創建要編輯大小的圖片
             using Graphics g = Graphics.FromImage(bmp);
-            Color[] hsv = new Color[32];
+            Color[] hues = new Color[32];
 
             // Hues run 0, 11, …, 341, which is 32 values, matching the array size.
             for (int i = 0; i < 349; i += 11)
             {
                 //取色時會到360，到360度時跟到0度是一樣的
-                hsv[i / 11] = getHue(i);
+                hues[i / 11] = getHue(i);
             }
-            float frame = 0.0f;
-            for (int FreqNum = 0; FreqNum < 20; FreqNum++)
+            float blend = 0.0f;
+            for (int column = 0; column < 20; column++)
             {
-                for (int i = 0; i < hsv.Length; i++)
+                for (int i = 0; i < hues.Length; i++)
                 {
 
-                    // Each column blends the hue toward grey 127 by frame, which grows 0.05 per
+                    // Each column blends the hue toward grey 127 by blend, which grows 0.05 per
                     // column. For red at column 10, R is 255 + (127 − 255) × 0.5 = 191.
-                    Color dataColor = Color.FromArgb((int)(hsv[i].R + (127 - hsv[i].R) * frame),
-                                                    (int)(hsv[i].G + (127 - hsv[i].G) * frame),
-                                                    (int)(hsv[i].B + (127 - hsv[i].B) * frame));
+                    Color dataColor = Color.FromArgb((int)(hues[i].R + (127 - hues[i].R) * blend),
+                                                    (int)(hues[i].G + (127 - hues[i].G) * blend),
+                                                    (int)(hues[i].B + (127 - hues[i].B) * blend));
                     // Cell sizes use integer division, so a strip at the right and bottom can stay
                     // unfilled. For example, height 2200 / 32 gives 68-row cells and leaves 24
                     // rows empty.
                     using SolidBrush brush = new SolidBrush(dataColor);
-                    g.FillRectangle(brush, width / 20 * FreqNum, height / hsv.Length * i, width / 20, height / hsv.Length);       //產生色塊
+                    g.FillRectangle(brush, width / 20 * column, height / hues.Length * i, width / 20, height / hues.Length);       //產生色塊
                 }
-                frame += 0.05f;
+                blend += 0.05f;
             }
             return bmp;
 
