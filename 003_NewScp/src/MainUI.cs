@@ -67,7 +67,7 @@ namespace NewScp
                 AddItemToListBox(string.Format(Resources.umversion, rt.currentVersion));
                 ScpRuntime.GetInstance().InitialLic();
                 Config cfg = rt.GetMyCfg();
-                int prtnum = 104;
+                int portNum = 104;
 
                 licType lt = rt.pli.GetLicTypeEnum();
                 switch (lt)
@@ -86,18 +86,18 @@ namespace NewScp
                 }
 
                 // The port check below uses the configured port, not the default assigned above.
-                prtnum = cfg.port;
+                portNum = cfg.port;
                 IPGlobalProperties ipGlobalProperties = IPGlobalProperties.GetIPGlobalProperties();
                 // Mono lists every TCP socket as a listener, connections in TIME_WAIT included, so
                 // the connections are taken out again.
-                IPEndPoint[] ep = ipGlobalProperties.GetActiveTcpListeners().Except(ipGlobalProperties.GetActiveTcpConnections().Where(c => c.State != TcpState.Listen).Select(c => c.LocalEndPoint)).ToArray();
+                IPEndPoint[] listeners = ipGlobalProperties.GetActiveTcpListeners().Except(ipGlobalProperties.GetActiveTcpConnections().Where(c => c.State != TcpState.Listen).Select(c => c.LocalEndPoint)).ToArray();
                 // If something already listens on the port, start-up stops here and the buttons
                 // stay in the stopped state, so the listener is never started twice.
-                foreach (IPEndPoint endpoint in ep)
+                foreach (IPEndPoint endpoint in listeners)
                 {
-                    if (endpoint.Port == prtnum)
+                    if (endpoint.Port == portNum)
                     {
-                        AddItemToListBox(string.Format(Resources.portconflict, prtnum));
+                        AddItemToListBox(string.Format(Resources.portconflict, portNum));
                         start.Enabled = true;
                         stop.Enabled = false;
                         notifyStatus();
@@ -108,26 +108,26 @@ namespace NewScp
                 // The printer rotation is emptied on each start. printerEnumCur then rebuilds it
                 // on first use.
                 this.printerLoop = new List<string>();
-                this.printerLoopIndx = 0;
+                this.printerLoopIndex = 0;
 
                 AddItemToListBox(string.Format(Resources.umstart));
-                AddItemToListBox(string.Format("授权类型为： " + Resources.umconpar, Util.GetLocalIp(), prtnum, "（Calling AE:PRINT_SCP）"));
-                SetStatusTxt(string.Format(Resources.umconpar, Util.GetLocalIp(), prtnum, "（Calling AE:PRINT_SCP）"), 0);
+                AddItemToListBox(string.Format("授权类型为： " + Resources.umconpar, Util.GetLocalIp(), portNum, "（Calling AE:PRINT_SCP）"));
+                SetStatusTxt(string.Format(Resources.umconpar, Util.GetLocalIp(), portNum, "（Calling AE:PRINT_SCP）"), 0);
 
                 if (rt.GetMyCfg().engine == Utility.Engine.Innovation)
                 {
                     serverNew = new DcmServer<NewEngine.DcmPrintService>();
-                    serverNew.AddPort(prtnum, DcmSocketType.TCP);
+                    serverNew.AddPort(portNum, DcmSocketType.TCP);
                     serverNew.Start();
-                    AddItemToListBox(string.Format("开启NEW引擎监听，端口： {0}", prtnum));
+                    AddItemToListBox(string.Format("开启NEW引擎监听，端口： {0}", portNum));
                 }
                 else
                 {
                     serverOld = new NewScp.OldEngine.TcpServer();
                     // The old engine listens on its own background thread, so it does not block
                     // the UI or keep the process alive on exit.
-                    new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(serverOld.listenerStart)) { IsBackground = true }.Start(prtnum);
-                    AddItemToListBox(string.Format("开启OLD引擎监听，端口： {0}", prtnum));
+                    new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(serverOld.listenerStart)) { IsBackground = true }.Start(portNum);
+                    AddItemToListBox(string.Format("开启OLD引擎监听，端口： {0}", portNum));
                 }
 
                 // The running state is set once the listener started: a start that throws (port in
@@ -269,10 +269,10 @@ namespace NewScp
 
         private void uiLock21_unLockClick()
         {
-            string pws = rt.GetMyCfg().uilockpwd;
+            string storedPassword = rt.GetMyCfg().uilockpwd;
             // A missing password is treated as empty, so an empty entry unlocks.
-            if (pws == null) pws = "";
-            if (uiLock21.password == pws)
+            if (storedPassword == null) storedPassword = "";
+            if (uiLock21.password == storedPassword)
             {
                 uiLock21.Visible = false;
                 contextMenuStrip1.Enabled = true;
@@ -421,26 +421,24 @@ namespace NewScp
                 this.Invoke(new MethodInvoker(notifyStatus));
                 return;
             }
-            // The names are crossed: iconStop is used while running is false, and iconRun while
-            // running.
-            Icon iconAct = Resources.iconStop;
-            Icon iconDeact = Resources.iconRun;
+            Icon iconStopped = Resources.iconStop;
+            Icon iconRunning = Resources.iconRun;
             notifyIcon1.Text = Resources.notistr;
 
             if (rt.pli.GetLicTypeEnum() == licType.free)
             {
-                iconAct = Resources.iconStopBeta;
-                iconDeact = Resources.iconRunBeta;
+                iconStopped = Resources.iconStopBeta;
+                iconRunning = Resources.iconRunBeta;
                 notifyIcon1.Text = Resources.notistrfree;
             }
 
             if (!isRunning)
             {
-                notifyIcon1.Icon = iconAct;
+                notifyIcon1.Icon = iconStopped;
             }
             else
             {
-                notifyIcon1.Icon = iconDeact;
+                notifyIcon1.Icon = iconRunning;
             }
 
             this.uiLock21.SetRunningState(isRunning);
@@ -452,14 +450,14 @@ namespace NewScp
         }
 
         public IList<string> printerLoop;
-        public int printerLoopIndx = 0;
+        public int printerLoopIndex = 0;
         public string printerEnumCur()
         {
             // The list is rebuilt when it is empty or the index ran past its end. If no installed
             // printer passes the status filter, the list stays empty and null is returned (the
             // caller then prints on the default printer).
             if (printerLoop == null || printerLoop.Count == 0
-                || printerLoopIndx >= printerLoop.Count)
+                || printerLoopIndex >= printerLoop.Count)
             {
                 reCheckPrinterEnum();
             }
@@ -467,27 +465,27 @@ namespace NewScp
             // The index is advanced and wrapped before the status check, so the next call starts
             // on the following printer. With 3 printers and index 2, this returns printer 2 and
             // leaves the index at 0.
-            string pt = printerLoop[printerLoopIndx];
-            printerLoopIndx++;
-            printerLoopIndx %= printerLoop.Count;
+            string printer = printerLoop[printerLoopIndex];
+            printerLoopIndex++;
+            printerLoopIndex %= printerLoop.Count;
 
             // A printer that is offline or in an unknown or other state is skipped once. The list
             // is rebuilt and the first entry of the fresh list is taken without a second status
             // check.
-            if (GetPrinterStat(pt) == PrinterStatus.未知
-                    || GetPrinterStat(pt) == PrinterStatus.其他状态
-                    || GetPrinterStat(pt) == PrinterStatus.离线)
+            if (GetPrinterStat(printer) == PrinterStatus.未知
+                    || GetPrinterStat(printer) == PrinterStatus.其他状态
+                    || GetPrinterStat(printer) == PrinterStatus.离线)
             {
                 reCheckPrinterEnum();
                 if (printerLoop.Count == 0) return null;
                 // reCheckPrinterEnum resets the index to 0, so this always takes the first usable
                 // printer after a rebuild.
-                pt = printerLoop[printerLoopIndx];
-                printerLoopIndx++;
-                printerLoopIndx %= printerLoop.Count;
+                printer = printerLoop[printerLoopIndex];
+                printerLoopIndex++;
+                printerLoopIndex %= printerLoop.Count;
             }
             
-            return pt;
+            return printer;
         }
 
         public void reCheckPrinterEnum()
@@ -508,7 +506,7 @@ namespace NewScp
                         printerLoop.Add(installedPrinters[i]);
                 }
                 // The index is reset because the new list may be shorter than the old one.
-                printerLoopIndx = 0;            
+                printerLoopIndex = 0;            
             }
             catch (System.Exception)
             {
@@ -587,18 +585,18 @@ namespace NewScp
                 mm.ShowDialog();
                 return;
             }
-            ConfigPanel configPanel = new ConfigPanel(rt, myDel1, myDel2);
+            ConfigPanel configPanel = new ConfigPanel(rt, restartAndLock, restartAfterSettings);
             configPanel.Owner = (Form)this;
             configPanel.ShowDialog();
         }
         /// <summary>
         /// Restart the service, then lock the window again.
         /// </summary>
-        void myDel1() { 
+        void restartAndLock() { 
             start_Click(null, null);
             toLock();
         }
-        void myDel2() {
+        void restartAfterSettings() {
             start_Click(null, null);
         }
 
@@ -610,11 +608,11 @@ namespace NewScp
                 mm.ShowDialog();
                 return;
             }
-            CurveEffectPanel uf = new CurveEffectPanel(rt, myDel3);
-            uf.Owner = (Form)this;
-            uf.ShowDialog();
+            CurveEffectPanel curvePanel = new CurveEffectPanel(rt, restartAfterCurve);
+            curvePanel.Owner = (Form)this;
+            curvePanel.ShowDialog();
         }
-        void myDel3() {
+        void restartAfterCurve() {
             start_Click(null, null);
         }
 
@@ -642,8 +640,8 @@ namespace NewScp
             {
                 // With no lock, locking needs only a confirmation. Unlocking checks the stored
                 // password in the Unlock dialog.
-                LockConfirm unlock = new LockConfirm();
-                if (unlock.ShowDialog() != DialogResult.Yes) return;
+                LockConfirm confirm = new LockConfirm();
+                if (confirm.ShowDialog() != DialogResult.Yes) return;
                 toLock();
             }
             else
