@@ -516,8 +516,6 @@ namespace NewScp
 
         public PrinterStatus GetPrinterStat(string PrinterDevice)
         {
-            PrinterStatus pstt = 0;
-
             // Backslashes and single quotes are escaped for the key value of the WMI object path
             // (DeviceID, the key of Win32_Printer, is the printer's name). Backslashes
             // must be doubled first, or the backslashes added for the quotes would be doubled
@@ -528,9 +526,7 @@ namespace NewScp
             MPrinter.Get();
             // The Win32_Printer PrinterStatus value is cast straight to the enum below, so the
             // enum numbers must stay as listed (Win32_Printer gives 1 to 7).
-            pstt = (PrinterStatus)System.Convert.ToInt32(MPrinter.Properties["PrinterStatus"].Value);
-            
-            return pstt;
+            return (PrinterStatus)System.Convert.ToInt32(MPrinter.Properties["PrinterStatus"].Value);
         }
 
         private void 退出ToolStripMenuItem_Click(object sender, EventArgs e)
@@ -586,7 +582,7 @@ namespace NewScp
                 return;
             }
             ConfigPanel configPanel = new ConfigPanel(rt, restartAndLock, restartAfterSettings);
-            configPanel.Owner = (Form)this;
+            configPanel.Owner = this;
             configPanel.ShowDialog();
         }
         /// <summary>
@@ -609,7 +605,7 @@ namespace NewScp
                 return;
             }
             CurveEffectPanel curvePanel = new CurveEffectPanel(rt, restartAfterCurve);
-            curvePanel.Owner = (Form)this;
+            curvePanel.Owner = this;
             curvePanel.ShowDialog();
         }
         void restartAfterCurve() {
