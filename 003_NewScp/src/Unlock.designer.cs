@@ -7,7 +7,7 @@ namespace NewScp {
 
     public class Unlock : Form
     {
-        private string tovaliPassword;
+        private string storedPassword;
         private IContainer components;
         private Label label1;
         private TextBox textBox1;
@@ -21,20 +21,20 @@ namespace NewScp {
             NewScp.Startup.ModuleInitializer.Initialize();
             this.components = null;
             this.InitializeComponent();
-            this.tovaliPassword = _password;
+            this.storedPassword = _password;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void button1_Click(object sender, EventArgs e)
         {
-            if (string.IsNullOrEmpty(this.tovaliPassword))
+            if (string.IsNullOrEmpty(this.storedPassword))
             {
                 base.DialogResult = DialogResult.Yes;
                 base.Close();
             }
             else
             {
-                if (this.textBox1.Text == this.tovaliPassword)
+                if (this.textBox1.Text == this.storedPassword)
                 {
                     base.DialogResult = DialogResult.Yes;
                     base.Close();

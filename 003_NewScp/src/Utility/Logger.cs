@@ -15,7 +15,7 @@ namespace NewScp.Utility {
         private string fileName;
         private logLevel level;
         public int maxNum;
-        private List<string> lins;
+        private List<string> lines;
 
         public enum logLevel
         {
@@ -31,7 +31,7 @@ namespace NewScp.Utility {
             NewScp.Startup.ModuleInitializer.Initialize();
             this.level = logLevel.pduData;
             this.maxNum = 1;
-            this.lins = null;
+            this.lines = null;
             // A null or empty name falls back to a name formatted with the current time. Two
             // loggers created at the same moment can therefore share a file.
             if (string.IsNullOrEmpty(filename))
@@ -49,7 +49,7 @@ namespace NewScp.Utility {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void open()
         {
-            this.lins = new List<string>();
+            this.lines = new List<string>();
             if (File.Exists(this.fileName))
             {
                 StreamReader reader = new StreamReader(this.fileName);
@@ -62,20 +62,20 @@ namespace NewScp.Utility {
                     }
                     if (!string.IsNullOrEmpty(str))
                     {
-                        this.lins.Add(str);
+                        this.lines.Add(str);
                     }
                 }
                 // Keeps only the newest maxNum lines by moving them to the front and then cutting
                 // the tail. For example, with 5 lines and maxNum 3, old lines 2, 3 and 4 become
                 // entries 0, 1 and 2. With maxNum 0 the list is emptied. A negative maxNum makes
                 // RemoveRange throw.
-                if (this.lins.Count > this.maxNum)
+                if (this.lines.Count > this.maxNum)
                 {
                     for (int i = 0; i < this.maxNum; i++)
                     {
-                        this.lins[i] = this.lins[(this.lins.Count - this.maxNum) + i];
+                        this.lines[i] = this.lines[(this.lines.Count - this.maxNum) + i];
                     }
-                    this.lins.RemoveRange(this.maxNum, this.lins.Count - this.maxNum);
+                    this.lines.RemoveRange(this.maxNum, this.lines.Count - this.maxNum);
                 }
                 reader.Close();
                 // Opening with append set to false truncates the file. The log method below then
@@ -107,15 +107,15 @@ namespace NewScp.Utility {
             // The counter continues from the last line whose first regex match parses as an
             // integer. With no match, num stays 0. A match that fails to parse also resets num to
             // 0 through TryParse. Either way the next number is 1.
-            for (int i = 0; i < this.lins.Count; i++)
+            for (int i = 0; i < this.lines.Count; i++)
             {
                 Regex regex = new Regex(eDyvLNuENDt5Xi1U2C.eMkRAGiwWjoDYbbEc1.exnYuFjoV(0xcb8));
-                MatchCollection matchs = regex.Matches(this.lins[i]);
-                if (matchs.Count >= 1)
+                MatchCollection matches = regex.Matches(this.lines[i]);
+                if (matches.Count >= 1)
                 {
-                    if (matchs[0].Success && (this.lins[i].IndexOf(matchs[0].Value) != -1))
+                    if (matches[0].Success && (this.lines[i].IndexOf(matches[0].Value) != -1))
                     {
-                        int.TryParse(matchs[0].Value, out num);
+                        int.TryParse(matches[0].Value, out num);
                     }
                 }
             }
@@ -131,23 +131,23 @@ namespace NewScp.Utility {
             }
             // If maxNum is 0 or less, neither branch runs. Nothing is written, and the file is
             // left truncated and empty.
-            if (this.lins.Count < this.maxNum)
+            if (this.lines.Count < this.maxNum)
             {
-                for (int j = 0; j < this.lins.Count; j++)
+                for (int j = 0; j < this.lines.Count; j++)
                 {
-                    this.sw.WriteLine(this.lins[j]);
+                    this.sw.WriteLine(this.lines[j]);
                 }
-                this.lins.Add(item);
+                this.lines.Add(item);
                 this.sw.WriteLine(item);
             }
-            else if ((this.lins.Count == this.maxNum) && (this.maxNum > 0))
+            else if ((this.lines.Count == this.maxNum) && (this.maxNum > 0))
             {
-                for (int j = 0; j < this.lins.Count - 1; j++)
+                for (int j = 0; j < this.lines.Count - 1; j++)
                 {
-                    this.lins[j] = this.lins[j + 1];
-                    this.sw.WriteLine(this.lins[j]);
+                    this.lines[j] = this.lines[j + 1];
+                    this.sw.WriteLine(this.lines[j]);
                 }
-                this.lins[this.maxNum - 1] = item;
+                this.lines[this.maxNum - 1] = item;
                 this.sw.WriteLine(item);
             }
             this.close();
