@@ -26,7 +26,7 @@ namespace NewScp.Utility {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public Logger(string filename, logLevel lev, int _num)
+        public Logger(string filename, logLevel lev, int _maxNum)
         {
             NewScp.Startup.ModuleInitializer.Initialize();
             this.level = logLevel.pduData;
@@ -43,7 +43,7 @@ namespace NewScp.Utility {
                 this.fileName = filename;
             }
             this.level = lev;
-            this.maxNum = _num;
+            this.maxNum = _maxNum;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
