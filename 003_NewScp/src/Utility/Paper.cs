@@ -163,7 +163,7 @@ namespace NewScp.Utility
                     if (ww > hh)
                         localimg.RotateFlip(RotateFlipType.Rotate90FlipNone);
                     string fileName = ps.PrinterSettings.PrinterName + ",times_over_by_seriessubject" + DateTime.Now.Ticks + ".pnc";
-                    ScpUtil.EncrypImgToFile(localimg, fileName);
+                    ScpUtil.EncryptImgToFile(localimg, fileName);
                     localimg.Dispose();
                     ScpRuntime.GetInstance().UI.AddItemToListBox(string.Format(Properties.Resources.umbover, fileName));
                 }

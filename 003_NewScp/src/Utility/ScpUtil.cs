@@ -383,7 +383,7 @@ namespace NewScp.Utility
         /// 加密保存图像文件
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void EncrypImgToFile(Image img, string rePrintName)
+        public static void EncryptImgToFile(Image img, string rePrintName)
         {
             string FileNumDirName = "failnum";
             if (!Directory.Exists(FileNumDirName))
@@ -409,7 +409,7 @@ namespace NewScp.Utility
         /// 从加密文件中读取为图片
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Image DeCrypFileToImg(string fileName)
+        public static Image DecryptFileToImg(string fileName)
         {
             FileStream fs = new FileStream(fileName, FileMode.Open);
 
@@ -460,7 +460,7 @@ namespace NewScp.Utility
                     ScpRuntime.GetInstance().UI.AddItemToListBox(String.Format(Properties.Resources.umchfail, rpi.SourceFileName));
                     break;
                 }
-                Image img = DeCrypFileToImg(fis[i].FullName);
+                Image img = DecryptFileToImg(fis[i].FullName);
                 rpi.PrintData = img;
                 rpi.Print();
                 ScpRuntime.GetInstance().UI.AddItemToListBox(String.Format(Properties.Resources.umchpok, rpi.SourceFileName));
