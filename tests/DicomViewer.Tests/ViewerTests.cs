@@ -69,7 +69,7 @@ namespace DicomViewer.Tests
         [InlineData("mono16")]
         [InlineData("mono8")]
         [InlineData("rgb")]
-        public void V2_OpensDicomFileWithImageAndTags(string kind)
+        public void OpensDicomFileWithImageAndTags(string kind)
         {
             string f = MakeDcm(kind);
             ImgProcessor p = new ImgProcessor(f);
@@ -87,7 +87,7 @@ namespace DicomViewer.Tests
         }
 
         [Fact]
-        public void V2_OpensPngFile()
+        public void OpensPngFile()
         {
             string f = Path.Combine(Dir, "pic.png");
             using (Bitmap b = new Bitmap(200, 150)) b.Save(f, ImageFormat.Png);
@@ -96,7 +96,7 @@ namespace DicomViewer.Tests
         }
 
         [Fact]
-        public void V3_NewWindowRerendersImage()
+        public void NewWindowRerendersImage()
         {
             ImgProcessor p = Open(MakeDcm("mono16"));
             Assert.Equal(2048, p.windowCenter);
@@ -108,7 +108,7 @@ namespace DicomViewer.Tests
         }
 
         [Fact]
-        public void V3_StoredWindowWithAFractionIsUsed()
+        public void StoredWindowWithAFractionIsUsed()
         {
             ImgProcessor p = Open(MakeDcm("mono16", "1000.5", "500.5"));
             Assert.True(Share(p.gdiImg, (c, x, y) => Math.Abs(c.R - Math.Max(0, Math.Min(255, (x * 16 - 750) * 255 / 500))) <= 1) > 0.9);
@@ -118,7 +118,7 @@ namespace DicomViewer.Tests
         [InlineData(".png")]
         [InlineData(".jpg")]
         [InlineData(".bmp")]
-        public void V4_SaveAsWritesReadableFile(string ext)
+        public void SaveAsWritesReadableFile(string ext)
         {
             ImgProcessor p = Open(MakeDcm("mono8"));
             string f = Path.Combine(Dir, "saved" + ext);
@@ -224,7 +224,7 @@ namespace DicomViewer.Tests
 
         // As PrintPanel's echo button: success when the server answers, Wait false when nothing listens.
         [Fact]
-        public void V5_EchoAnsweredByServer()
+        public void EchoAnsweredByServer()
         {
             DcmStatus got = null;
             CEchoClient client = new CEchoClient();
@@ -235,7 +235,7 @@ namespace DicomViewer.Tests
         }
 
         [Fact]
-        public void V5_EchoToClosedPortFails()
+        public void EchoToClosedPortFails()
         {
             int port = PrintScp.FreePort();
             DcmStatus got = null;
@@ -248,7 +248,7 @@ namespace DicomViewer.Tests
 
         // As PrintPanel's print button: the job is listed, then removed when the connection ends.
         [Fact]
-        public void V5_PrintJobListedThenRemoved()
+        public void PrintJobListedThenRemoved()
         {
             DcmViewerRuntime.currentImg = new Bitmap(64, 48);
             PrintScuClient client = new PrintScuClient { Aet_remote = "IHEFULL", jobId = Guid.NewGuid() };
@@ -288,7 +288,7 @@ namespace DicomViewer.Tests
 
         // The image goes to the image box that the film box reply names.
         [Fact]
-        public void V5_PrintSetsTheImageBoxNamedInTheFilmBoxReply()
+        public void PrintSetsTheImageBoxNamedInTheFilmBoxReply()
         {
             int port = PrintScp.FreePort();
             DcmServer<ImageBoxScp> server = new DcmServer<ImageBoxScp>();
