@@ -213,7 +213,7 @@ namespace DicomViewer
                     if (windowCenter != 0 || windowWidth != 0)
                     {
                         float windowmin = windowCenter - windowWidth / 2;
-                        float scale = (255 - 0) * 1.0f / windowWidth;
+                        float scale = 255f / windowWidth;
                         float gray = (d - windowmin) * scale;
 
                         if (gray < 0) gray = 0;
@@ -241,7 +241,7 @@ namespace DicomViewer
                         }
 
                         float scale;
-                        if (max != min) scale = (255 - 0) * 1.0f / (max - min);
+                        if (max != min) scale = 255f / (max - min);
                         else scale = 1;
 
                         float gray = (d - min) * scale;
