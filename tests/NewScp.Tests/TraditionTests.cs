@@ -325,7 +325,7 @@ namespace NewScp.Tests
         public void ElementRoundTrips(uint tag, string value)
         {
             foreach (bool explicitVR in new[] { false, true })
-                foreach (var order in new[] { WarpedStream.byteOrder.littleEdition, WarpedStream.byteOrder.bigEdition })
+                foreach (var order in new[] { WrappedStream.byteOrder.littleEdition, WrappedStream.byteOrder.bigEdition })
                 {
                     var e = new DataElement { explicitVR = explicitVR, bytOrder = order };
                     e.tag = tag;
@@ -336,8 +336,8 @@ namespace NewScp.Tests
                     Assert.Equal(tag, back.tag);
                     Assert.Equal(e.VR, back.VR);
                     Assert.Equal(value, back.showValue());
-                    if (!explicitVR && order == WarpedStream.byteOrder.bigEdition) continue; // no such transfer syntax
-                    var ts = !explicitVR ? Implicit : order == WarpedStream.byteOrder.littleEdition ? Explicit : Big;
+                    if (!explicitVR && order == WrappedStream.byteOrder.bigEdition) continue; // no such transfer syntax
+                    var ts = !explicitVR ? Implicit : order == WrappedStream.byteOrder.littleEdition ? Explicit : Big;
                     Assert.Equal(value, ((DcmElement)DcmDataset.Decode(bytes, ts).Elements.Single()).GetValueString());
                 }
         }
@@ -350,7 +350,7 @@ namespace NewScp.Tests
         [InlineData(VRs.FD, "-2.25")]
         public void BinaryElementRoundTrips(ushort vr, string value)
         {
-            foreach (var order in new[] { WarpedStream.byteOrder.littleEdition, WarpedStream.byteOrder.bigEdition })
+            foreach (var order in new[] { WrappedStream.byteOrder.littleEdition, WrappedStream.byteOrder.bigEdition })
             {
                 var e = new DataElement { explicitVR = true, bytOrder = order };
                 e.tag = 0x00091010;
@@ -368,7 +368,7 @@ namespace NewScp.Tests
         public void SequenceRoundTrips()
         {
             foreach (bool explicitVR in new[] { false, true })
-                foreach (var order in new[] { WarpedStream.byteOrder.littleEdition, WarpedStream.byteOrder.bigEdition })
+                foreach (var order in new[] { WrappedStream.byteOrder.littleEdition, WrappedStream.byteOrder.bigEdition })
                 {
                     var uid = new DataElement { explicitVR = explicitVR, bytOrder = order };
                     uid.tag = 0x00081155;
@@ -381,8 +381,8 @@ namespace NewScp.Tests
                     Assert.Equal(seq.getSerialLen(), bytes.Length);
                     DataElement back = Decode(bytes, explicitVR, order)[0x20100510];
                     Assert.Equal("1.2.3", back.items[0].items[0].showValue());
-                    if (!explicitVR && order == WarpedStream.byteOrder.bigEdition) continue;
-                    var ts = !explicitVR ? Implicit : order == WarpedStream.byteOrder.littleEdition ? Explicit : Big;
+                    if (!explicitVR && order == WrappedStream.byteOrder.bigEdition) continue;
+                    var ts = !explicitVR ? Implicit : order == WrappedStream.byteOrder.littleEdition ? Explicit : Big;
                     Assert.Equal("1.2.3", DcmDataset.Decode(bytes, ts).GetSQ(DicomTags.ReferencedImageBoxSequence)
                         .SequenceItems[0].Dataset.GetUI(DicomTags.ReferencedSOPInstanceUID).GetValue());
                 }
@@ -412,7 +412,7 @@ namespace NewScp.Tests
             using (var peer = new TcpClient("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port))
             using (TcpClient server = listener.AcceptTcpClient())
             {
-                var dump = Task.Run(() => new WarpedStream(server.GetStream(), WarpedStream.byteOrder.littleEdition).dump(6));
+                var dump = Task.Run(() => new WrappedStream(server.GetStream(), WrappedStream.byteOrder.littleEdition).dump(6));
                 peer.GetStream().Write(new byte[] { 1, 2, 3 }, 0, 3);
                 Thread.Sleep(300);
                 peer.GetStream().Write(new byte[] { 4, 5, 6 }, 0, 3);
@@ -425,18 +425,18 @@ namespace NewScp.Tests
         [Fact]
         public void TagWrittenIsReadBack()
         {
-            foreach (var order in new[] { WarpedStream.byteOrder.littleEdition, WarpedStream.byteOrder.bigEdition })
+            foreach (var order in new[] { WrappedStream.byteOrder.littleEdition, WrappedStream.byteOrder.bigEdition })
             {
                 var ms = new MemoryStream();
-                new WarpedStream(ms, order).writeTag(0x00080016);
-                if (order == WarpedStream.byteOrder.littleEdition) Assert.Equal(new byte[] { 8, 0, 0x16, 0 }, ms.ToArray());
+                new WrappedStream(ms, order).writeTag(0x00080016);
+                if (order == WrappedStream.byteOrder.littleEdition) Assert.Equal(new byte[] { 8, 0, 0x16, 0 }, ms.ToArray());
                 ms.Position = 0;
-                Assert.Equal(0x00080016u, new WarpedStream(ms, order).readTag());
+                Assert.Equal(0x00080016u, new WrappedStream(ms, order).readTag());
             }
         }
 
         /// <summary>The engine's data set reader in the given encoding.</summary>
-        static IDictionary<uint, DataElement> Decode(byte[] bytes, bool explicitVR, WarpedStream.byteOrder order)
+        static IDictionary<uint, DataElement> Decode(byte[] bytes, bool explicitVR, WrappedStream.byteOrder order)
         {
             var h = new DicomHandler("test");
             typeof(DicomHandler).GetField("ExplicitVR", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(h, explicitVR);

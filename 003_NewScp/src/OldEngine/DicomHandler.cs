@@ -10,10 +10,10 @@ namespace NewScp.OldEngine
 {
     class DicomHandler
     {
-        WarpedStream stream;
+        WrappedStream stream;
         bool ExplicitVR;
 
-        WarpedStream.byteOrder bytOrder;
+        WrappedStream.byteOrder bytOrder;
         public String calledAET;
         public String callingAET;
         byte pstContextId;
@@ -45,7 +45,7 @@ namespace NewScp.OldEngine
             filmBoxId = null;
         }
 
-        public void run(WarpedStream _stream)
+        public void run(WrappedStream _stream)
         {
             stream = _stream;
             bool over = false;
@@ -95,7 +95,7 @@ namespace NewScp.OldEngine
             {
                 ushort command = 0;
                 byte[] value = elements[0x0100].value;
-                if (bytOrder == WarpedStream.byteOrder.bigEdition)
+                if (bytOrder == WrappedStream.byteOrder.bigEdition)
                     Array.Reverse(value);
                 command = BitConverter.ToUInt16(value, 0);
                
@@ -873,7 +873,7 @@ namespace NewScp.OldEngine
                                         MemoryStream ms = new MemoryStream(item.value);
                                         BinaryReader reader = new BinaryReader(ms);
                                         bool dif;
-                                        Bitmap bt = ScpUtil.convertTo8(pixType, reader, pixPat, (bytOrder == WarpedStream.byteOrder.bigEdition) ? false : true, blackReverse, deps, account, imgowner, zoom, offcet, 0, 0, col, row, out dif);
+                                        Bitmap bt = ScpUtil.convertTo8(pixType, reader, pixPat, (bytOrder == WrappedStream.byteOrder.bigEdition) ? false : true, blackReverse, deps, account, imgowner, zoom, offcet, 0, 0, col, row, out dif);
                                         ScpUtil.filmJobList("Set", filmBoxId, null, bt, colorReverse, dif);
                                         reader.Close();
                                         ms.Close();
@@ -1103,7 +1103,7 @@ namespace NewScp.OldEngine
                 if (pstContextIds.ContainsKey(ctxtId))
                 {
                     // A command set is always implicit VR little endian; data sets follow the context.
-                    bytOrder = pdvtype == pdvType.command ? WarpedStream.byteOrder.littleEdition : pstContextIds[ctxtId].ByteOrder;
+                    bytOrder = pdvtype == pdvType.command ? WrappedStream.byteOrder.littleEdition : pstContextIds[ctxtId].ByteOrder;
                     ExplicitVR = pdvtype != pdvType.command && pstContextIds[ctxtId].ExplicitVR;
                 }
                 #endregion
@@ -1145,7 +1145,7 @@ namespace NewScp.OldEngine
                 byte[] datas = stream.readBytes(((int)length - 2));
                 pdvBuffer.Write(datas, 0, datas.Length);
             }
-            stream.byteorder = WarpedStream.byteOrder.bigEdition;
+            stream.byteorder = WrappedStream.byteOrder.bigEdition;
             if (be)
             {
                 ctxtId = tmp;
@@ -1158,7 +1158,7 @@ namespace NewScp.OldEngine
         public IDictionary<uint, DataElement> pdvDecoding(MemoryStream pdvBuffer)
         {
             pdvBuffer.Seek(0, SeekOrigin.Begin);
-            WarpedStream pdv_stream = new WarpedStream(pdvBuffer, bytOrder);
+            WrappedStream pdv_stream = new WrappedStream(pdvBuffer, bytOrder);
             IDictionary<uint, DataElement> rslts = new Dictionary<uint, DataElement>();
             while (pdv_stream.getPostion() < pdvBuffer.Length)
             {
@@ -1170,7 +1170,7 @@ namespace NewScp.OldEngine
             return rslts;
         }
 
-        public void readItem(ref DataElement item, WarpedStream pdv_stream)
+        public void readItem(ref DataElement item, WrappedStream pdv_stream)
         {
             #region  sequence read
             if (((item.VR == 0x5351) &&
@@ -1223,7 +1223,7 @@ namespace NewScp.OldEngine
                 item.value = pdv_stream.readBytes((int)item.len);
         }
 
-        public DataElement readItemHeader(WarpedStream pdv_stream)
+        public DataElement readItemHeader(WrappedStream pdv_stream)
         {
 
             DataElement element = new DataElement();
@@ -1457,23 +1457,23 @@ namespace NewScp.OldEngine
                     string tsf = am_rq.pstItems[i].tsfStr;
                     if (tsf == Resources.acasg)
                     {
-                        bytOrder = WarpedStream.byteOrder.littleEdition;
+                        bytOrder = WrappedStream.byteOrder.littleEdition;
                         ExplicitVR = false;
-                        info.ByteOrder = WarpedStream.byteOrder.littleEdition;
+                        info.ByteOrder = WrappedStream.byteOrder.littleEdition;
                         info.ExplicitVR = false;
                     }
                     else if (tsf == Resources.isrt)
                     {
-                        bytOrder = WarpedStream.byteOrder.littleEdition;
+                        bytOrder = WrappedStream.byteOrder.littleEdition;
                         ExplicitVR = true;
-                        info.ByteOrder = WarpedStream.byteOrder.littleEdition;
+                        info.ByteOrder = WrappedStream.byteOrder.littleEdition;
                         info.ExplicitVR = true;
                     }
                     else if (tsf == Resources.eleit)
                     {
-                        bytOrder = WarpedStream.byteOrder.bigEdition;
+                        bytOrder = WrappedStream.byteOrder.bigEdition;
                         ExplicitVR = true;
-                        info.ByteOrder = WarpedStream.byteOrder.bigEdition;
+                        info.ByteOrder = WrappedStream.byteOrder.bigEdition;
                         info.ExplicitVR = true;
                     }
                     if (!pstContextIds.ContainsKey(info.Pid))
@@ -1549,7 +1549,7 @@ namespace NewScp.OldEngine
             MemoryStream ms = new MemoryStream(srcData);
             ms.Seek(8, SeekOrigin.Begin);
             int lenth = 8;
-            WarpedStream pdv_stream = new WarpedStream(ms, bytOrder);
+            WrappedStream pdv_stream = new WrappedStream(ms, bytOrder);
             int row = 0; int col = 0; int account = 0; int img_onwer = 0; short deps = 0; uint count = 0;
             int pixtype = 1;
             int pixpat = 0;
@@ -1625,7 +1625,7 @@ namespace NewScp.OldEngine
                             MemoryStream pixdata = new MemoryStream(element.value);
                             BinaryReader reader = new BinaryReader(pixdata);
                             bool dif2;
-                            Bitmap bt = ScpUtil.convertTo8(pixtype, reader, pixpat, (bytOrder == WarpedStream.byteOrder.bigEdition) ? false : true, blackReverse, deps, account, img_onwer, 1, 0, 0, 0, col, row, out dif2);
+                            Bitmap bt = ScpUtil.convertTo8(pixtype, reader, pixpat, (bytOrder == WrappedStream.byteOrder.bigEdition) ? false : true, blackReverse, deps, account, img_onwer, 1, 0, 0, 0, col, row, out dif2);
                             ScpUtil.filmJobList("Set", filmBoxId, null, bt, colorReverse, dif2);
                             reader.Close();
                             pixdata.Close();

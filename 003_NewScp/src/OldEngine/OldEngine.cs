@@ -49,7 +49,7 @@ namespace NewScp.OldEngine
             // Capacity is length plus the 6-byte header: type, one reserved byte and the 4-byte
             // length.
             MemoryStream outS = new MemoryStream((int)length + 6);
-            WarpedStream buf = new WarpedStream(outS);
+            WrappedStream buf = new WrappedStream(outS);
 
             buf.writeByte(pduType);
             buf.skip_write(1);
@@ -147,7 +147,7 @@ namespace NewScp.OldEngine
             if (this.pduLen == 0 || this.itemLen == 0)
                 return null;
             MemoryStream outS = new MemoryStream((int)pduLen + 6);
-            WarpedStream buf = new WarpedStream(outS);
+            WrappedStream buf = new WrappedStream(outS);
 
             // The type byte is always written as 4, whatever pduType holds.
             buf.writeByte(4);
@@ -202,7 +202,7 @@ namespace NewScp.OldEngine
                 if (retLen != 0) this.len = retLen;
             }
         }
-        public WarpedStream.byteOrder bytOrder;
+        public WrappedStream.byteOrder bytOrder;
         public bool explicitVR;
         public UInt16 VR;
         public UInt32 len;
@@ -265,7 +265,7 @@ namespace NewScp.OldEngine
         {
             // The group goes first and then the element, each in the element's byte order:
             // 0x00100020 becomes 10 00 20 00 in little endian, 00 10 00 20 in big endian.
-            bool be = element.bytOrder == WarpedStream.byteOrder.bigEdition;
+            bool be = element.bytOrder == WrappedStream.byteOrder.bigEdition;
             if (element.haveItems)
             {
                 data_serial.WriteByte((byte)(element._tag >> (be ? 24 : 16)));
@@ -327,7 +327,7 @@ namespace NewScp.OldEngine
                     // element on which it is invoked, so the two agree.
                     if (VRs.IsLengthField16Bit(VR))
                     {
-                        if (element.bytOrder == WarpedStream.byteOrder.littleEdition)
+                        if (element.bytOrder == WrappedStream.byteOrder.littleEdition)
                         {
                             data[6] = (byte)((value_field_len & 0xff) >> 0);
                             data[7] = (byte)((value_field_len & 0xff00) >> 8);
@@ -344,7 +344,7 @@ namespace NewScp.OldEngine
                     {
 
                         // Bytes 6..7 stay zero (reserved); the 4-byte length is at 8..11.
-                        if (element.bytOrder == WarpedStream.byteOrder.bigEdition)
+                        if (element.bytOrder == WrappedStream.byteOrder.bigEdition)
                         {
                             data[8] = (byte)((value_field_len & 0xff000000) >> 24);
                             data[9] = (byte)((value_field_len & 0xff0000) >> 16);
@@ -372,7 +372,7 @@ namespace NewScp.OldEngine
 
                     // Implicit VR layout is the 4-byte tag, then a 4-byte length at bytes 4..7. A
                     // length of 6 in little endian is written as 06 00 00 00.
-                    if (element.bytOrder == WarpedStream.byteOrder.bigEdition)
+                    if (element.bytOrder == WrappedStream.byteOrder.bigEdition)
                     {
                         data[4] = (byte)((value_field_len & 0xff000000) >> 24);
                         data[5] = (byte)((value_field_len & 0xff0000) >> 16);
@@ -502,7 +502,7 @@ namespace NewScp.OldEngine
         /// stored value is reversed too, and a second call reads it the other way round.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string VFdecoding(ushort VR, byte[] VF, WarpedStream.byteOrder byteorder)
+        public static string VFdecoding(ushort VR, byte[] VF, WrappedStream.byteOrder byteorder)
         {
             string buf = string.Empty;
 
@@ -516,35 +516,35 @@ namespace NewScp.OldEngine
             switch (VR)
             {
                 case 0x5353://"SS" System.Int16 
-                    if (byteorder == WarpedStream.byteOrder.bigEdition) Array.Reverse(VF);
+                    if (byteorder == WrappedStream.byteOrder.bigEdition) Array.Reverse(VF);
                     // BitConverter reads only the leading bytes, and an array shorter than the
                     // type throws.
                     var itVal1 = BitConverter.ToInt16(VF, 0);
                     buf = itVal1.ToString();
                     break;
                 case 0x534C:  //SL System.Int32
-                    if (byteorder == WarpedStream.byteOrder.bigEdition) Array.Reverse(VF);
+                    if (byteorder == WrappedStream.byteOrder.bigEdition) Array.Reverse(VF);
                     var itVal2 = BitConverter.ToInt32(VF, 0);
                     buf = itVal2.ToString();
                     break;
                 case 0x5553://"US" System.UInt16
-                    if (byteorder == WarpedStream.byteOrder.bigEdition) Array.Reverse(VF);
+                    if (byteorder == WrappedStream.byteOrder.bigEdition) Array.Reverse(VF);
                     buf = BitConverter.ToUInt16(VF, 0).ToString();
                     break;
                 case 0x554C://"UL" System.UInt32
-                    if (byteorder == WarpedStream.byteOrder.bigEdition) Array.Reverse(VF);
+                    if (byteorder == WrappedStream.byteOrder.bigEdition) Array.Reverse(VF);
                     buf = BitConverter.ToUInt32(VF, 0).ToString();
                     break;
                 case 0x4154: //AT
-                    if (byteorder == WarpedStream.byteOrder.bigEdition) Array.Reverse(VF);
+                    if (byteorder == WrappedStream.byteOrder.bigEdition) Array.Reverse(VF);
                     buf = BitConverter.ToUInt16(VF, 0).ToString();
                     break;
                 case 0x464C: //FL
-                    if (byteorder == WarpedStream.byteOrder.bigEdition) Array.Reverse(VF);
+                    if (byteorder == WrappedStream.byteOrder.bigEdition) Array.Reverse(VF);
                     buf = BitConverter.ToSingle(VF, 0).ToString();
                     break;
                 case 0x4644://FD
-                    if (byteorder == WarpedStream.byteOrder.bigEdition) Array.Reverse(VF);
+                    if (byteorder == WrappedStream.byteOrder.bigEdition) Array.Reverse(VF);
                     buf = BitConverter.ToDouble(VF, 0).ToString();
                     break;
                 case 0x5549://UI
@@ -587,7 +587,7 @@ namespace NewScp.OldEngine
         /// inner encoding is null, null is returned.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static byte[] VFencoding(ushort VR, string VF, WarpedStream.byteOrder byteorder, uint len)
+        public static byte[] VFencoding(ushort VR, string VF, WrappedStream.byteOrder byteorder, uint len)
         {
             byte[] tmp = new byte[len];
             byte[] buf = VFencoding(VR, VF, byteorder);
@@ -603,7 +603,7 @@ namespace NewScp.OldEngine
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static byte[] VFencoding(ushort VR, string VF, WarpedStream.byteOrder byteorder)
+        public static byte[] VFencoding(ushort VR, string VF, WrappedStream.byteOrder byteorder)
         {
             byte[] buf = null;
             if (VRs.IsStringValue(VR))
@@ -619,47 +619,47 @@ namespace NewScp.OldEngine
                     // order. Parsing follows the current culture, including its decimal separator.
                     if (short.TryParse(VF, out itVal0))
                         buf = BitConverter.GetBytes(itVal0);
-                    if (buf != null && byteorder == WarpedStream.byteOrder.bigEdition)
+                    if (buf != null && byteorder == WrappedStream.byteOrder.bigEdition)
                         Array.Reverse(buf);
                     break;
                 case 0x5553:
                     ushort itVal2;
                     if (ushort.TryParse(VF, out itVal2))
                         buf = BitConverter.GetBytes(itVal2);
-                    if (buf != null && byteorder == WarpedStream.byteOrder.bigEdition)
+                    if (buf != null && byteorder == WrappedStream.byteOrder.bigEdition)
                         Array.Reverse(buf);
                     break;
                 case 0x534C:
                     int itVal1;
                     if (int.TryParse(VF, out itVal1)) buf = BitConverter.GetBytes(itVal1);
-                    if (buf != null && byteorder == WarpedStream.byteOrder.bigEdition) Array.Reverse(buf);
+                    if (buf != null && byteorder == WrappedStream.byteOrder.bigEdition) Array.Reverse(buf);
                     break;
                 case 0x554C:
                     uint itVal3;
                     if (uint.TryParse(VF, out itVal3))
                         buf = BitConverter.GetBytes(itVal3);
-                    if (buf != null && byteorder == WarpedStream.byteOrder.bigEdition)
+                    if (buf != null && byteorder == WrappedStream.byteOrder.bigEdition)
                         Array.Reverse(buf);
                     break;
                 case 0x4154:
                     ushort itVal4;
                     if (ushort.TryParse(VF, out itVal4))
                         buf = BitConverter.GetBytes(itVal4);
-                    if (buf != null && byteorder == WarpedStream.byteOrder.bigEdition)
+                    if (buf != null && byteorder == WrappedStream.byteOrder.bigEdition)
                         Array.Reverse(buf);
                     break;
                 case 0x464C:
                     float fTmpVal;
                     if (float.TryParse(VF, out fTmpVal))
                         buf = BitConverter.GetBytes(fTmpVal);
-                    if (buf != null && byteorder == WarpedStream.byteOrder.bigEdition)
+                    if (buf != null && byteorder == WrappedStream.byteOrder.bigEdition)
                         Array.Reverse(buf);
                     break;
                 case 0x4644:
                     double dTmpVal;
                     if (double.TryParse(VF, out dTmpVal))
                         buf = BitConverter.GetBytes(dTmpVal);
-                    if (buf != null && byteorder == WarpedStream.byteOrder.bigEdition)
+                    if (buf != null && byteorder == WrappedStream.byteOrder.bigEdition)
                         Array.Reverse(buf);
                     break;
                 default:

@@ -9,7 +9,7 @@ namespace NewScp.Model
     {
         static readonly Dictionary<string, string> texts = new Dictionary<string, string>
         {
-            // Encoding name for string values; ASCII keeps one byte per character, as WarpedStream writes.
+            // Encoding name for string values; ASCII keeps one byte per character, as WrappedStream writes.
             { "defaultencode", "ascii" },
             // NUL padding of decoded values, which Trim() leaves in place.
             { "forsub", "\0" },

@@ -38,7 +38,7 @@ internal struct PresentationInfo
     public string AbsStr;
     public string TsfStr;
 
-    public WarpedStream.byteOrder ByteOrder;
+    public WrappedStream.byteOrder ByteOrder;
     public bool ExplicitVR;
 }
 

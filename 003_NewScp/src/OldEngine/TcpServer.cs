@@ -80,7 +80,7 @@ namespace NewScp.OldEngine
         public void doit(object _client2)
         {
             TcpClient client2 = _client2 as TcpClient;
-            WarpedStream netIn = null;
+            WrappedStream netIn = null;
             // The stream and the socket are closed on both paths, also for a client that has left
             // before its endpoint or stream is read.
             try
@@ -88,7 +88,7 @@ namespace NewScp.OldEngine
                 DicomHandler handler = new DicomHandler(client2.Client.RemoteEndPoint.ToString());
                 handler.UI = ScpRuntime.GetInstance().UI;
                 ScpRuntime.GetInstance().UI.AddItemToListBox($@"---------------" + "Connected:" + client2.Client.RemoteEndPoint + @"---------------");
-                netIn = new WarpedStream(client2.GetStream());
+                netIn = new WrappedStream(client2.GetStream());
 
                 handler.run(netIn);
                 netIn.close();

@@ -11,7 +11,7 @@ namespace NewScp.OldEngine
     /// bigEdition so the wire order matches. Reads advance the private position counter; writes
     /// never do.
     /// </summary>
-    class WarpedStream
+    class WrappedStream
     {
         int postion = 0;
         NetworkStream stream;
@@ -29,7 +29,7 @@ namespace NewScp.OldEngine
         /// Defaults to big-endian; only the constructors taking a byteOrder argument change it.
         /// </summary>
         public byteOrder byteorder = byteOrder.bigEdition;
-        public WarpedStream(NetworkStream _stream) {
+        public WrappedStream(NetworkStream _stream) {
             postion = 0;
             this.stream = _stream;
             br = new BinaryReader(_stream);
@@ -40,7 +40,7 @@ namespace NewScp.OldEngine
         /// Only the two NetworkStream constructors store the stream, so canred and dump throw
         /// NullReferenceException for objects built on any other stream.
         /// </summary>
-        public WarpedStream(NetworkStream _stream,byteOrder _order)
+        public WrappedStream(NetworkStream _stream,byteOrder _order)
         {
             postion = 0;
             this.stream = _stream;
@@ -50,14 +50,14 @@ namespace NewScp.OldEngine
             this.byteorder = _order;
             postion = 0;
         }
-        public WarpedStream(MemoryStream _stream) {
+        public WrappedStream(MemoryStream _stream) {
             postion = 0;
             br = new BinaryReader(_stream);
 
             bw = new BinaryWriter(_stream);
             postion = 0;
         }
-        public WarpedStream(MemoryStream _stream, byteOrder _order)
+        public WrappedStream(MemoryStream _stream, byteOrder _order)
         {
             postion = 0;
             br = new BinaryReader(_stream);
@@ -67,7 +67,7 @@ namespace NewScp.OldEngine
             postion = 0;
         }
 
-        public WarpedStream(FileStream _stream, byteOrder _order)
+        public WrappedStream(FileStream _stream, byteOrder _order)
         {
             postion = 0;
             br = new BinaryReader(_stream);
