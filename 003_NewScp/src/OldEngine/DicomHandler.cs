@@ -82,7 +82,7 @@ namespace NewScp.OldEngine
 
             }
 
-            stream.resetPostion();
+            stream.resetPosition();
         }
 
         public bool dataTransfer(uint length)
@@ -1160,7 +1160,7 @@ namespace NewScp.OldEngine
             pdvBuffer.Seek(0, SeekOrigin.Begin);
             WrappedStream pdv_stream = new WrappedStream(pdvBuffer, bytOrder);
             IDictionary<uint, DataElement> rslts = new Dictionary<uint, DataElement>();
-            while (pdv_stream.getPostion() < pdvBuffer.Length)
+            while (pdv_stream.getPosition() < pdvBuffer.Length)
             {
                 DataElement element = readItemHeader(pdv_stream);
                 readItem(ref element, pdv_stream);
@@ -1178,10 +1178,10 @@ namespace NewScp.OldEngine
                 || item.tag == 0xfffee000)
             {
                 // An item of defined length ends after its length, the others at their delimiter.
-                long end = item.len == 0xffffffff ? long.MaxValue : pdv_stream.getPostion() + item.len;
+                long end = item.len == 0xffffffff ? long.MaxValue : pdv_stream.getPosition() + item.len;
                 item.haveItems = true;
                 item.items = new List<DataElement>();
-                while (pdv_stream.getPostion() < end)
+                while (pdv_stream.getPosition() < end)
                 {
                     DataElement element = readItemHeader(pdv_stream);
                     if (element.tag == 0xffffffff)

@@ -13,7 +13,7 @@ namespace NewScp.OldEngine
     /// </summary>
     class WrappedStream
     {
-        int postion = 0;
+        int position = 0;
         NetworkStream stream;
         /// <summary>
         /// 流
@@ -30,51 +30,51 @@ namespace NewScp.OldEngine
         /// </summary>
         public byteOrder byteorder = byteOrder.bigEdition;
         public WrappedStream(NetworkStream _stream) {
-            postion = 0;
+            position = 0;
             this.stream = _stream;
             br = new BinaryReader(_stream);
             bw = new BinaryWriter(_stream);
-            postion = 0;
+            position = 0;
         }
         /// <summary>
-        /// Only the two NetworkStream constructors store the stream, so canred and dump throw
+        /// Only the two NetworkStream constructors store the stream, so canRead and dump throw
         /// NullReferenceException for objects built on any other stream.
         /// </summary>
         public WrappedStream(NetworkStream _stream,byteOrder _order)
         {
-            postion = 0;
+            position = 0;
             this.stream = _stream;
             br = new BinaryReader(_stream);
 
             bw = new BinaryWriter(_stream);
             this.byteorder = _order;
-            postion = 0;
+            position = 0;
         }
         public WrappedStream(MemoryStream _stream) {
-            postion = 0;
+            position = 0;
             br = new BinaryReader(_stream);
 
             bw = new BinaryWriter(_stream);
-            postion = 0;
+            position = 0;
         }
         public WrappedStream(MemoryStream _stream, byteOrder _order)
         {
-            postion = 0;
+            position = 0;
             br = new BinaryReader(_stream);
 
             bw = new BinaryWriter(_stream);
             this.byteorder = _order;
-            postion = 0;
+            position = 0;
         }
 
         public WrappedStream(FileStream _stream, byteOrder _order)
         {
-            postion = 0;
+            position = 0;
             br = new BinaryReader(_stream);
 
             bw = new BinaryWriter(_stream);
             this.byteorder = _order;
-            postion = 0;
+            position = 0;
         }
         /// <summary>
         /// 跳转
@@ -95,14 +95,14 @@ namespace NewScp.OldEngine
         /// <summary>
         /// Does nothing on a non-seekable stream, so the position counter is kept as well.
         /// </summary>
-        public void resetPostion() {
+        public void resetPosition() {
             if (br.BaseStream.CanSeek) { 
                 br.BaseStream.Seek(0, SeekOrigin.Begin);
-                postion = 0;
+                position = 0;
             }
         }
 
-        public bool canred() {
+        public bool canRead() {
 
           
             // DataAvailable only reports bytes already buffered, so false does not mean the peer
@@ -114,7 +114,7 @@ namespace NewScp.OldEngine
         /// Returns the base stream position, not the private counter, and returns 0 for a
         /// non-seekable stream.
         /// </summary>
-        public long getPostion() {
+        public long getPosition() {
             if (br.BaseStream.CanSeek)
             {
                 return br.BaseStream.Position;
@@ -137,7 +137,7 @@ namespace NewScp.OldEngine
             // ReadBytes may return fewer than count bytes at end of stream, but the counter still
             // advances by the full count.
             br.ReadBytes(count);
-            postion += count;
+            position += count;
         }
         /// <summary>
         ///  //写入填充字节
@@ -155,7 +155,7 @@ namespace NewScp.OldEngine
         /// <returns></returns>
         public ushort readUshort() {
             byte[] _val = br.ReadBytes(2);
-            postion += 2;
+            position += 2;
             if (byteorder == byteOrder.bigEdition)
             {
                 // BitConverter uses the host order, little-endian on Windows, so big-endian input
@@ -190,7 +190,7 @@ namespace NewScp.OldEngine
         public short readShort()
         {
             byte[] _val = br.ReadBytes(2);
-            postion += 2;
+            position += 2;
             if (byteorder == byteOrder.bigEdition)
             {
                 Array.Reverse(_val);
@@ -219,7 +219,7 @@ namespace NewScp.OldEngine
         public uint readUint()
         {
             byte[] _val = br.ReadBytes(4);
-            postion += 4;
+            position += 4;
             if (byteorder == byteOrder.bigEdition)
             {
                 Array.Reverse(_val);
@@ -248,7 +248,7 @@ namespace NewScp.OldEngine
         public int readInt()
         {
             byte[] _val = br.ReadBytes(4);
-            postion += 4;
+            position += 4;
             if (byteorder == byteOrder.bigEdition)
             {
                 Array.Reverse(_val);
@@ -277,7 +277,7 @@ namespace NewScp.OldEngine
         public float readSingle()
         {
             byte[] _val = br.ReadBytes(4);
-            postion += 4;
+            position += 4;
             if (byteorder == byteOrder.bigEdition)
             {
                 Array.Reverse(_val);
@@ -305,7 +305,7 @@ namespace NewScp.OldEngine
         public double readDouble()
         {
             byte[] _val = br.ReadBytes(8);
-            postion += 8;
+            position += 8;
             if (byteorder == byteOrder.bigEdition)
             {
                 Array.Reverse(_val);
@@ -336,7 +336,7 @@ namespace NewScp.OldEngine
             // Throws EndOfStreamException at end of stream, unlike ReadBytes, which returns a
             // short array.
             byte _val = br.ReadByte();
-            postion += 1;
+            position += 1;
             return _val;
         }
         /// <summary>
@@ -355,7 +355,7 @@ namespace NewScp.OldEngine
         public byte[] readBytes(int count)
         {
             byte[] _val = br.ReadBytes(count);
-            postion += count;
+            position += count;
             return _val;
         }
         /// <summary>
@@ -386,7 +386,7 @@ namespace NewScp.OldEngine
             // Read may return fewer bytes than requested, so only the _c bytes received are
             // decoded and counted.
             int _c = br.Read(_val, 0, count);
-            postion += _c;
+            position += _c;
             // Every NUL is removed, not only trailing padding, so a NUL-padded field comes back at
             // its text length.
             return Encoding.GetEncoding("ascii").GetString(_val, 0, _c).Replace("\0", "");
@@ -412,7 +412,7 @@ namespace NewScp.OldEngine
             // host little-endian layout, with the group in the high 16 bits; big endian needs only
             // the full reversal.
             Array.Reverse(_val);
-            postion += 4;
+            position += 4;
             return BitConverter.ToUInt32(_val, 0);
 
 
