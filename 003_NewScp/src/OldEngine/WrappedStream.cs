@@ -383,13 +383,13 @@ namespace NewScp.OldEngine
             // Zero or a negative count returns an empty string without reading.
             if (count <= 0) return "";
             byte[] _val = new byte[count];
-            // Read may return fewer bytes than requested, so only the _c bytes received are
+            // Read may return fewer bytes than requested, so only the _got bytes received are
             // decoded and counted.
-            int _c = br.Read(_val, 0, count);
-            position += _c;
+            int _got = br.Read(_val, 0, count);
+            position += _got;
             // Every NUL is removed, not only trailing padding, so a NUL-padded field comes back at
             // its text length.
-            return Encoding.GetEncoding("ascii").GetString(_val, 0, _c).Replace("\0", "");
+            return Encoding.GetEncoding("ascii").GetString(_val, 0, _got).Replace("\0", "");
 
 
         }
@@ -419,13 +419,13 @@ namespace NewScp.OldEngine
         }
         public byte[] dump(int n)
         {
-            byte[] _element_res_bin = new byte[n];
+            byte[] _buffer = new byte[n];
             // Reads straight from the NetworkStream, bypassing the reader's buffer and the
             // position counter. Read may fill fewer than n bytes, so it is repeated until all n
             // are in; only an end of stream leaves the rest zero.
             int got = 0, c;
-            while (got < n && (c = stream.Read(_element_res_bin, got, n - got)) > 0) got += c;
-            return _element_res_bin;
+            while (got < n && (c = stream.Read(_buffer, got, n - got)) > 0) got += c;
+            return _buffer;
         }
         /// <summary>
         /// 写入dicom标签
@@ -461,19 +461,19 @@ namespace NewScp.OldEngine
                 return;
             }
             byte[] buffer = new byte[length];
-            byte[] _pre = Encoding.GetEncoding("ascii").GetBytes(str);
+            byte[] _text = Encoding.GetEncoding("ascii").GetBytes(str);
             // Copies up to length bytes of text and zero-pads the rest. For example, "AB" with
             // length 4 gives 41 42 00 00, and longer text is cut off.
             for (int i = 0; i < buffer.Length; i++)
             {
-                if (i + 1 > _pre.Length)
+                if (i + 1 > _text.Length)
                 {
                     buffer[i] = 0;
                     continue;
                 }
                 else
                 {
-                    buffer[i] = _pre[i];
+                    buffer[i] = _text[i];
 
                 }
             }
