@@ -31,7 +31,7 @@ namespace NewScp.OldEngine
         Dictionary<byte, PresentationInfo> pstContextIds = new Dictionary<byte, PresentationInfo>();
         StmtColor stmtColor = StmtColor.Color;
         uint tsfpduLen;
-        bool tsfpduChekFlg;
+        bool tsfpduCheckFlg;
         string ipStr;
         public MainUI UI;
         bool hascopyright;
@@ -52,7 +52,7 @@ namespace NewScp.OldEngine
             stmtColor = StmtColor.Gray;
             while (!over)
             {
-                tsfpduChekFlg = false;
+                tsfpduCheckFlg = false;
                 PDUTypes type = (PDUTypes)stream.readByte();
                 stream.skip(1);
                 uint length = stream.readUint();
@@ -184,7 +184,7 @@ namespace NewScp.OldEngine
             messageLen += element.getSerialLen();
 
             element.tag = 0x00000900;
-            element.setValue(((int)Statuss.SUCCESS).ToString());
+            element.setValue(((int)Statuses.SUCCESS).ToString());
             PDV.elements.Add(0x00000900, element);
             messageLen += element.getSerialLen();
 
@@ -237,7 +237,7 @@ namespace NewScp.OldEngine
 
             //The result of the Significant Operation
             element.tag = 0x00000900;
-            element.setValue(((int)Statuss.SUCCESS).ToString());
+            element.setValue(((int)Statuses.SUCCESS).ToString());
             PDV.elements.Add(0x00000900, element);
             messageLen += element.getSerialLen();
 
@@ -325,7 +325,7 @@ namespace NewScp.OldEngine
             messageLen += element.getSerialLen();
 
             element.tag = 0x00000900;
-            element.setValue(((int)Statuss.SUCCESS).ToString());
+            element.setValue(((int)Statuses.SUCCESS).ToString());
             PDV.elements.Add(0x00000900, element);
             messageLen += element.getSerialLen();
 
@@ -360,7 +360,7 @@ namespace NewScp.OldEngine
             IDictionary<uint, DataElement> filmSessionData;
             if ((elements.ContainsKey((uint)0x0800) && elements[(uint)0x0800].showValue() != ((int)CommandDataSetTypes.NULL).ToString()))
             {
-                if (!tsfpduChekFlg)
+                if (!tsfpduCheckFlg)
                 {
                     byte c = 0;
                     pdvType t = pdvType.data;
@@ -421,7 +421,7 @@ namespace NewScp.OldEngine
             messageLen += element.getSerialLen();
 
             element.tag = 0x00000900;
-            element.setValue(((int)Statuss.SUCCESS).ToString());
+            element.setValue(((int)Statuses.SUCCESS).ToString());
             PDV.elements.Add(0x00000900, element);
             messageLen += element.getSerialLen();
 
@@ -468,7 +468,7 @@ namespace NewScp.OldEngine
                 c2 = 0;
                 c3 = pdvType.data;
                 c4 = null;
-                if (!tsfpduChekFlg)
+                if (!tsfpduCheckFlg)
                 {
                     c4 = pdvDataRead(ref c2, ref c3);
                 }
@@ -746,7 +746,7 @@ namespace NewScp.OldEngine
             messageLen += element.getSerialLen();
 
             element.tag = 0x00000900;
-            element.setValue(((int)Statuss.SUCCESS).ToString());
+            element.setValue(((int)Statuses.SUCCESS).ToString());
             PDV.elements.Add(0x00000900, element);
             messageLen += element.getSerialLen();
 
@@ -770,7 +770,7 @@ namespace NewScp.OldEngine
                 c2 = 0;
                 c3 = pdvType.data;
                 c4 = null;
-                if (!tsfpduChekFlg)
+                if (!tsfpduCheckFlg)
                 {
                     c4 = pdvDataRead(ref c2, ref c3);
                 }
@@ -926,7 +926,7 @@ namespace NewScp.OldEngine
                     byte c = 0;
                     pdvType c3 = pdvType.data;
                     IDictionary<uint, DataElement> c4 = null;
-                    if (!tsfpduChekFlg)
+                    if (!tsfpduCheckFlg)
                     {
                         c4 = pdvDataRead(ref c,ref c3);
                     }
@@ -961,7 +961,7 @@ namespace NewScp.OldEngine
             messageLen += element.getSerialLen();
 
             element.tag = 0x00000900;
-            element.setValue(((int)Statuss.SUCCESS).ToString());
+            element.setValue(((int)Statuses.SUCCESS).ToString());
             PDV.elements.Add(0x00000900, element);
             messageLen += element.getSerialLen();
 
@@ -1020,7 +1020,7 @@ namespace NewScp.OldEngine
             messageLen += element.getSerialLen();
 
             element.tag = 0x00000900;
-            element.setValue(((int)Statuss.SUCCESS).ToString());
+            element.setValue(((int)Statuses.SUCCESS).ToString());
             PDV.elements.Add(0x00000900, element);
             messageLen += element.getSerialLen();
 
@@ -1072,7 +1072,7 @@ namespace NewScp.OldEngine
             messageLen += element.getSerialLen();
 
             element.tag = 0x00000900;
-            element.setValue(((int)Statuss.SUCCESS).ToString());
+            element.setValue(((int)Statuses.SUCCESS).ToString());
             PDV.elements.Add(0x00000900, element);
             messageLen += element.getSerialLen();
 
@@ -1135,9 +1135,9 @@ namespace NewScp.OldEngine
             byte tmp = stream.readByte();
             byte v2 = stream.readByte();
             if ((length + 4) < tsfpduLen)
-                tsfpduChekFlg = false;
+                tsfpduCheckFlg = false;
             else
-                tsfpduChekFlg = true;
+                tsfpduCheckFlg = true;
             bool be = (((v2 & 0x02) >> 1) == 0x01) ? true : false;
             bool bd = ((v2 & 0x01) == 0) ? false : true;
             if (length - 2 != 0)
@@ -1295,9 +1295,9 @@ namespace NewScp.OldEngine
             PDUAssociate am = new PDUAssociate();
             am.pduType = (byte)PDUTypes.AssociateRQ;
             am.length = length;
-            am.ProteocalVersion = stream.readUshort();
+            am.ProtocolVersion = stream.readUshort();
             stream.skip(2);
-            am.CallEdAE = stream.readString(16).Trim();
+            am.CalledAE = stream.readString(16).Trim();
             am.CallingAE = stream.readString(16).Trim();
             stream.skip(32);
             messageLen += 74;
@@ -1347,8 +1347,8 @@ namespace NewScp.OldEngine
                                 break;
                             case 0x40:
                                 pst.tsfType = 0x40;
-                                pst.tsfLeghth = v5;
-                                pst.tsfStr = stream.readString(pst.tsfLeghth);
+                                pst.tsfLength = v5;
+                                pst.tsfStr = stream.readString(pst.tsfLength);
                                 tsfitems.Add(pst.tsfStr);
                                 break;
                             default:
@@ -1376,17 +1376,17 @@ namespace NewScp.OldEngine
                     }
                     if (isStd)
                     {
-                        pst.tsfLeghth = (ushort)Resources.acasg.Length;
+                        pst.tsfLength = (ushort)Resources.acasg.Length;
                         pst.tsfStr = Resources.acasg;
                     }
                     else if (isImg)
                     {
-                        pst.tsfLeghth = (ushort)Resources.isrt.Length;
+                        pst.tsfLength = (ushort)Resources.isrt.Length;
                         pst.tsfStr = Resources.isrt;
                     }
                     else if (isRet)
                     {
-                        pst.tsfLeghth = (ushort)Resources.eleit.Length;
+                        pst.tsfLength = (ushort)Resources.eleit.Length;
                         pst.tsfStr = Resources.eleit;
                     }
                     else
@@ -1484,7 +1484,7 @@ namespace NewScp.OldEngine
             }
 
             #region 
-            calledAET = am_rq.CallEdAE;
+            calledAET = am_rq.CalledAE;
             callingAET = am_rq.CallingAE;
             PDUAssociate am = new PDUAssociate();
             am.appType = 0x10;
@@ -1497,16 +1497,16 @@ namespace NewScp.OldEngine
                 pst.tsfType = 0x40;
                 if (am_rq.pstItems[i].used)
                 {
-                    pst.tsfLeghth = am_rq.pstItems[i].tsfLeghth;
+                    pst.tsfLength = am_rq.pstItems[i].tsfLength;
                     pst.tsfStr = am_rq.pstItems[i].tsfStr;
                 }
                 else
                 {
-                    pst.tsfLeghth = 0;
+                    pst.tsfLength = 0;
                     pst.tsfStr = string.Empty;
                 }
                 pst.pstType = 0x21;
-                pst.pstLength = (ushort)(4 + (4 + am_rq.pstItems[i].tsfLeghth));
+                pst.pstLength = (ushort)(4 + (4 + am_rq.pstItems[i].tsfLength));
                 pst.pstID = am_rq.pstItems[i].pstID;
                 pst.used = am_rq.pstItems[i].used;
                 am.pstItems.Add(pst);
@@ -1524,8 +1524,8 @@ namespace NewScp.OldEngine
             am.userinfoLength = (ushort)(12 + am.maxnumLength + am.impVersionLength + am.impLength);
 
             am.pduType = (byte)PDUTypes.AssociateAC;
-            am.ProteocalVersion = am_rq.ProteocalVersion;
-            am.CallEdAE = am_rq.CallEdAE;
+            am.ProtocolVersion = am_rq.ProtocolVersion;
+            am.CalledAE = am_rq.CalledAE;
             am.CallingAE = am_rq.CallingAE;
             am.length = 68 + (am.appLength + 4u) + (am.userinfoLength + 4u);
             for (int i = 0; i < am.pstItems.Count; i++)

@@ -20,8 +20,8 @@ namespace NewScp.OldEngine
     {
         public byte pduType;
         public UInt32 length;
-        public UInt16 ProteocalVersion;
-        public string CallEdAE;
+        public UInt16 ProtocolVersion;
+        public string CalledAE;
         public string CallingAE;
         public byte appType;
         public UInt16 appLength; //应用上下文长度
@@ -54,9 +54,9 @@ namespace NewScp.OldEngine
             buf.writeByte(pduType);
             buf.skip_write(1);
             buf.writeUint(length);
-            buf.writeUshort(ProteocalVersion);
+            buf.writeUshort(ProtocolVersion);
             buf.skip_write(2);
-            buf.writeString(CallEdAE, 16);
+            buf.writeString(CalledAE, 16);
             buf.writeString(CallingAE, 16);
             buf.skip_write(32);
 
@@ -80,7 +80,7 @@ namespace NewScp.OldEngine
                     buf.writeByte(pstItems[i].tsfType);
                     buf.skip_write(1);
                     if (pstItems[i].used)
-                        buf.writeUshort(pstItems[i].tsfLeghth);
+                        buf.writeUshort(pstItems[i].tsfLength);
                     else
                         buf.writeUshort(0);
                     if (pstItems[i].used)

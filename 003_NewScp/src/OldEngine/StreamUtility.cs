@@ -55,7 +55,7 @@ internal struct PstItem
     public ushort absLength;
     public string absStr;
     public byte tsfType;
-    public ushort tsfLeghth;
+    public ushort tsfLength;
     public string tsfStr;
 }
 

@@ -115,7 +115,7 @@ namespace NewScp.OldEngine
     }
 
     /// <summary>DIMSE status (0000,0900) values.</summary>
-    enum Statuss
+    enum Statuses
     {
         SUCCESS = 0x0000,
         PROCESSING_FAILURE = 0x0110,
