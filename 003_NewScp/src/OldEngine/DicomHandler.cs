@@ -25,7 +25,7 @@ namespace NewScp.OldEngine
 
         IDictionary<byte, String> pstItems;
 
-        Paper filmTmp;
+        Paper film;
         String filmSizeId;
 
         Dictionary<byte, PresentationInfo> pstContextIds = new Dictionary<byte, PresentationInfo>();
@@ -455,45 +455,45 @@ namespace NewScp.OldEngine
             DATAPDV.contextID=pstContextId;
             DATAPDV.msgControlHeader = 0x02; //Data|The last fragment
             DATAPDV.elements = new SortedDictionary<uint, DataElement>();
-            int messageLen2 = 0;
+            int dataMessageLen = 0;
             element = new DataElement();
             element.bytOrder = bytOrder;
 
-            uint c1;
-            byte c2;
-            pdvType c3;
-            IDictionary<uint,DataElement> c4;
+            uint length;
+            byte contextId;
+            pdvType pdvKind;
+            IDictionary<uint,DataElement> dataSet;
             if ((elements.ContainsKey((uint)0x0800) && elements[(uint)0x0800].showValue() != ((int)CommandDataSetTypes.NULL).ToString()))
             {
-                c2 = 0;
-                c3 = pdvType.data;
-                c4 = null;
+                contextId = 0;
+                pdvKind = pdvType.data;
+                dataSet = null;
                 if (!tsfpduCheckFlg)
                 {
-                    c4 = pdvDataRead(ref c2, ref c3);
+                    dataSet = pdvDataRead(ref contextId, ref pdvKind);
                 }
                 else
                 {
                     PDUTypes type = (PDUTypes)stream.readByte();
                     stream.skip(1);
-                    c1 = stream.readUint();
-                    tsfpduLen = c1;
+                    length = stream.readUint();
+                    tsfpduLen = length;
 
-                    c4 = pdvDataRead(ref c2, ref c3);
+                    dataSet = pdvDataRead(ref contextId, ref pdvKind);
                 }
 
-                int col = 1;
-                int row = 1;
-                int filmOrientation = 1;
-                int printOrientation = 10;
-                int layoutType = 14;
+                int rows = 1;
+                int cols = 1;
+                int imageBoxCount = 1;
+                int filmWidth = 10;
+                int filmHeight = 14;
 
 
-                if (c3 == pdvType.data)
+                if (pdvKind == pdvType.data)
                 {
-                    filmBoxData = c4;
+                    filmBoxData = dataSet;
 
-                    Densitye de = Densitye.Auto;
+                    Densitye densitye = Densitye.Auto;
                     if (ScpRuntime.GetInstance().GetMyCfg().densitye == Densitye.Auto)
                     {
                         if (filmBoxData.ContainsKey((uint)0x20100110))
@@ -501,27 +501,27 @@ namespace NewScp.OldEngine
                             string dens = filmBoxData[(uint)0x20100110].showValue();
                             if (dens == Resources.BLACK)
                             {
-                                de = Densitye.Black;
+                                densitye = Densitye.Black;
                             }
                             else if (dens == Resources.WHITE)
                             {
-                                de = Densitye.White;
+                                densitye = Densitye.White;
                             }
                             else
-                                de = Densitye.Black;
+                                densitye = Densitye.Black;
                         }
                         else
                         {
-                            de = Densitye.Black;
+                            densitye = Densitye.Black;
                         }
                     }
                     else
                     {
-                        de = ScpRuntime.GetInstance().GetMyCfg().densitye;
+                        densitye = ScpRuntime.GetInstance().GetMyCfg().densitye;
                     }
-                    ScpRuntime.GetInstance().UI.AddItemToListBox(Resources.rorCneso + de.ToString());
+                    ScpRuntime.GetInstance().UI.AddItemToListBox(Resources.rorCneso + densitye.ToString());
 
-                    Densityb db = Densityb.Auto;
+                    Densityb densityb = Densityb.Auto;
                     if (ScpRuntime.GetInstance().GetMyCfg().densityb == Densityb.Auto)
                     {
                         if (filmBoxData.ContainsKey((uint)0x20100100))
@@ -529,126 +529,126 @@ namespace NewScp.OldEngine
                             string dens = filmBoxData[(uint)0x20100100].showValue();
                             if (dens == Resources.BLACK)
                             {
-                                db = Densityb.Black;
+                                densityb = Densityb.Black;
                             }
                             else if (dens == Resources.WHITE)
                             {
-                                db = Densityb.White;
+                                densityb = Densityb.White;
                             }
                             else
-                                db = Densityb.Black;
+                                densityb = Densityb.Black;
                         }
                         else
                         {
-                            db = Densityb.Black;
+                            densityb = Densityb.Black;
                         }
                     }
                     else
                     {
-                        db = ScpRuntime.GetInstance().GetMyCfg().densityb;
+                        densityb = ScpRuntime.GetInstance().GetMyCfg().densityb;
                     }
-                    ScpRuntime.GetInstance().UI.AddItemToListBox(Resources.rrnber + db.ToString());
+                    ScpRuntime.GetInstance().UI.AddItemToListBox(Resources.rrnber + densityb.ToString());
 
                     if (filmBoxData.ContainsKey((uint)0x20100050))
                     {
-                        System.Text.RegularExpressions.Regex PaperReg = new System.Text.RegularExpressions.Regex(@"\d+");
-                        System.Text.RegularExpressions.MatchCollection PaperMcs = PaperReg.Matches(filmBoxData[(uint)0x20100050].showValue());
-                        if (PaperMcs.Count == 2)
+                        System.Text.RegularExpressions.Regex filmSizeReg = new System.Text.RegularExpressions.Regex(@"\d+");
+                        System.Text.RegularExpressions.MatchCollection filmSizeMatches = filmSizeReg.Matches(filmBoxData[(uint)0x20100050].showValue());
+                        if (filmSizeMatches.Count == 2)
                         {
-                            if (PaperMcs[0].Success)
-                                printOrientation = Int32.Parse(PaperMcs[0].Value);
-                            if (PaperMcs[1].Success)
-                                layoutType = Int32.Parse(PaperMcs[1].Value);
+                            if (filmSizeMatches[0].Success)
+                                filmWidth = Int32.Parse(filmSizeMatches[0].Value);
+                            if (filmSizeMatches[1].Success)
+                                filmHeight = Int32.Parse(filmSizeMatches[1].Value);
 
                             filmSizeId = filmBoxData[(uint)0x20100050].showValue();
                             UI.AddItemToListBox(string.Format(Resources.or, filmBoxData[(uint)0x20100050].showValue()));
                         }
 
                         DATAPDV.elements.Add(filmBoxData[(uint)0x20100050].tag, filmBoxData[(uint)0x20100050]);
-                        messageLen2 += filmBoxData[(uint)0x20100050].getSerialLen();
+                        dataMessageLen += filmBoxData[(uint)0x20100050].getSerialLen();
                     }
                     else
                         UI.AddItemToListBox(Resources.rnhpat);
 
-                    bool hascopyright = false;
+                    bool landscape = false;
                     if (filmBoxData.ContainsKey((uint)0x20100040))
                     {
                         if (filmBoxData[(uint)0x20100040].showValue() == Resources.Auto)
-                            hascopyright = true;
+                            landscape = true;
                         DATAPDV.elements.Add(filmBoxData[(uint)0x20100040].tag, filmBoxData[(uint)0x20100040]);
-                        messageLen2 += filmBoxData[(uint)0x20100040].getSerialLen();
+                        dataMessageLen += filmBoxData[(uint)0x20100040].getSerialLen();
                     }
  
                     if (filmBoxData.ContainsKey((uint)0x20100010))
                     {
-                        System.Text.RegularExpressions.Regex Paper2Reg = new System.Text.RegularExpressions.Regex(@"\\(\d+),(\d+)");
-                        if (Paper2Reg.IsMatch(filmBoxData[(uint)0x20100010].showValue()))
+                        System.Text.RegularExpressions.Regex displayFormatReg = new System.Text.RegularExpressions.Regex(@"\\(\d+),(\d+)");
+                        if (displayFormatReg.IsMatch(filmBoxData[(uint)0x20100010].showValue()))
                         {
-                            System.Text.RegularExpressions.Match mc = Paper2Reg.Match(filmBoxData[(uint)0x20100010].showValue());
-                            row = Int32.Parse(mc.Groups[1].Value);
-                            col = Int32.Parse(mc.Groups[2].Value);
-                            filmOrientation = col * row;
+                            System.Text.RegularExpressions.Match mc = displayFormatReg.Match(filmBoxData[(uint)0x20100010].showValue());
+                            cols = Int32.Parse(mc.Groups[1].Value);
+                            rows = Int32.Parse(mc.Groups[2].Value);
+                            imageBoxCount = rows * cols;
                         }
 
 
                         DATAPDV.elements.Add(filmBoxData[(uint)0x20100010].tag, filmBoxData[(uint)0x20100010]);
-                        messageLen2 += filmBoxData[(uint)0x20100010].getSerialLen();
+                        dataMessageLen += filmBoxData[(uint)0x20100010].getSerialLen();
 
                         //place image
-                        DataElement tmp4101 = new DataElement();
-                        tmp4101.tag = 0x20100500;
-                        tmp4101.explicitVR = ExplicitVR;
-                        tmp4101.bytOrder = bytOrder;
-                        tmp4101.haveItems = true;
-                        tmp4101.items = new List<DataElement>();
+                        DataElement filmSessionSeq = new DataElement();
+                        filmSessionSeq.tag = 0x20100500;
+                        filmSessionSeq.explicitVR = ExplicitVR;
+                        filmSessionSeq.bytOrder = bytOrder;
+                        filmSessionSeq.haveItems = true;
+                        filmSessionSeq.items = new List<DataElement>();
 
-                        DataElement tmp4100 = new DataElement();
-                        tmp4100.tag = 0xfffee000;
-                        tmp4100.explicitVR = ExplicitVR;
-                        tmp4100.bytOrder = bytOrder;
-                        tmp4100.haveItems = true;
-                        tmp4100.items = new List<DataElement>();
+                        DataElement filmSessionItem = new DataElement();
+                        filmSessionItem.tag = 0xfffee000;
+                        filmSessionItem.explicitVR = ExplicitVR;
+                        filmSessionItem.bytOrder = bytOrder;
+                        filmSessionItem.haveItems = true;
+                        filmSessionItem.items = new List<DataElement>();
 
-                        DataElement tmp82 = new DataElement();
-                        tmp82.tag = 0x00081150;
-                        tmp82.explicitVR = ExplicitVR;
-                        tmp82.bytOrder = bytOrder;
-                        tmp82.setValue(Resources.BasicFilmSession);
-                        tmp4100.items.Add(tmp82);
+                        DataElement filmSessionClassUid = new DataElement();
+                        filmSessionClassUid.tag = 0x00081150;
+                        filmSessionClassUid.explicitVR = ExplicitVR;
+                        filmSessionClassUid.bytOrder = bytOrder;
+                        filmSessionClassUid.setValue(Resources.BasicFilmSession);
+                        filmSessionItem.items.Add(filmSessionClassUid);
 
-                        DataElement tmp4103 = new DataElement();
-                        tmp4103.tag = 0x00081155;
-                        tmp4103.explicitVR = ExplicitVR;
-                        tmp4103.bytOrder = bytOrder;
-                        tmp4103.setValue(filmSessionUID);
-                        tmp4100.items.Add(tmp4103);
-                        tmp4101.items.Add(tmp4100);
+                        DataElement filmSessionInstanceUid = new DataElement();
+                        filmSessionInstanceUid.tag = 0x00081155;
+                        filmSessionInstanceUid.explicitVR = ExplicitVR;
+                        filmSessionInstanceUid.bytOrder = bytOrder;
+                        filmSessionInstanceUid.setValue(filmSessionUID);
+                        filmSessionItem.items.Add(filmSessionInstanceUid);
+                        filmSessionSeq.items.Add(filmSessionItem);
                         if (!filmBoxData.ContainsKey((uint)0x20100500))
                         {
-                            DATAPDV.elements.Add((uint)0x20100500, tmp4101);
-                            messageLen2 += tmp4101.getSerialLen();
+                            DATAPDV.elements.Add((uint)0x20100500, filmSessionSeq);
+                            dataMessageLen += filmSessionSeq.getSerialLen();
                         }
 
 
-                        DataElement tmp4102 = new DataElement();
-                        tmp4102.tag = 0x20100510;
-                        tmp4102.explicitVR = ExplicitVR;
-                        tmp4102.bytOrder = bytOrder;
-                        tmp4102.haveItems = true;
-                        tmp4102.items = new List<DataElement>();
-                        for (int i = 0; i < filmOrientation; i++)
+                        DataElement imageBoxSeq = new DataElement();
+                        imageBoxSeq.tag = 0x20100510;
+                        imageBoxSeq.explicitVR = ExplicitVR;
+                        imageBoxSeq.bytOrder = bytOrder;
+                        imageBoxSeq.haveItems = true;
+                        imageBoxSeq.items = new List<DataElement>();
+                        for (int i = 0; i < imageBoxCount; i++)
                         {
-                            DataElement tmp4100_m = new DataElement();
-                            tmp4100_m.tag = 0xfffee000;
-                            tmp4100_m.explicitVR = ExplicitVR;
-                            tmp4100_m.bytOrder = bytOrder;
-                            tmp4100_m.haveItems = true;
-                            tmp4100_m.items = new List<DataElement>();
+                            DataElement imageBoxItem = new DataElement();
+                            imageBoxItem.tag = 0xfffee000;
+                            imageBoxItem.explicitVR = ExplicitVR;
+                            imageBoxItem.bytOrder = bytOrder;
+                            imageBoxItem.haveItems = true;
+                            imageBoxItem.items = new List<DataElement>();
 
-                            DataElement tmp2052 = new DataElement();
-                            tmp2052.tag = 0x00081150;
-                            tmp2052.explicitVR = ExplicitVR;
-                            tmp2052.bytOrder = bytOrder;
+                            DataElement imageBoxClassUid = new DataElement();
+                            imageBoxClassUid.tag = 0x00081150;
+                            imageBoxClassUid.explicitVR = ExplicitVR;
+                            imageBoxClassUid.bytOrder = bytOrder;
                             if (ScpRuntime.GetInstance().GetMyCfg().stmtColor == StmtColor.Color)
                                 stmtColor = StmtColor.Color;
                             else if (ScpRuntime.GetInstance().GetMyCfg().stmtColor == StmtColor.Gray)
@@ -662,38 +662,38 @@ namespace NewScp.OldEngine
                             }
 
                             if (stmtColor == StmtColor.Color)
-                                tmp2052.setValue(Resources.BasicColorImageBox);
+                                imageBoxClassUid.setValue(Resources.BasicColorImageBox);
                             else
-                                tmp2052.setValue(Resources.BasicGrayscaleImageBox);
-                            tmp4100_m.items.Add(tmp2052);
+                                imageBoxClassUid.setValue(Resources.BasicGrayscaleImageBox);
+                            imageBoxItem.items.Add(imageBoxClassUid);
 
-                            DataElement tmp2053 = new DataElement();
-                            tmp2053.tag = 0x00081155;
-                            tmp2053.explicitVR = ExplicitVR;
-                            tmp2053.bytOrder = bytOrder;
-                            tmp2053.setValue(filmBoxId + "1.2.410.200030" + i);
-                            tmp4100_m.items.Add(tmp2053);
+                            DataElement imageBoxInstanceUid = new DataElement();
+                            imageBoxInstanceUid.tag = 0x00081155;
+                            imageBoxInstanceUid.explicitVR = ExplicitVR;
+                            imageBoxInstanceUid.bytOrder = bytOrder;
+                            imageBoxInstanceUid.setValue(filmBoxId + "1.2.410.200030" + i);
+                            imageBoxItem.items.Add(imageBoxInstanceUid);
 
-                            tmp4102.items.Add(tmp4100_m);
+                            imageBoxSeq.items.Add(imageBoxItem);
                         }
                         if (!filmBoxData.ContainsKey((uint)0x20100510))
                         {
-                            DATAPDV.elements.Add((uint)0x20100510, tmp4102);
-                            messageLen2 += tmp4102.getSerialLen();
+                            DATAPDV.elements.Add((uint)0x20100510, imageBoxSeq);
+                            dataMessageLen += imageBoxSeq.getSerialLen();
                         }
 
-                        DATAPDV.itemLen = (uint)(2 + messageLen2);
+                        DATAPDV.itemLen = (uint)(2 + dataMessageLen);
                         DATAPDV.pduLen = DATAPDV.itemLen + 4;
                         byte[] msg = DATAPDV.serial();
 
                         //generate a image
-                        filmTmp = new Paper(col, row, printOrientation, layoutType, hascopyright);
-                        filmTmp.layoutType=ScpRuntime.GetInstance().GetMyCfg().layoutType;
-                        filmTmp.FilmSizeId = filmSizeId;
-                        filmTmp.CallingAet = callingAET;
-                        filmTmp.densitye = de;
-                        filmTmp.densityb = db;
-                        ScpUtil.filmJobList(Resources.h, filmSessionUID + Resources.zxh + filmBoxId, filmTmp, null, false, false);
+                        film = new Paper(rows, cols, filmWidth, filmHeight, landscape);
+                        film.layoutType=ScpRuntime.GetInstance().GetMyCfg().layoutType;
+                        film.FilmSizeId = filmSizeId;
+                        film.CallingAet = callingAET;
+                        film.densitye = densitye;
+                        film.densityb = densityb;
+                        ScpUtil.filmJobList(Resources.h, filmSessionUID + Resources.zxh + filmBoxId, film, null, false, false);
 
                         stream.writeBytes(msg);
 
@@ -885,7 +885,7 @@ namespace NewScp.OldEngine
                     else
                     {
                         UI.AddItemToListBox(Resources.erqo);
-                        getImgfromStream(c4[image].value, filmTmp.row * filmTmp.col);
+                        getImgfromStream(c4[image].value, film.row * film.col);
                     }
                     #endregion
                 }
