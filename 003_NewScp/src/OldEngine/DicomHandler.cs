@@ -761,59 +761,59 @@ namespace NewScp.OldEngine
             PDV.itemLen = (uint)(14 + messageLen);
             PDV.pduLen = PDV.itemLen + 4;
             colorReverse = false;
-            uint c1;
-            byte c2;
-            pdvType c3;
-            IDictionary<uint,DataElement> c4;
+            uint length;
+            byte contextId;
+            pdvType pdvKind;
+            IDictionary<uint,DataElement> dataSet;
             if ((elements.ContainsKey((uint)0x0800) && elements[(uint)0x0800].showValue() != ((int)CommandDataSetTypes.NULL).ToString()))
             {
-                c2 = 0;
-                c3 = pdvType.data;
-                c4 = null;
+                contextId = 0;
+                pdvKind = pdvType.data;
+                dataSet = null;
                 if (!tsfpduCheckFlg)
                 {
-                    c4 = pdvDataRead(ref c2, ref c3);
+                    dataSet = pdvDataRead(ref contextId, ref pdvKind);
                 }
                 else
                 {
                     PDUTypes type = (PDUTypes)stream.readByte();
                     stream.skip(1);
-                    c1 = stream.readUint();
-                    tsfpduLen = c1;
+                    length = stream.readUint();
+                    tsfpduLen = length;
 
-                    c4 = pdvDataRead(ref c2, ref c3);
+                    dataSet = pdvDataRead(ref contextId, ref pdvKind);
                 }
 
-                if (c3 == pdvType.data)
+                if (pdvKind == pdvType.data)
                 {
-                    int row = 0; int col = 0; int account = 0; int imgowner = 0; short deps = 0; uint count = 0;
-                    int pixType = 1;
-                    int pixPat = 0;
+                    int row = 0; int col = 0; int bitsAllocated = 0; int bitsStored = 0; short highBit = 0; uint count = 0;
+                    int planarConfig = 1;
+                    int samplesPerPixel = 0;
                     int funPat = 0;
-                    bool blackReverse = false;
+                    bool signedPixels = false;
                     #region image reconstruction
-                    uint image = 0x20200110;
+                    uint imageSeqTag = 0x20200110;
 
                     if (stmtColor == StmtColor.Color)
-                        image = 0x20200111;
+                        imageSeqTag = 0x20200111;
 
-                    if ((c4.ContainsKey((uint)0x20200020) &&
-                          (c4[(uint)0x20200020].showValue() != Resources.MONOCHROME1)))
+                    if ((dataSet.ContainsKey((uint)0x20200020) &&
+                          (dataSet[(uint)0x20200020].showValue() != Resources.MONOCHROME1)))
                     {
                         colorReverse = true;
                     }
-                    if (c4.ContainsKey((uint)0x20200111))
-                        image = 0x20200111;
-                    else if (c4.ContainsKey((uint)0x20200110))
-                        image = 0x20200110;
+                    if (dataSet.ContainsKey((uint)0x20200111))
+                        imageSeqTag = 0x20200111;
+                    else if (dataSet.ContainsKey((uint)0x20200110))
+                        imageSeqTag = 0x20200110;
  
-                    if ((c4[image].items != null) && (c4[image].items[0].items != null))
+                    if ((dataSet[imageSeqTag].items != null) && (dataSet[imageSeqTag].items[0].items != null))
                     {
                         UI.AddItemToListBox(Resources.ed);
-                        foreach (DataElement item in c4[image].items[0].items)
+                        foreach (DataElement item in dataSet[imageSeqTag].items[0].items)
                         {
-                            float zoom = 1;
-                            float offcet = 0;
+                            float rescaleSlope = 1;
+                            float rescaleIntercept = 0;
                             switch (item.tag)
                             {
                                 case 0x280010:
@@ -828,53 +828,53 @@ namespace NewScp.OldEngine
                                     }
                                 case 0x280002:
                                     {
-                                        pixPat = Int32.Parse(item.showValue());
+                                        samplesPerPixel = Int32.Parse(item.showValue());
                                         break;
                                     }
                                 case 0x280004:
                                     {
                                         if (item.showValue().ToUpper() == Resources.rmag)
-                                            pixPat = 3;
+                                            samplesPerPixel = 3;
                                         else
                                         {
                                             if (item.showValue().ToUpper() == Resources.snugg)
                                                 colorReverse = !colorReverse;
-                                            pixPat = 1;
+                                            samplesPerPixel = 1;
                                         }
                                         break;
                                     }
                                 case 0x280006:
                                     {
-                                        pixType = Int32.Parse(item.showValue());
+                                        planarConfig = Int32.Parse(item.showValue());
                                         break;
                                     }
                                 case 0x280100:
                                     {
-                                        account = Int32.Parse(item.showValue());
+                                        bitsAllocated = Int32.Parse(item.showValue());
                                         break;
                                     }
                                 case 0x280101:
                                     {
-                                        imgowner = Int32.Parse(item.showValue());
+                                        bitsStored = Int32.Parse(item.showValue());
                                         break;
                                     }
                                 case 0x280102:
                                     {
-                                        deps = Int16.Parse(item.showValue());
+                                        highBit = Int16.Parse(item.showValue());
                                         break;
                                     }
                                 case 0x280103:
                                     {
-                                        blackReverse = (Int32.Parse(item.showValue()) == 0) ? false : true;
+                                        signedPixels = (Int32.Parse(item.showValue()) == 0) ? false : true;
                                         break;
                                     }
                                 case 0x7fe00010:
                                     {
                                         MemoryStream ms = new MemoryStream(item.value);
                                         BinaryReader reader = new BinaryReader(ms);
-                                        bool dif;
-                                        Bitmap bt = ScpUtil.convertTo8(pixType, reader, pixPat, (bytOrder == WrappedStream.byteOrder.bigEdition) ? false : true, blackReverse, deps, account, imgowner, zoom, offcet, 0, 0, col, row, out dif);
-                                        ScpUtil.filmJobList("Set", filmBoxId, null, bt, colorReverse, dif);
+                                        bool colorSource;
+                                        Bitmap bt = ScpUtil.convertTo8(planarConfig, reader, samplesPerPixel, (bytOrder == WrappedStream.byteOrder.bigEdition) ? false : true, signedPixels, highBit, bitsAllocated, bitsStored, rescaleSlope, rescaleIntercept, 0, 0, col, row, out colorSource);
+                                        ScpUtil.filmJobList("Set", filmBoxId, null, bt, colorReverse, colorSource);
                                         reader.Close();
                                         ms.Close();
                                         break;
@@ -885,7 +885,7 @@ namespace NewScp.OldEngine
                     else
                     {
                         UI.AddItemToListBox(Resources.erqo);
-                        getImgfromStream(c4[image].value, film.row * film.col);
+                        getImgfromStream(dataSet[imageSeqTag].value, film.row * film.col);
                     }
                     #endregion
                 }
@@ -923,12 +923,12 @@ namespace NewScp.OldEngine
 
                 if ((elements.ContainsKey((uint)0x0800) && elements[(uint)0x0800].showValue() != ((int)CommandDataSetTypes.NULL).ToString()))
                 {
-                    byte c = 0;
-                    pdvType c3 = pdvType.data;
-                    IDictionary<uint, DataElement> c4 = null;
+                    byte contextId = 0;
+                    pdvType pdvKind = pdvType.data;
+                    IDictionary<uint, DataElement> dataSet = null;
                     if (!tsfpduCheckFlg)
                     {
-                        c4 = pdvDataRead(ref c,ref c3);
+                        dataSet = pdvDataRead(ref contextId,ref pdvKind);
                     }
                     else
                     {
@@ -937,7 +937,7 @@ namespace NewScp.OldEngine
                         uint length = stream.readUint();
                         tsfpduLen = length;
 
-                        c4 = pdvDataRead(ref c,ref c3);
+                        dataSet = pdvDataRead(ref contextId,ref pdvKind);
                     }
                 }
             }
@@ -1543,28 +1543,28 @@ namespace NewScp.OldEngine
             return false;
         }
 
-        public void getImgfromStream(byte[] srcData,int qunity)
+        public void getImgfromStream(byte[] srcData,int imageCount)
         {
-            Bitmap[] imgs = new Bitmap[qunity];
+            Bitmap[] imgs = new Bitmap[imageCount];
             MemoryStream ms = new MemoryStream(srcData);
             ms.Seek(8, SeekOrigin.Begin);
-            int lenth = 8;
+            int readLength = 8;
             WrappedStream pdv_stream = new WrappedStream(ms, bytOrder);
-            int row = 0; int col = 0; int account = 0; int img_onwer = 0; short deps = 0; uint count = 0;
-            int pixtype = 1;
-            int pixpat = 0;
+            int row = 0; int col = 0; int bitsAllocated = 0; int bitsStored = 0; short highBit = 0; uint count = 0;
+            int planarConfig = 1;
+            int samplesPerPixel = 0;
             int funpat = 0;
-            bool blackReverse=false;
+            bool signedPixels=false;
             while (true)
             {
                 DataElement element = readItemHeader(pdv_stream);
                 if (element.len != 0xffffffff)
                 {
                     element.value=pdv_stream.readBytes((int)element.len);
-                    lenth += element.getSerialLen();
+                    readLength += element.getSerialLen();
                 }
                 else
-                    lenth += 8;
+                    readLength += 8;
 
                 switch (element.tag)
                 {
@@ -1580,53 +1580,53 @@ namespace NewScp.OldEngine
                         }
                     case 0x280002:
                         {
-                            pixpat = Int32.Parse(element.showValue());
+                            samplesPerPixel = Int32.Parse(element.showValue());
                             break;
                         }
                     case 0x280004:
                         {
                             if (element.showValue().ToUpper() == Resources.rmag)
-                                pixpat = 3;
+                                samplesPerPixel = 3;
                             else
                             {
                                 if (element.showValue().ToUpper() == Resources.snugg)
                                     colorReverse = !colorReverse;
-                                pixpat = 1;
+                                samplesPerPixel = 1;
                             }
                             break;
                         }
                     case 0x280006:
                         {
-                            pixtype = Int32.Parse(element.showValue());
+                            planarConfig = Int32.Parse(element.showValue());
                             break;
                         }
                     case 0x280100:
                         {
-                            account = Int32.Parse(element.showValue());
+                            bitsAllocated = Int32.Parse(element.showValue());
                             break;
                         }
                     case 0x280101:
                         {
-                            img_onwer = Int32.Parse(element.showValue());
+                            bitsStored = Int32.Parse(element.showValue());
                             break;
                         }
                     case 0x280102:
                         {
-                            deps = Int16.Parse(element.showValue());
+                            highBit = Int16.Parse(element.showValue());
                             break;
                         }
                     case 0x280103:
                         {
-                            blackReverse = (Int32.Parse(element.showValue()) == 0) ? false : true;
+                            signedPixels = (Int32.Parse(element.showValue()) == 0) ? false : true;
                             break;
                         }
                     case 0x7fe00010:
                         {
                             MemoryStream pixdata = new MemoryStream(element.value);
                             BinaryReader reader = new BinaryReader(pixdata);
-                            bool dif2;
-                            Bitmap bt = ScpUtil.convertTo8(pixtype, reader, pixpat, (bytOrder == WrappedStream.byteOrder.bigEdition) ? false : true, blackReverse, deps, account, img_onwer, 1, 0, 0, 0, col, row, out dif2);
-                            ScpUtil.filmJobList("Set", filmBoxId, null, bt, colorReverse, dif2);
+                            bool colorSource;
+                            Bitmap bt = ScpUtil.convertTo8(planarConfig, reader, samplesPerPixel, (bytOrder == WrappedStream.byteOrder.bigEdition) ? false : true, signedPixels, highBit, bitsAllocated, bitsStored, 1, 0, 0, 0, col, row, out colorSource);
+                            ScpUtil.filmJobList("Set", filmBoxId, null, bt, colorReverse, colorSource);
                             reader.Close();
                             pixdata.Close();
                             UI.AddItemToListBox(Resources.pipr + count);
@@ -1638,7 +1638,7 @@ namespace NewScp.OldEngine
                             break;
                         }
                 }
-                if (lenth >= srcData.Length)
+                if (readLength >= srcData.Length)
                     break;
             }
             pdv_stream.close();
