@@ -1132,27 +1132,27 @@ namespace NewScp.OldEngine
             uint length = stream.readUint();
             if (length < 2 || tsfpduLen < 4 || length > tsfpduLen - 4)
                 throw new InvalidDataException("Invalid PDV item length: " + length);
-            byte tmp = stream.readByte();
-            byte v2 = stream.readByte();
+            byte pdvContextId = stream.readByte();
+            byte msgControlHeader = stream.readByte();
             if ((length + 4) < tsfpduLen)
                 tsfpduCheckFlg = false;
             else
                 tsfpduCheckFlg = true;
-            bool be = (((v2 & 0x02) >> 1) == 0x01) ? true : false;
-            bool bd = ((v2 & 0x01) == 0) ? false : true;
+            bool isLast = (((msgControlHeader & 0x02) >> 1) == 0x01) ? true : false;
+            bool isCommand = ((msgControlHeader & 0x01) == 0) ? false : true;
             if (length - 2 != 0)
             {
                 byte[] datas = stream.readBytes(((int)length - 2));
                 pdvBuffer.Write(datas, 0, datas.Length);
             }
             stream.byteorder = WrappedStream.byteOrder.bigEdition;
-            if (be)
+            if (isLast)
             {
-                ctxtId = tmp;
-                pdvtype = (bd == true ? pdvType.command : pdvType.data);
+                ctxtId = pdvContextId;
+                pdvtype = (isCommand == true ? pdvType.command : pdvType.data);
             }
 
-            return be;
+            return isLast;
         }
 
         public IDictionary<uint, DataElement> pdvDecoding(MemoryStream pdvBuffer)
@@ -1249,9 +1249,9 @@ namespace NewScp.OldEngine
             }
             else if (ExplicitVR)
             {
-                byte[] tmp = pdv_stream.readBytes(2);
-                Array.Reverse(tmp);
-                element.VR = BitConverter.ToUInt16(tmp, 0);
+                byte[] vrBytes = pdv_stream.readBytes(2);
+                Array.Reverse(vrBytes);
+                element.VR = BitConverter.ToUInt16(vrBytes, 0);
                 if (element.VR == 0x4F42 //显示成OB            
                     || element.VR == 0x4F57 //显示成OW   
                     || element.VR == 0x4F46 //显示成OF   
@@ -1309,9 +1309,9 @@ namespace NewScp.OldEngine
             messageLen += 4 + am.appLength;
 
             byte pstType = stream.readByte();
-            byte absType;
+            byte subItemType;
             int itemLength = 0;
-            ushort v5;
+            ushort subItemLength;
             am.pstItems = new List<PstItem>();
             pstItems = new Dictionary<byte, string>();
             while (pstType == 0x20)
@@ -1328,14 +1328,14 @@ namespace NewScp.OldEngine
                     itemLength = 0;
                     do
                     {
-                        absType = stream.readByte();
+                        subItemType = stream.readByte();
                         stream.skip(1);
-                        v5 = stream.readUshort();
-                        switch (absType)
+                        subItemLength = stream.readUshort();
+                        switch (subItemType)
                         {
                             case 0x30:
                                 pst.absType = 0x30;
-                                pst.absLength = v5;
+                                pst.absLength = subItemLength;
                                 pst.absStr = stream.readString(pst.absLength);
                                 if (pst.absStr == Resources.rmrdr
                                     || pst.absStr == Resources.rimrd
@@ -1347,15 +1347,15 @@ namespace NewScp.OldEngine
                                 break;
                             case 0x40:
                                 pst.tsfType = 0x40;
-                                pst.tsfLength = v5;
+                                pst.tsfLength = subItemLength;
                                 pst.tsfStr = stream.readString(pst.tsfLength);
                                 tsfitems.Add(pst.tsfStr);
                                 break;
                             default:
-                                stream.skip(v5);
+                                stream.skip(subItemLength);
                                 break;
                         }
-                        itemLength += v5 + 4;
+                        itemLength += subItemLength + 4;
                     } while (itemLength + 4 < pst.pstLength);
 
                     bool isStd = false; bool isImg = false; bool isRet = false;
@@ -1398,7 +1398,7 @@ namespace NewScp.OldEngine
                 pstType = stream.readByte();
             }
 
-            absType = 0; itemLength = 0; v5 = 0;
+            subItemType = 0; itemLength = 0; subItemLength = 0;
             if (pstType == 0x50)
             {
                 am.userinfoType = 0x50;
@@ -1408,31 +1408,31 @@ namespace NewScp.OldEngine
                 {
                     do
                     {
-                        absType = stream.readByte();
+                        subItemType = stream.readByte();
                         stream.skip(1);
-                        v5 = stream.readUshort();
-                        switch (absType)
+                        subItemLength = stream.readUshort();
+                        switch (subItemType)
                         {
                             case 0x51:
                                 am.maxnumType = 0x51;
-                                am.maxnumLength = v5;
+                                am.maxnumLength = subItemLength;
                                 am.maxnum = stream.readUint();
                                 break;
                             case 0x52:
                                 am.impType = 0x52;
-                                am.impLength = v5;
+                                am.impLength = subItemLength;
                                 am.impUID = stream.readString(am.impLength);
                                 break;
                             case 0x55:
                                 am.impVersionType = 0x55;
-                                am.impVersionLength = v5;
+                                am.impVersionLength = subItemLength;
                                 am.impVersion = stream.readString(am.impVersionLength);
                                 break;
                             default:
-                                stream.skip(v5);
+                                stream.skip(subItemLength);
                                 break;
                         }
-                        itemLength += v5 + 4;
+                        itemLength += subItemLength + 4;
                     } while (itemLength < am.userinfoLength);
                 }
                 messageLen += 4 + am.userinfoLength;
