@@ -100,46 +100,46 @@ namespace NewScp.OldEngine
                 command = BitConverter.ToUInt16(value, 0);
                
                 //C-ECHO-RQ command
-                if (((elements.ContainsKey(0x02) && elements[0x02].showValue() == Resources.ECHO) && command == 48))
+                if (((elements.ContainsKey(0x02) && elements[0x02].showValue() == Resources.ECHO) && command == (int)CommandTypes.CECHO_RQ))
                 {
                     Verification_CECHORSP(elements);
                 }
                 //N-GET-RQ command
-                else if (((elements.ContainsKey(0x03) && elements[0x03].showValue() == Resources.Printer) && (command == 0x0110)))
+                else if (((elements.ContainsKey(0x03) && elements[0x03].showValue() == Resources.Printer) && (command == (int)CommandTypes.NGET_RQ)))
                 {
                     Printer_NGETRSP(elements);
                 }
                 //N-CREATE-RQ command(Session)
-                else if (((elements.ContainsKey(0x02) && elements[0x02].showValue() == Resources.BasicFilmSession) && (command == 320)))
+                else if (((elements.ContainsKey(0x02) && elements[0x02].showValue() == Resources.BasicFilmSession) && (command == (int)CommandTypes.NCREATE_RQ)))
                 {
                     BasicFilmSession_NCREATERSP(elements);
                 }
                 //N-CREATE-RQ command(FilmBox)
-                else if (((elements.ContainsKey(0x02) && elements[0x02].showValue() == Resources.BasicFilmBox) && (command == 320)))
+                else if (((elements.ContainsKey(0x02) && elements[0x02].showValue() == Resources.BasicFilmBox) && (command == (int)CommandTypes.NCREATE_RQ)))
                 {
                     BasicFilmBoxSOP_NCREATERSP(elements);
                 }
                 //N-SET-RQ command(Image)
-                else if (((elements.ContainsKey(0x03) && elements[0x03].showValue() == Resources.BasicGrayscaleImageBox) && (command == 0x120)))
+                else if (((elements.ContainsKey(0x03) && elements[0x03].showValue() == Resources.BasicGrayscaleImageBox) && (command == (int)CommandTypes.NSET_RQ)))
                 {
                     BasicGrayscaleImageBox_NSETRSP(elements);
                 }
-                else if (((elements.ContainsKey(0x03) && elements[0x03].showValue() == Resources.BasicColorImageBox) && (command == 0x120)))
+                else if (((elements.ContainsKey(0x03) && elements[0x03].showValue() == Resources.BasicColorImageBox) && (command == (int)CommandTypes.NSET_RQ)))
                 {
                     BasicGrayscaleImageBox_NSETRSP(elements);
                 }
                 //N-ACTION-RQ command
-                else if ((elements.ContainsKey(0x03) && (command == 0x130)))
+                else if ((elements.ContainsKey(0x03) && (command == (int)CommandTypes.NACTION_RQ)))
                 {
                     BasicFilmBoxSOP_NACTIONRSP(elements);
                 }
                 //N-DELETE-RQ command(Session)
-                else if (((elements.ContainsKey(0x03) && elements[0x03].showValue() == Resources.BasicFilmSession) && (command == 0x150)))
+                else if (((elements.ContainsKey(0x03) && elements[0x03].showValue() == Resources.BasicFilmSession) && (command == (int)CommandTypes.NDELETE_RQ)))
                 {
                     BasicFilmSession_NDELETERSP(elements);
                 }
                 //N-DELETE-RQ command(FilmBox)
-                else if (((elements.ContainsKey(0x03) && elements[0x03].showValue() == Resources.BasicFilmBox) && (command == 0x150)))
+                else if (((elements.ContainsKey(0x03) && elements[0x03].showValue() == Resources.BasicFilmBox) && (command == (int)CommandTypes.NDELETE_RQ)))
                 {
                     BasicFilmBoxSOP_NDELETERSP(elements);
                 }
