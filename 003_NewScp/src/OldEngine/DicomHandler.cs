@@ -1173,7 +1173,7 @@ namespace NewScp.OldEngine
         public void readItem(ref DataElement item, WrappedStream pdv_stream)
         {
             #region  sequence read
-            if (((item.VR == 0x5351) &&
+            if (((item.VR == VRs.SQ) &&
                 item.len == 0xffffffff)
                 || item.tag == 0xfffee000)
             {
@@ -1194,7 +1194,7 @@ namespace NewScp.OldEngine
                         break;
                     }
 
-                    if (((element.VR == 0x5351) &&
+                    if (((element.VR == VRs.SQ) &&
                        element.len == 0xffffffff)
                        || element.tag == 0xfffee000)
                     {
@@ -1208,7 +1208,7 @@ namespace NewScp.OldEngine
                     }
                 }
 
-                if ((item.VR == 0x5351) &&
+                if ((item.VR == VRs.SQ) &&
                     (item.len == 0xffffffff))
                 {
                     pdv_stream.skip(8);
@@ -1252,12 +1252,12 @@ namespace NewScp.OldEngine
                 byte[] vrBytes = pdv_stream.readBytes(2);
                 Array.Reverse(vrBytes);
                 element.VR = BitConverter.ToUInt16(vrBytes, 0);
-                if (element.VR == 0x4F42 //显示成OB            
-                    || element.VR == 0x4F57 //显示成OW   
-                    || element.VR == 0x4F46 //显示成OF   
-                    || element.VR == 0x5554 //显示成UT         
-                    || element.VR == 0x5351 //显示成SQ                
-                    || element.VR == 0x554E) //显示成UN
+                if (element.VR == VRs.OB
+                    || element.VR == VRs.OW
+                    || element.VR == VRs.OF
+                    || element.VR == VRs.UT
+                    || element.VR == VRs.SQ
+                    || element.VR == VRs.UN)
                 {
                     pdv_stream.skip(2);//跳过2位
                     element.len = pdv_stream.readUint();

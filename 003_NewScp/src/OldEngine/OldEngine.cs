@@ -275,7 +275,7 @@ namespace NewScp.OldEngine
                 // An element with items gets the undefined length 0xFFFFFFFF, after "SQ" and two
                 // reserved bytes for a sequence in explicit VR. Its end is marked by the delimiter
                 // written after the children.
-                if (element.explicitVR && element.VR == 0x5351)
+                if (element.explicitVR && element.VR == VRs.SQ)
                     data_serial.Write(new byte[] { 0x53, 0x51, 0, 0 }, 0, 4);
                 data_serial.WriteByte(0xff);
                 data_serial.WriteByte(0xff);
@@ -287,7 +287,7 @@ namespace NewScp.OldEngine
                 }
                 // SQ closes with (FFFE,E0DD) Sequence Delimitation; any other element closes with
                 // (FFFE,E00D) Item Delimitation. Either way a zero 4-byte length follows.
-                uint end = element.VR == 0x5351 ? 0xfffee0ddu : 0xfffee00du;//VR为"SQ"
+                uint end = element.VR == VRs.SQ ? 0xfffee0ddu : 0xfffee00du;
                 data_serial.WriteByte((byte)(end >> (be ? 24 : 16)));
                 data_serial.WriteByte((byte)(end >> (be ? 16 : 24)));
                 data_serial.WriteByte((byte)(end >> (be ? 8 : 0)));
@@ -309,7 +309,7 @@ namespace NewScp.OldEngine
                 if (value_field_len % 2 != 0) value_field_len += 1;
 
                 // SQ overrides the length with the undefined length 0xFFFFFFFF.
-                if (element.VR == 0x5351)//SQ
+                if (element.VR == VRs.SQ)
                     value_field_len = 0xffffffff;
 
                 data[0] = (byte)(element._tag >> (be ? 24 : 16));
@@ -448,7 +448,7 @@ namespace NewScp.OldEngine
                 // and a 4-byte length; the others 8: tag, VR and a 2-byte length.
                 if (this.tag == 0xfffee000 || this.tag == 0xfffee00d || this.tag == 0xfffee0dd)//Item or Item Delimitation or Sequence Delimitation Item
                     len = 8;
-                else if (this.VR == 0x4F42 || this.VR == 0x4F57 || this.VR == 0x4F46 || this.VR == 0x5554 || this.VR == 0x5351 || this.VR == 0x554E)//OB,OW,OF,UT,SQ,UN
+                else if (this.VR == VRs.OB || this.VR == VRs.OW || this.VR == VRs.OF || this.VR == VRs.UT || this.VR == VRs.SQ || this.VR == VRs.UN)
                     len = 12 + subLenOfVR;
                 else
                     len = 8 + subLenOfVR; ;
@@ -515,63 +515,63 @@ namespace NewScp.OldEngine
             }
             switch (VR)
             {
-                case 0x5353://"SS" System.Int16 
+                case VRs.SS: // System.Int16
                     if (byteorder == WrappedStream.byteOrder.bigEdition) Array.Reverse(VF);
                     // BitConverter reads only the leading bytes, and an array shorter than the
                     // type throws.
                     var itVal1 = BitConverter.ToInt16(VF, 0);
                     buf = itVal1.ToString();
                     break;
-                case 0x534C:  //SL System.Int32
+                case VRs.SL: // System.Int32
                     if (byteorder == WrappedStream.byteOrder.bigEdition) Array.Reverse(VF);
                     var itVal2 = BitConverter.ToInt32(VF, 0);
                     buf = itVal2.ToString();
                     break;
-                case 0x5553://"US" System.UInt16
+                case VRs.US: // System.UInt16
                     if (byteorder == WrappedStream.byteOrder.bigEdition) Array.Reverse(VF);
                     buf = BitConverter.ToUInt16(VF, 0).ToString();
                     break;
-                case 0x554C://"UL" System.UInt32
+                case VRs.UL: // System.UInt32
                     if (byteorder == WrappedStream.byteOrder.bigEdition) Array.Reverse(VF);
                     buf = BitConverter.ToUInt32(VF, 0).ToString();
                     break;
-                case 0x4154: //AT
+                case VRs.AT:
                     if (byteorder == WrappedStream.byteOrder.bigEdition) Array.Reverse(VF);
                     buf = BitConverter.ToUInt16(VF, 0).ToString();
                     break;
-                case 0x464C: //FL
+                case VRs.FL:
                     if (byteorder == WrappedStream.byteOrder.bigEdition) Array.Reverse(VF);
                     buf = BitConverter.ToSingle(VF, 0).ToString();
                     break;
-                case 0x4644://FD
+                case VRs.FD:
                     if (byteorder == WrappedStream.byteOrder.bigEdition) Array.Reverse(VF);
                     buf = BitConverter.ToDouble(VF, 0).ToString();
                     break;
-                case 0x5549://UI
+                case VRs.UI:
                     buf = Encoding.Default.GetString(VF);
                     break;
-                case 0x554E://UN
+                case VRs.UN:
                     buf = Encoding.Default.GetString(VF);
                     break;
-                case 0x4F42: //"OB"
+                case VRs.OB:
                     buf = BitConverter.ToString(VF, 0);
                     break;
-                case 0x4F57: //"OW"
+                case VRs.OW:
                     buf = BitConverter.ToString(VF, 0);
                     break;
-                case 0x4F46: //"OF"
+                case VRs.OF:
                     buf = BitConverter.ToString(VF, 0);
                     break;
-                case 0x5351://"SQ"
+                case VRs.SQ:
                     buf = BitConverter.ToString(VF, 0);
                     break;
-                case 0x4353://"CS"
+                case VRs.CS:
                     buf = BitConverter.ToString(VF, 0);
                     break;
-                case 0x5354://"ST"
+                case VRs.ST:
                     buf = BitConverter.ToString(VF, 0);
                     break;
-                case 0x5554://"UT"
+                case VRs.UT:
                     buf = BitConverter.ToString(VF, 0);
                     break;
                 default:
@@ -613,7 +613,7 @@ namespace NewScp.OldEngine
             }
             switch (VR)
             {
-                case 0x5353:
+                case VRs.SS:
                     short itVal0;
                     // A value that fails to parse leaves buf null, which is returned in either byte
                     // order. Parsing follows the current culture, including its decimal separator.
@@ -622,40 +622,40 @@ namespace NewScp.OldEngine
                     if (buf != null && byteorder == WrappedStream.byteOrder.bigEdition)
                         Array.Reverse(buf);
                     break;
-                case 0x5553:
+                case VRs.US:
                     ushort itVal2;
                     if (ushort.TryParse(VF, out itVal2))
                         buf = BitConverter.GetBytes(itVal2);
                     if (buf != null && byteorder == WrappedStream.byteOrder.bigEdition)
                         Array.Reverse(buf);
                     break;
-                case 0x534C:
+                case VRs.SL:
                     int itVal1;
                     if (int.TryParse(VF, out itVal1)) buf = BitConverter.GetBytes(itVal1);
                     if (buf != null && byteorder == WrappedStream.byteOrder.bigEdition) Array.Reverse(buf);
                     break;
-                case 0x554C:
+                case VRs.UL:
                     uint itVal3;
                     if (uint.TryParse(VF, out itVal3))
                         buf = BitConverter.GetBytes(itVal3);
                     if (buf != null && byteorder == WrappedStream.byteOrder.bigEdition)
                         Array.Reverse(buf);
                     break;
-                case 0x4154:
+                case VRs.AT:
                     ushort itVal4;
                     if (ushort.TryParse(VF, out itVal4))
                         buf = BitConverter.GetBytes(itVal4);
                     if (buf != null && byteorder == WrappedStream.byteOrder.bigEdition)
                         Array.Reverse(buf);
                     break;
-                case 0x464C:
+                case VRs.FL:
                     float fTmpVal;
                     if (float.TryParse(VF, out fTmpVal))
                         buf = BitConverter.GetBytes(fTmpVal);
                     if (buf != null && byteorder == WrappedStream.byteOrder.bigEdition)
                         Array.Reverse(buf);
                     break;
-                case 0x4644:
+                case VRs.FD:
                     double dTmpVal;
                     if (double.TryParse(VF, out dTmpVal))
                         buf = BitConverter.GetBytes(dTmpVal);
