@@ -174,7 +174,7 @@ namespace NewScp.OldEngine
 
 
             element.tag = 0x120;
-            element.setValue(elements[(uint)0x0110].showValue());
+            element.setValue(elements[0x0110].showValue());
             PDV.elements.Add(0x00000120, element);
             messageLen += element.getSerialLen();
 
@@ -225,7 +225,7 @@ namespace NewScp.OldEngine
 
             //refer SOP
             element.tag = 0x00000120;
-            element.setValue(elements[(uint)0x0110].showValue());
+            element.setValue(elements[0x0110].showValue());
             PDV.elements.Add(0x00000120, element);
             messageLen += element.getSerialLen();
 
@@ -243,7 +243,7 @@ namespace NewScp.OldEngine
 
             //Indicates refer SOP--AE~RA
             element.tag = 0x1000;
-            element.setValue(elements[(uint)0x00001001].showValue());
+            element.setValue(elements[0x00001001].showValue());
             PDV.elements.Add(0x1000, element);
             messageLen += element.getSerialLen();
 
@@ -315,7 +315,7 @@ namespace NewScp.OldEngine
             messageLen += element.getSerialLen();
 
             element.tag = 0x00000120; //messageId
-            element.setValue(elements[(uint)0x0110].showValue());
+            element.setValue(elements[0x0110].showValue());
             PDV.elements.Add(0x00000120, element);
             messageLen += element.getSerialLen();
 
@@ -329,10 +329,10 @@ namespace NewScp.OldEngine
             PDV.elements.Add(0x00000900, element);
             messageLen += element.getSerialLen();
 
-            if (!elements.ContainsKey((uint)0x00001000) || String.IsNullOrEmpty(elements[(uint)0x00001000].showValue()))
+            if (!elements.ContainsKey(0x00001000) || String.IsNullOrEmpty(elements[0x00001000].showValue()))
             {
                 string uid = string.Format(Resources.dkCNmpslK, new object[] { DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, DateTime.Now.Second, DateTime.Now.Millisecond, DateTime.Now.TimeOfDay.TotalMilliseconds });
-                element.tag = (uint)0x00001000;
+                element.tag = 0x00001000;
                 element.setValue(uid);
                 PDV.elements.Add(0x00001000, element);
                 messageLen += element.getSerialLen();
@@ -341,11 +341,11 @@ namespace NewScp.OldEngine
             else
             {
 
-                element.tag = (uint)0x00001000;
-                element.setValue(elements[(uint)0x00001000].showValue());
+                element.tag = 0x00001000;
+                element.setValue(elements[0x00001000].showValue());
                 PDV.elements.Add(0x00001000, element);
                 messageLen += element.getSerialLen();
-                filmSessionUID = elements[(uint)0x00001000].showValue();
+                filmSessionUID = elements[0x00001000].showValue();
             }
 
             element.tag = 0x00000000;
@@ -358,7 +358,7 @@ namespace NewScp.OldEngine
 
             //filmSessionData
             IDictionary<uint, DataElement> filmSessionData;
-            if ((elements.ContainsKey((uint)0x0800) && elements[(uint)0x0800].showValue() != ((int)CommandDataSetTypes.NULL).ToString()))
+            if ((elements.ContainsKey(0x0800) && elements[0x0800].showValue() != ((int)CommandDataSetTypes.NULL).ToString()))
             {
                 if (!tsfpduCheckFlg)
                 {
@@ -411,7 +411,7 @@ namespace NewScp.OldEngine
             messageLen += element.getSerialLen();
 
             element.tag = 0x00000120; //messageId
-            element.setValue(elements[((uint)0x0110)].showValue());
+            element.setValue(elements[0x0110].showValue());
             PDV.elements.Add(0x00000120, element);
             messageLen += element.getSerialLen();
 
@@ -425,21 +425,21 @@ namespace NewScp.OldEngine
             PDV.elements.Add(0x00000900, element);
             messageLen += element.getSerialLen();
 
-            if (!elements.ContainsKey((uint)0x00001000) || String.IsNullOrEmpty(elements[(uint)0x00001000].showValue()))
+            if (!elements.ContainsKey(0x00001000) || String.IsNullOrEmpty(elements[0x00001000].showValue()))
             {
                 filmBoxId = string.Format(Resources.filmBoxUidFormat, new object[] { DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, DateTime.Now.Second, DateTime.Now.Millisecond, DateTime.Now.TimeOfDay.TotalMilliseconds });
-                element.tag = (uint)0x00001000;
+                element.tag = 0x00001000;
                 element.setValue(filmBoxId);
                 PDV.elements.Add(0x00001000, element);
                 messageLen += element.getSerialLen();
             }
             else
             {
-                element.tag = (uint)0x00001000;
-                element.setValue(elements[(uint)0x00001000].showValue());
+                element.tag = 0x00001000;
+                element.setValue(elements[0x00001000].showValue());
                 PDV.elements.Add(0x00001000, element);
                 messageLen += element.getSerialLen();
-                filmBoxId = elements[(uint)0x00001000].showValue();
+                filmBoxId = elements[0x00001000].showValue();
             }
 
             element.tag = 0x00000000;
@@ -463,7 +463,7 @@ namespace NewScp.OldEngine
             byte contextId;
             pdvType pdvKind;
             IDictionary<uint,DataElement> dataSet;
-            if ((elements.ContainsKey((uint)0x0800) && elements[(uint)0x0800].showValue() != ((int)CommandDataSetTypes.NULL).ToString()))
+            if ((elements.ContainsKey(0x0800) && elements[0x0800].showValue() != ((int)CommandDataSetTypes.NULL).ToString()))
             {
                 contextId = 0;
                 pdvKind = pdvType.data;
@@ -496,9 +496,9 @@ namespace NewScp.OldEngine
                     Densitye densitye = Densitye.Auto;
                     if (ScpRuntime.GetInstance().GetMyCfg().densitye == Densitye.Auto)
                     {
-                        if (filmBoxData.ContainsKey((uint)0x20100110))
+                        if (filmBoxData.ContainsKey(0x20100110))
                         {
-                            string dens = filmBoxData[(uint)0x20100110].showValue();
+                            string dens = filmBoxData[0x20100110].showValue();
                             if (dens == Resources.BLACK)
                             {
                                 densitye = Densitye.Black;
@@ -524,9 +524,9 @@ namespace NewScp.OldEngine
                     Densityb densityb = Densityb.Auto;
                     if (ScpRuntime.GetInstance().GetMyCfg().densityb == Densityb.Auto)
                     {
-                        if (filmBoxData.ContainsKey((uint)0x20100100))
+                        if (filmBoxData.ContainsKey(0x20100100))
                         {
-                            string dens = filmBoxData[(uint)0x20100100].showValue();
+                            string dens = filmBoxData[0x20100100].showValue();
                             if (dens == Resources.BLACK)
                             {
                                 densityb = Densityb.Black;
@@ -549,10 +549,10 @@ namespace NewScp.OldEngine
                     }
                     ScpRuntime.GetInstance().UI.AddItemToListBox(Resources.rrnber + densityb.ToString());
 
-                    if (filmBoxData.ContainsKey((uint)0x20100050))
+                    if (filmBoxData.ContainsKey(0x20100050))
                     {
                         System.Text.RegularExpressions.Regex filmSizeReg = new System.Text.RegularExpressions.Regex(@"\d+");
-                        System.Text.RegularExpressions.MatchCollection filmSizeMatches = filmSizeReg.Matches(filmBoxData[(uint)0x20100050].showValue());
+                        System.Text.RegularExpressions.MatchCollection filmSizeMatches = filmSizeReg.Matches(filmBoxData[0x20100050].showValue());
                         if (filmSizeMatches.Count == 2)
                         {
                             if (filmSizeMatches[0].Success)
@@ -560,39 +560,39 @@ namespace NewScp.OldEngine
                             if (filmSizeMatches[1].Success)
                                 filmHeight = Int32.Parse(filmSizeMatches[1].Value);
 
-                            filmSizeId = filmBoxData[(uint)0x20100050].showValue();
-                            UI.AddItemToListBox(string.Format(Resources.or, filmBoxData[(uint)0x20100050].showValue()));
+                            filmSizeId = filmBoxData[0x20100050].showValue();
+                            UI.AddItemToListBox(string.Format(Resources.or, filmBoxData[0x20100050].showValue()));
                         }
 
-                        DATAPDV.elements.Add(filmBoxData[(uint)0x20100050].tag, filmBoxData[(uint)0x20100050]);
-                        dataMessageLen += filmBoxData[(uint)0x20100050].getSerialLen();
+                        DATAPDV.elements.Add(filmBoxData[0x20100050].tag, filmBoxData[0x20100050]);
+                        dataMessageLen += filmBoxData[0x20100050].getSerialLen();
                     }
                     else
                         UI.AddItemToListBox(Resources.rnhpat);
 
                     bool landscape = false;
-                    if (filmBoxData.ContainsKey((uint)0x20100040))
+                    if (filmBoxData.ContainsKey(0x20100040))
                     {
-                        if (filmBoxData[(uint)0x20100040].showValue() == Resources.Auto)
+                        if (filmBoxData[0x20100040].showValue() == Resources.Auto)
                             landscape = true;
-                        DATAPDV.elements.Add(filmBoxData[(uint)0x20100040].tag, filmBoxData[(uint)0x20100040]);
-                        dataMessageLen += filmBoxData[(uint)0x20100040].getSerialLen();
+                        DATAPDV.elements.Add(filmBoxData[0x20100040].tag, filmBoxData[0x20100040]);
+                        dataMessageLen += filmBoxData[0x20100040].getSerialLen();
                     }
  
-                    if (filmBoxData.ContainsKey((uint)0x20100010))
+                    if (filmBoxData.ContainsKey(0x20100010))
                     {
                         System.Text.RegularExpressions.Regex displayFormatReg = new System.Text.RegularExpressions.Regex(@"\\(\d+),(\d+)");
-                        if (displayFormatReg.IsMatch(filmBoxData[(uint)0x20100010].showValue()))
+                        if (displayFormatReg.IsMatch(filmBoxData[0x20100010].showValue()))
                         {
-                            System.Text.RegularExpressions.Match mc = displayFormatReg.Match(filmBoxData[(uint)0x20100010].showValue());
+                            System.Text.RegularExpressions.Match mc = displayFormatReg.Match(filmBoxData[0x20100010].showValue());
                             cols = Int32.Parse(mc.Groups[1].Value);
                             rows = Int32.Parse(mc.Groups[2].Value);
                             imageBoxCount = rows * cols;
                         }
 
 
-                        DATAPDV.elements.Add(filmBoxData[(uint)0x20100010].tag, filmBoxData[(uint)0x20100010]);
-                        dataMessageLen += filmBoxData[(uint)0x20100010].getSerialLen();
+                        DATAPDV.elements.Add(filmBoxData[0x20100010].tag, filmBoxData[0x20100010]);
+                        dataMessageLen += filmBoxData[0x20100010].getSerialLen();
 
                         //place image
                         DataElement filmSessionSeq = new DataElement();
@@ -623,9 +623,9 @@ namespace NewScp.OldEngine
                         filmSessionInstanceUid.setValue(filmSessionUID);
                         filmSessionItem.items.Add(filmSessionInstanceUid);
                         filmSessionSeq.items.Add(filmSessionItem);
-                        if (!filmBoxData.ContainsKey((uint)0x20100500))
+                        if (!filmBoxData.ContainsKey(0x20100500))
                         {
-                            DATAPDV.elements.Add((uint)0x20100500, filmSessionSeq);
+                            DATAPDV.elements.Add(0x20100500, filmSessionSeq);
                             dataMessageLen += filmSessionSeq.getSerialLen();
                         }
 
@@ -676,9 +676,9 @@ namespace NewScp.OldEngine
 
                             imageBoxSeq.items.Add(imageBoxItem);
                         }
-                        if (!filmBoxData.ContainsKey((uint)0x20100510))
+                        if (!filmBoxData.ContainsKey(0x20100510))
                         {
-                            DATAPDV.elements.Add((uint)0x20100510, imageBoxSeq);
+                            DATAPDV.elements.Add(0x20100510, imageBoxSeq);
                             dataMessageLen += imageBoxSeq.getSerialLen();
                         }
 
@@ -697,7 +697,7 @@ namespace NewScp.OldEngine
 
                         stream.writeBytes(msg);
 
-                        UI.AddItemToListBox(string.Format(Resources.cedrtc, filmBoxData[(uint)0x20100010].showValue()));
+                        UI.AddItemToListBox(string.Format(Resources.cedrtc, filmBoxData[0x20100010].showValue()));
                         UI.AddItemToListBox(string.Format(Resources.fc, filmSessionUID));
                     }
                     else
@@ -726,7 +726,7 @@ namespace NewScp.OldEngine
             int messageLen = 0;
 
             element.tag = 0x00000002;
-            element.setValue(elements[(uint)0x0003].showValue());
+            element.setValue(elements[0x0003].showValue());
             PDV.elements.Add(0x00000002, element);
             messageLen += element.getSerialLen();
 
@@ -736,7 +736,7 @@ namespace NewScp.OldEngine
             messageLen += element.getSerialLen();
 
             element.tag = 0x00000120; //messageId
-            element.setValue(elements[((uint)0x0110)].showValue());
+            element.setValue(elements[0x0110].showValue());
             PDV.elements.Add(0x00000120, element);
             messageLen += element.getSerialLen();
 
@@ -751,7 +751,7 @@ namespace NewScp.OldEngine
             messageLen += element.getSerialLen();
 
             element.tag = 0x00001000;
-            element.setValue(elements[(uint)0x1001].showValue());
+            element.setValue(elements[0x1001].showValue());
             PDV.elements.Add(0x00001000, element);
             messageLen += element.getSerialLen();
 
@@ -765,7 +765,7 @@ namespace NewScp.OldEngine
             byte contextId;
             pdvType pdvKind;
             IDictionary<uint,DataElement> dataSet;
-            if ((elements.ContainsKey((uint)0x0800) && elements[(uint)0x0800].showValue() != ((int)CommandDataSetTypes.NULL).ToString()))
+            if ((elements.ContainsKey(0x0800) && elements[0x0800].showValue() != ((int)CommandDataSetTypes.NULL).ToString()))
             {
                 contextId = 0;
                 pdvKind = pdvType.data;
@@ -797,14 +797,14 @@ namespace NewScp.OldEngine
                     if (stmtColor == StmtColor.Color)
                         imageSeqTag = 0x20200111;
 
-                    if ((dataSet.ContainsKey((uint)0x20200020) &&
-                          (dataSet[(uint)0x20200020].showValue() != Resources.MONOCHROME1)))
+                    if ((dataSet.ContainsKey(0x20200020) &&
+                          (dataSet[0x20200020].showValue() != Resources.MONOCHROME1)))
                     {
                         colorReverse = true;
                     }
-                    if (dataSet.ContainsKey((uint)0x20200111))
+                    if (dataSet.ContainsKey(0x20200111))
                         imageSeqTag = 0x20200111;
-                    else if (dataSet.ContainsKey((uint)0x20200110))
+                    else if (dataSet.ContainsKey(0x20200110))
                         imageSeqTag = 0x20200110;
  
                     if ((dataSet[imageSeqTag].items != null) && (dataSet[imageSeqTag].items[0].items != null))
@@ -910,7 +910,7 @@ namespace NewScp.OldEngine
 
             element.tag = 0x00000002;
             bool printAction = false;
-            if (elements[(uint)3].showValue() == Resources.BasicFilmBox)
+            if (elements[3].showValue() == Resources.BasicFilmBox)
             {
                 element.setValue(Resources.BasicFilmBox);
                 UI.AddItemToListBox(string.Format(Resources.ssa));
@@ -921,7 +921,7 @@ namespace NewScp.OldEngine
                 element.setValue(Resources.BasicFilmSession);
                 UI.AddItemToListBox(string.Format(Resources.sbaa));
 
-                if ((elements.ContainsKey((uint)0x0800) && elements[(uint)0x0800].showValue() != ((int)CommandDataSetTypes.NULL).ToString()))
+                if ((elements.ContainsKey(0x0800) && elements[0x0800].showValue() != ((int)CommandDataSetTypes.NULL).ToString()))
                 {
                     byte contextId = 0;
                     pdvType pdvKind = pdvType.data;
@@ -942,7 +942,7 @@ namespace NewScp.OldEngine
                 }
             }
 
-            PDV.elements.Add((uint)0x00000002, element);
+            PDV.elements.Add(0x00000002, element);
             messageLen += element.getSerialLen();
 
             element.tag = 0x00000100;
@@ -951,7 +951,7 @@ namespace NewScp.OldEngine
             messageLen += element.getSerialLen();
 
             element.tag = 0x00000120; //messageId
-            element.setValue(elements[((uint)0x0110)].showValue());
+            element.setValue(elements[0x0110].showValue());
             PDV.elements.Add(0x00000120, element);
             messageLen += element.getSerialLen();
 
@@ -966,7 +966,7 @@ namespace NewScp.OldEngine
             messageLen += element.getSerialLen();
 
             element.tag = 0x00001000;
-            element.setValue(elements[(uint)0x1001].showValue());
+            element.setValue(elements[0x1001].showValue());
             PDV.elements.Add(0x00001000, element);
             messageLen += element.getSerialLen();
 
@@ -1010,7 +1010,7 @@ namespace NewScp.OldEngine
             messageLen += element.getSerialLen();
 
             element.tag = 0x00000120; //messageId
-            element.setValue(elements[((uint)0x0110)].showValue());
+            element.setValue(elements[0x0110].showValue());
             PDV.elements.Add(0x00000120, element);
             messageLen += element.getSerialLen();
 
@@ -1025,7 +1025,7 @@ namespace NewScp.OldEngine
             messageLen += element.getSerialLen();
 
             element.tag = 0x00001000;
-            element.setValue(elements[(uint)0x1001].showValue());
+            element.setValue(elements[0x1001].showValue());
             PDV.elements.Add(0x00001000, element);
             messageLen += element.getSerialLen();
 
@@ -1062,7 +1062,7 @@ namespace NewScp.OldEngine
             messageLen += element.getSerialLen();
 
             element.tag = 0x00000120; //messageId
-            element.setValue(elements[((uint)0x0110)].showValue());
+            element.setValue(elements[0x0110].showValue());
             PDV.elements.Add(0x00000120, element);
             messageLen += element.getSerialLen();
 
@@ -1077,7 +1077,7 @@ namespace NewScp.OldEngine
             messageLen += element.getSerialLen();
 
             element.tag = 0x00001000;
-            element.setValue(elements[(uint)0x1001].showValue());
+            element.setValue(elements[0x1001].showValue());
             PDV.elements.Add(0x00001000, element);
             messageLen += element.getSerialLen();
 
