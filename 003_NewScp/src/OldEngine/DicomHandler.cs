@@ -865,7 +865,7 @@ namespace NewScp.OldEngine
                                     }
                                 case 0x280103:
                                     {
-                                        signedPixels = (Int32.Parse(item.showValue()) == 0) ? false : true;
+                                        signedPixels = Int32.Parse(item.showValue()) != 0;
                                         break;
                                     }
                                 case 0x7fe00010:
@@ -873,7 +873,7 @@ namespace NewScp.OldEngine
                                         MemoryStream ms = new MemoryStream(item.value);
                                         BinaryReader reader = new BinaryReader(ms);
                                         bool colorSource;
-                                        Bitmap bt = ScpUtil.convertTo8(planarConfig, reader, samplesPerPixel, (bytOrder == WrappedStream.byteOrder.bigEdition) ? false : true, signedPixels, highBit, bitsAllocated, bitsStored, rescaleSlope, rescaleIntercept, 0, 0, col, row, out colorSource);
+                                        Bitmap bt = ScpUtil.convertTo8(planarConfig, reader, samplesPerPixel, bytOrder != WrappedStream.byteOrder.bigEdition, signedPixels, highBit, bitsAllocated, bitsStored, rescaleSlope, rescaleIntercept, 0, 0, col, row, out colorSource);
                                         ScpUtil.filmJobList("Set", filmBoxId, null, bt, colorReverse, colorSource);
                                         reader.Close();
                                         ms.Close();
@@ -1138,8 +1138,8 @@ namespace NewScp.OldEngine
                 tsfpduCheckFlg = false;
             else
                 tsfpduCheckFlg = true;
-            bool isLast = (((msgControlHeader & 0x02) >> 1) == 0x01) ? true : false;
-            bool isCommand = ((msgControlHeader & 0x01) == 0) ? false : true;
+            bool isLast = ((msgControlHeader & 0x02) >> 1) == 0x01;
+            bool isCommand = (msgControlHeader & 0x01) != 0;
             if (length - 2 != 0)
             {
                 byte[] datas = stream.readBytes(((int)length - 2));
@@ -1149,7 +1149,7 @@ namespace NewScp.OldEngine
             if (isLast)
             {
                 ctxtId = pdvContextId;
-                pdvtype = (isCommand == true ? pdvType.command : pdvType.data);
+                pdvtype = (isCommand ? pdvType.command : pdvType.data);
             }
 
             return isLast;
@@ -1617,7 +1617,7 @@ namespace NewScp.OldEngine
                         }
                     case 0x280103:
                         {
-                            signedPixels = (Int32.Parse(element.showValue()) == 0) ? false : true;
+                            signedPixels = Int32.Parse(element.showValue()) != 0;
                             break;
                         }
                     case 0x7fe00010:
@@ -1625,7 +1625,7 @@ namespace NewScp.OldEngine
                             MemoryStream pixdata = new MemoryStream(element.value);
                             BinaryReader reader = new BinaryReader(pixdata);
                             bool colorSource;
-                            Bitmap bt = ScpUtil.convertTo8(planarConfig, reader, samplesPerPixel, (bytOrder == WrappedStream.byteOrder.bigEdition) ? false : true, signedPixels, highBit, bitsAllocated, bitsStored, 1, 0, 0, 0, col, row, out colorSource);
+                            Bitmap bt = ScpUtil.convertTo8(planarConfig, reader, samplesPerPixel, bytOrder != WrappedStream.byteOrder.bigEdition, signedPixels, highBit, bitsAllocated, bitsStored, 1, 0, 0, 0, col, row, out colorSource);
                             ScpUtil.filmJobList("Set", filmBoxId, null, bt, colorReverse, colorSource);
                             reader.Close();
                             pixdata.Close();
