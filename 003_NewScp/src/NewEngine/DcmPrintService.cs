@@ -164,10 +164,10 @@ namespace NewScp.NewEngine
                         else
                             filmBoxuid = affectedInstance.UID;
 
-                        int xtiles = 1, ytiles = 1, ncolumns = 1;
+                        int imageBoxCount = 1, columns = 1, rows = 1;
                         float width = 11.7f, height = 16.5f;
 
-                        bool lanscape = false;
+                        bool landscape = false;
                         Densitye densitye = Densitye.Auto;
 
                         if (ScpRuntime.GetInstance().GetMyCfg().densitye ==Densitye.Auto)
@@ -249,7 +249,7 @@ namespace NewScp.NewEngine
                         if (dataset.Contains(DicomTags.FilmOrientation))
                         {
                             if (((DcmMultiStringElement)(dataset.GetCS(DicomTags.FilmOrientation))).GetValue() == "LANDSCAPE")
-                                lanscape = true;
+                                landscape = true;
 
                             ScpRuntime.GetInstance().UI.AddItemToListBox(string.Format("Film Orientation Is {0}", ((DcmMultiStringElement)(dataset.GetCS(DicomTags.FilmOrientation))).GetValue()));
                         }
@@ -265,9 +265,9 @@ namespace NewScp.NewEngine
                             if (reg.IsMatch(format)==true)
                             {
                                 Match m = reg.Match(format);
-                                ytiles = int.Parse(m.Groups[1].Value);
-                                ncolumns = int.Parse(m.Groups[2].Value);
-                                xtiles = ncolumns * ytiles;
+                                columns = int.Parse(m.Groups[1].Value);
+                                rows = int.Parse(m.Groups[2].Value);
+                                imageBoxCount = rows * columns;
                             }
                         }
 
@@ -296,7 +296,7 @@ namespace NewScp.NewEngine
 
                         ds = new DcmItemSequence(DicomTags.ReferencedImageBoxSequence);
 
-                        for (int i = 0; i < xtiles; i++)
+                        for (int i = 0; i < imageBoxCount; i++)
                         {
                             DcmItemSequenceItem item1 = new DcmItemSequenceItem();
                             if (ScpRuntime.GetInstance().GetMyCfg().stmtColor == StmtColor.Color)
@@ -321,7 +321,7 @@ namespace NewScp.NewEngine
 
                         rtndataset.AddItem(ds);
 
-                        Paper paper = new Paper(ncolumns, ytiles, width, height, lanscape);
+                        Paper paper = new Paper(rows, columns, width, height, landscape);
                         paper.layoutType = ScpRuntime.GetInstance().GetMyCfg().layoutType;
                         paper.FilmSizeId = filmSizeId;
                         paper.CallingAet = callingAet;
@@ -364,24 +364,24 @@ namespace NewScp.NewEngine
                 int bitsstored = 0;
                 short highbit = 0;
 
-                int imgcontnum = 0;
+                int samplesPerPixel = 0;
 
                 int planarconfig = 1;
 
                 bool pixelrepr = false;
 
-                uint pixeldatauid = 0x20200110u;
+                uint imageSeqTag = 0x20200110u;
 
                 if (stmtColor == StmtColor.Color)
                 {
-                    pixeldatauid = 0x20200111u;
-                    if (!dataset.Contains(new DicomTag(pixeldatauid)))
-                         pixeldatauid = 0x20200110u;
+                    imageSeqTag = 0x20200111u;
+                    if (!dataset.Contains(new DicomTag(imageSeqTag)))
+                         imageSeqTag = 0x20200110u;
                 }
                 else
                 {
-                    if (!dataset.Contains(new DicomTag(pixeldatauid)))
-                        pixeldatauid = 0x20200111u;
+                    if (!dataset.Contains(new DicomTag(imageSeqTag)))
+                        imageSeqTag = 0x20200111u;
                 }
 
                 colorReverse = false;
@@ -393,28 +393,28 @@ namespace NewScp.NewEngine
                     }
                 }
 
-                foreach (DcmElement elem in dataset.GetSQ(new DicomTag(pixeldatauid)).SequenceItems[0].Dataset.Elements)
+                foreach (DcmElement elem in dataset.GetSQ(new DicomTag(imageSeqTag)).SequenceItems[0].Dataset.Elements)
                 {
-                    float gamma = 1;
-                    float offset = 0;
+                    float rescaleSlope = 1;
+                    float rescaleIntercept = 0;
                     switch (elem.Tag.Card)
                     {
                         case 0x00280002:
-                                imgcontnum=int.Parse(elem.GetValueString());
+                                samplesPerPixel=int.Parse(elem.GetValueString());
                                 break;
                         case 0X00280003:
                                 break;
                         case 0x00280004:
                                 if(elem.GetValueString().ToUpper()=="RGB")
                                 {
-                                    imgcontnum=3;
+                                    samplesPerPixel=3;
                                 }
                                 else
                                 {
                                     if(elem.GetValueString().ToUpper()=="MONOCHROME1")
                                         colorReverse = !colorReverse;
                                     
-                                    imgcontnum = 1;
+                                    samplesPerPixel = 1;
                                 }
                                 break;
                         case 0x00280006:
@@ -439,9 +439,9 @@ namespace NewScp.NewEngine
                                 pixelrepr = int.Parse(elem.GetValueString()) != 0;
                                 break;
                          case 0x7fe00010:
-                                bool st = false;
-                                Bitmap ret =  ScpUtil.convertTo8(planarconfig, elem.ByteBuffer.Reader, imgcontnum, acceptedPSs[presentationID].tfs.Endian == Endian.Little, pixelrepr, highbit, bitsallocated, bitsstored, gamma, offset, 0, 0, cols, rows, out st);
-                                ScpUtil.filmJobList("Set", requestedInstance.UID, null, ret, colorReverse, st);
+                                bool colorSource = false;
+                                Bitmap ret =  ScpUtil.convertTo8(planarconfig, elem.ByteBuffer.Reader, samplesPerPixel, acceptedPSs[presentationID].tfs.Endian == Endian.Little, pixelrepr, highbit, bitsallocated, bitsstored, rescaleSlope, rescaleIntercept, 0, 0, cols, rows, out colorSource);
+                                ScpUtil.filmJobList("Set", requestedInstance.UID, null, ret, colorReverse, colorSource);
                                 break;
                     }
                 }
