@@ -1314,7 +1314,7 @@ namespace NewScp.OldEngine
             ushort subItemLength;
             am.pstItems = new List<PstItem>();
             pstItems = new Dictionary<byte, string>();
-            while (pstType == 0x20)
+            while (pstType == (byte)PDUTypes.PresentationContext)
             {
                 PstItem pst = new PstItem();
                 pst.pstType = pstType;
@@ -1399,9 +1399,9 @@ namespace NewScp.OldEngine
             }
 
             subItemType = 0; itemLength = 0; subItemLength = 0;
-            if (pstType == 0x50)
+            if (pstType == (byte)PDUTypes.UserInformation)
             {
-                am.userinfoType = 0x50;
+                am.userinfoType = (byte)PDUTypes.UserInformation;
                 stream.skip(1);
                 am.userinfoLength = stream.readUshort();
                 if (am.userinfoLength > 0)
@@ -1487,7 +1487,7 @@ namespace NewScp.OldEngine
             calledAET = am_rq.CalledAE;
             callingAET = am_rq.CallingAE;
             PDUAssociate am = new PDUAssociate();
-            am.appType = 0x10;
+            am.appType = (byte)PDUTypes.ApplicationContext;
             am.appLength = am_rq.appLength;
             am.appName = am_rq.appName;
             am.pstItems = new List<PstItem>();
@@ -1511,7 +1511,7 @@ namespace NewScp.OldEngine
                 pst.used = am_rq.pstItems[i].used;
                 am.pstItems.Add(pst);
             }
-            am.userinfoType = 0x50;
+            am.userinfoType = (byte)PDUTypes.UserInformation;
             am.maxnumType = 0x51;
             am.maxnumLength = 0x04;
             am.maxnum = 0x4000;
