@@ -31,14 +31,14 @@ namespace NewScp.OldEngine
 
         public void listenerStart(object port)
         {
-            int lpt = 104;
-            // If port is not a number, TryParse sets lpt to 0, so the listener uses a port the OS
+            int listenPort = 104;
+            // If port is not a number, TryParse sets listenPort to 0, so the listener uses a port the OS
             // picks instead of 104.
             if (port != null)
-                int.TryParse(port.ToString(), out lpt);
+                int.TryParse(port.ToString(), out listenPort);
 
             // This constructor listens on all local addresses.
-            listener = new TcpListener(lpt);
+            listener = new TcpListener(listenPort);
             try
             {
                 listener.Start();
@@ -61,8 +61,8 @@ namespace NewScp.OldEngine
                     _client = listener.AcceptTcpClient();
                     var callingip = _client.Client.RemoteEndPoint.ToString().Split(':')[0];
 
-                    Thread thread = new Thread(doit) { IsBackground = true };
-                    thread.Start((object)_client);
+                    Thread thread = new Thread(serveClient) { IsBackground = true };
+                    thread.Start(_client);
 
                 }
                 catch (Exception)
@@ -77,29 +77,29 @@ namespace NewScp.OldEngine
             }
         }
 
-        public void doit(object _client2)
+        public void serveClient(object clientObject)
         {
-            TcpClient client2 = _client2 as TcpClient;
+            TcpClient client = clientObject as TcpClient;
             WrappedStream netIn = null;
             // The stream and the socket are closed on both paths, also for a client that has left
             // before its endpoint or stream is read.
             try
             {
-                DicomHandler handler = new DicomHandler(client2.Client.RemoteEndPoint.ToString());
+                DicomHandler handler = new DicomHandler(client.Client.RemoteEndPoint.ToString());
                 handler.UI = ScpRuntime.GetInstance().UI;
-                ScpRuntime.GetInstance().UI.AddItemToListBox($@"---------------" + "Connected:" + client2.Client.RemoteEndPoint + @"---------------");
-                netIn = new WrappedStream(client2.GetStream());
+                ScpRuntime.GetInstance().UI.AddItemToListBox($@"---------------" + "Connected:" + client.Client.RemoteEndPoint + @"---------------");
+                netIn = new WrappedStream(client.GetStream());
 
                 handler.run(netIn);
                 netIn.close();
 
-                client2.Close();
+                client.Close();
             }
             catch (Exception e)
             {
                 netIn?.close();
 
-                client2.Close();
+                client.Close();
 
                 ScpRuntime.GetInstance().UI.AddItemToListBox("异常信息");
                 ScpRuntime.GetInstance().UI.AddItemToListBox(e.Message);
