@@ -519,13 +519,11 @@ namespace NewScp.OldEngine
                     if (byteorder == WrappedStream.byteOrder.bigEdition) Array.Reverse(VF);
                     // BitConverter reads only the leading bytes, and an array shorter than the
                     // type throws.
-                    var itVal1 = BitConverter.ToInt16(VF, 0);
-                    buf = itVal1.ToString();
+                    buf = BitConverter.ToInt16(VF, 0).ToString();
                     break;
                 case VRs.SL: // System.Int32
                     if (byteorder == WrappedStream.byteOrder.bigEdition) Array.Reverse(VF);
-                    var itVal2 = BitConverter.ToInt32(VF, 0);
-                    buf = itVal2.ToString();
+                    buf = BitConverter.ToInt32(VF, 0).ToString();
                     break;
                 case VRs.US: // System.UInt16
                     if (byteorder == WrappedStream.byteOrder.bigEdition) Array.Reverse(VF);
@@ -589,17 +587,17 @@ namespace NewScp.OldEngine
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static byte[] VFencoding(ushort VR, string VF, WrappedStream.byteOrder byteorder, uint len)
         {
-            byte[] tmp = new byte[len];
+            byte[] padded = new byte[len];
             byte[] buf = VFencoding(VR, VF, byteorder);
             if (buf == null) return null;
-            for (int i = 0; i < tmp.Length; i++)
+            for (int i = 0; i < padded.Length; i++)
             {
                 if (i > buf.Length - 1)
-                    tmp[i] = VRs.GetPadding(VR);
+                    padded[i] = VRs.GetPadding(VR);
                 else
-                    tmp[i] = buf[i];
+                    padded[i] = buf[i];
             }
-            return tmp;
+            return padded;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -614,51 +612,51 @@ namespace NewScp.OldEngine
             switch (VR)
             {
                 case VRs.SS:
-                    short itVal0;
+                    short ssVal;
                     // A value that fails to parse leaves buf null, which is returned in either byte
                     // order. Parsing follows the current culture, including its decimal separator.
-                    if (short.TryParse(VF, out itVal0))
-                        buf = BitConverter.GetBytes(itVal0);
+                    if (short.TryParse(VF, out ssVal))
+                        buf = BitConverter.GetBytes(ssVal);
                     if (buf != null && byteorder == WrappedStream.byteOrder.bigEdition)
                         Array.Reverse(buf);
                     break;
                 case VRs.US:
-                    ushort itVal2;
-                    if (ushort.TryParse(VF, out itVal2))
-                        buf = BitConverter.GetBytes(itVal2);
+                    ushort usVal;
+                    if (ushort.TryParse(VF, out usVal))
+                        buf = BitConverter.GetBytes(usVal);
                     if (buf != null && byteorder == WrappedStream.byteOrder.bigEdition)
                         Array.Reverse(buf);
                     break;
                 case VRs.SL:
-                    int itVal1;
-                    if (int.TryParse(VF, out itVal1)) buf = BitConverter.GetBytes(itVal1);
+                    int slVal;
+                    if (int.TryParse(VF, out slVal)) buf = BitConverter.GetBytes(slVal);
                     if (buf != null && byteorder == WrappedStream.byteOrder.bigEdition) Array.Reverse(buf);
                     break;
                 case VRs.UL:
-                    uint itVal3;
-                    if (uint.TryParse(VF, out itVal3))
-                        buf = BitConverter.GetBytes(itVal3);
+                    uint ulVal;
+                    if (uint.TryParse(VF, out ulVal))
+                        buf = BitConverter.GetBytes(ulVal);
                     if (buf != null && byteorder == WrappedStream.byteOrder.bigEdition)
                         Array.Reverse(buf);
                     break;
                 case VRs.AT:
-                    ushort itVal4;
-                    if (ushort.TryParse(VF, out itVal4))
-                        buf = BitConverter.GetBytes(itVal4);
+                    ushort atVal;
+                    if (ushort.TryParse(VF, out atVal))
+                        buf = BitConverter.GetBytes(atVal);
                     if (buf != null && byteorder == WrappedStream.byteOrder.bigEdition)
                         Array.Reverse(buf);
                     break;
                 case VRs.FL:
-                    float fTmpVal;
-                    if (float.TryParse(VF, out fTmpVal))
-                        buf = BitConverter.GetBytes(fTmpVal);
+                    float flVal;
+                    if (float.TryParse(VF, out flVal))
+                        buf = BitConverter.GetBytes(flVal);
                     if (buf != null && byteorder == WrappedStream.byteOrder.bigEdition)
                         Array.Reverse(buf);
                     break;
                 case VRs.FD:
-                    double dTmpVal;
-                    if (double.TryParse(VF, out dTmpVal))
-                        buf = BitConverter.GetBytes(dTmpVal);
+                    double fdVal;
+                    if (double.TryParse(VF, out fdVal))
+                        buf = BitConverter.GetBytes(fdVal);
                     if (buf != null && byteorder == WrappedStream.byteOrder.bigEdition)
                         Array.Reverse(buf);
                     break;
