@@ -362,10 +362,10 @@ namespace NewScp.OldEngine
             {
                 if (!tsfpduCheckFlg)
                 {
-                    byte c = 0;
-                    pdvType t = pdvType.data;
-                    filmSessionData = pdvDataRead(ref c, ref t);
-                    if (t == pdvType.data)
+                    byte contextId = 0;
+                    pdvType pdvKind = pdvType.data;
+                    filmSessionData = pdvDataRead(ref contextId, ref pdvKind);
+                    if (pdvKind == pdvType.data)
                         this.filmSessionData = filmSessionData;
                 }
                 else
@@ -375,10 +375,10 @@ namespace NewScp.OldEngine
                     uint length = stream.readUint();
                     tsfpduLen = length;
 
-                    byte c = 0;
-                    pdvType t = pdvType.data;
-                    filmSessionData = pdvDataRead(ref c, ref t);
-                    if (t == pdvType.data)
+                    byte contextId = 0;
+                    pdvType pdvKind = pdvType.data;
+                    filmSessionData = pdvDataRead(ref contextId, ref pdvKind);
+                    if (pdvKind == pdvType.data)
                         this.filmSessionData = filmSessionData; 
                 }
 
