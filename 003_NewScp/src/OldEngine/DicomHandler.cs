@@ -786,10 +786,9 @@ namespace NewScp.OldEngine
 
                 if (pdvKind == pdvType.data)
                 {
-                    int row = 0; int col = 0; int bitsAllocated = 0; int bitsStored = 0; short highBit = 0; uint count = 0;
+                    int row = 0; int col = 0; int bitsAllocated = 0; int bitsStored = 0; short highBit = 0;
                     int planarConfig = 1;
                     int samplesPerPixel = 0;
-                    int funPat = 0;
                     bool signedPixels = false;
                     #region image reconstruction
                     uint imageSeqTag = 0x20200110;
@@ -1553,7 +1552,6 @@ namespace NewScp.OldEngine
             int row = 0; int col = 0; int bitsAllocated = 0; int bitsStored = 0; short highBit = 0; uint count = 0;
             int planarConfig = 1;
             int samplesPerPixel = 0;
-            int funpat = 0;
             bool signedPixels=false;
             while (true)
             {
