@@ -149,8 +149,8 @@ namespace NewScp.OldEngine
             MemoryStream outS = new MemoryStream((int)pduLen + 6);
             WrappedStream buf = new WrappedStream(outS);
 
-            // The type byte is always written as 4, whatever pduType holds.
-            buf.writeByte(4);
+            // The type byte is always written as DataTransfer (4), whatever pduType holds.
+            buf.writeByte((byte)PDUTypes.DataTransfer);
             buf.skip_write(1);
             buf.writeUint(pduLen);
             buf.writeUint(itemLen);
