@@ -358,9 +358,9 @@ namespace NewScp.Utility
                 float widthAtCellHeight = imgsize.Height / row * rect.Width / rect.Height;
                 RectangleF imageRect;
                 if (widthAtCellHeight > imgsize.Width / col)
-                    imageRect = new RectangleF(imgsize.Width / col * (cc) + 0, imgsize.Height / row * (rr) + (imgsize.Height / row - heightAtCellWidth) / 2, imgsize.Width / col, heightAtCellWidth);
+                    imageRect = new RectangleF(imgsize.Width / col * cc, imgsize.Height / row * rr + (imgsize.Height / row - heightAtCellWidth) / 2, imgsize.Width / col, heightAtCellWidth);
                 else
-                    imageRect = new RectangleF(imgsize.Width / col * (cc) + (imgsize.Width / col - widthAtCellHeight) / 2, imgsize.Height / row * (rr) + 0, widthAtCellHeight, imgsize.Height / row);
+                    imageRect = new RectangleF(imgsize.Width / col * cc + (imgsize.Width / col - widthAtCellHeight) / 2, imgsize.Height / row * rr, widthAtCellHeight, imgsize.Height / row);
                 imageRect.Offset(imgsize.X, imgsize.Y);
                 var rImg = images[i];
                 if (this.isLandscape)
